@@ -1,0 +1,269 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.OleDb;
+using System.Drawing;
+using System.IO;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+
+namespace Pinch_1_windows
+{
+	/// <summary>
+	/// The main window: the archive tree (installer, customer, gate, position, test), the list of
+	/// the selected node's tests or gates, the instrument tests waiting in Prove\Pinch-1 and the
+	/// gate type and position that the charts are judged against.
+	/// </summary>
+	public class frmPrincipale : System.Windows.Forms.Form
+	{
+		public System.Windows.Forms.TreeView treePrincipale;
+		public System.Windows.Forms.ListView lstPrincipale;
+		public System.Windows.Forms.ListView lstFile;
+		public System.Windows.Forms.ComboBox cmbTipoChiusura;
+		public System.Windows.Forms.ComboBox cmbPosizione;
+		private System.Windows.Forms.Label lblTipoChiusura;
+		private System.Windows.Forms.Label lblPosizione;
+
+		// File names, in Img, of the pass and fail pictures.
+		public string semaforo_OK = "semaforo_ok.bmp";
+		public string semaforo_noOK = "semaforo_nook.bmp";
+
+		public bool AGGIORNA = false;
+		public bool AGGIORNALISTA = false;
+		public bool CALCOLA_PARAMETRI = false;
+		public bool VALUTA_GRAFICO = false;
+		public bool modifica = false;
+
+		public string percorsoArchivio = Path.Combine(Application.StartupPath, "Database", "db.mdb");
+		public string percorsoProve = Path.Combine(Application.StartupPath, "Prove") + Path.DirectorySeparatorChar;
+
+		public frmPrincipale()
+		{
+			InitializeComponent();
+		}
+
+		private void frmPrincipale_Load(object sender, System.EventArgs e)
+		{
+			CaricaArchivio();
+			CaricaFile();
+			CaricaTipiCancello();
+		}
+
+		/// <summary>
+		/// Runs a query with its values bound in order and returns its rows.
+		/// </summary>
+		private List<object[]> Leggi(string sql, params object[] valori)
+		{
+			List<object[]> righe = new List<object[]>();
+			OleDbConnection cn = new OleDbConnection();
+			cn.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data source= " + percorsoArchivio;
+			cn.Open();
+			OleDbCommand cmd = new OleDbCommand(sql, cn);
+			foreach (object v in valori)
+				cmd.Parameters.AddWithValue("?", v);
+			OleDbDataReader rd = cmd.ExecuteReader();
+			while (rd.Read())
+			{
+				object[] riga = new object[rd.FieldCount];
+				for (int i = 0; i < riga.Length; i++)
+					riga[i] = rd.GetValue(i);
+				righe.Add(riga);
+			}
+			rd.Close();
+			cn.Close();
+			return righe;
+		}
+
+		/// <summary>
+		/// Fills the tree with five levels; every node text is the trimmed database value and its
+		/// Tag the row's ID (the test nodes keep the gate and position IDs).
+		/// </summary>
+		public void CaricaArchivio()
+		{
+			treePrincipale.Nodes.Clear();
+			lstPrincipale.Items.Clear();
+			foreach (object[] ins in Leggi("SELECT ID, RTRIM(RagioneSociale) FROM TBL_Installatore ORDER BY RagioneSociale"))
+			{
+				TreeNode nIns = treePrincipale.Nodes.Add(ins[1].ToString());
+				foreach (object[] cli in Leggi("SELECT ID, RTRIM(RagioneSociale) FROM TBL_Cliente WHERE IDInstallatore = ? ORDER BY RagioneSociale", ins[0]))
+				{
+					TreeNode nCli = nIns.Nodes.Add(cli[1].ToString());
+					foreach (object[] can in Leggi("SELECT ID, RTRIM(Riferimento), IDTipoCancello FROM TBL_Cancello WHERE IDCliente = ? ORDER BY Riferimento", cli[0]))
+					{
+						TreeNode nCan = nCli.Nodes.Add(can[1].ToString());
+						foreach (object[] pos in Leggi("SELECT ID, RTRIM(Posizione) FROM TBL_Posizioni WHERE IDTipoCancello = ? ORDER BY Posizione", can[2]))
+						{
+							TreeNode nPos = nCan.Nodes.Add(pos[1].ToString());
+							foreach (object[] prova in Leggi("SELECT RTRIM(Riferimento) FROM TBL_Prove WHERE IDCancello = ? AND IDPosizione = ? ORDER BY Riferimento", can[0], pos[0]))
+								nPos.Nodes.Add(prova[0].ToString());
+						}
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// Lists the instrument tests NNNN_20YYMMDD_HHMM.dat of Prove\Pinch-1 as "NNNN DD/MM/YY HH:MM",
+		/// the text from which the charts rebuild the file name.
+		/// </summary>
+		public void CaricaFile()
+		{
+			lstFile.Items.Clear();
+			string cartella = Path.Combine(percorsoProve, "Pinch-1");
+			if (!Directory.Exists(cartella))
+				return;
+			List<string> nomi = new List<string>(Directory.GetFiles(cartella, "*.dat"));
+			nomi.Sort();
+			foreach (string percorso in nomi)
+			{
+				Match m = Regex.Match(Path.GetFileName(percorso), @"^(\d{4})_20(\d\d)(\d\d)(\d\d)_(\d\d)(\d\d)\.dat$");
+				if (m.Success)
+					lstFile.Items.Add(m.Groups[1].Value + " " + m.Groups[4].Value + "/" + m.Groups[3].Value + "/" + m.Groups[2].Value
+						+ " " + m.Groups[5].Value + ":" + m.Groups[6].Value);
+			}
+		}
+
+		/// <summary>
+		/// Fills the gate types (value ID, text TipoCancello); choosing one fills its positions.
+		/// </summary>
+		public void CaricaTipiCancello()
+		{
+			cmbTipoChiusura.DataSource = Tabella(Leggi("SELECT ID, RTRIM(TipoCancello) FROM TBL_TipoCancello ORDER BY ID"), "TipoCancello");
+			cmbTipoChiusura.DisplayMember = "TipoCancello";
+			cmbTipoChiusura.ValueMember = "ID";
+			CaricaPosizioni();
+		}
+
+		private void CaricaPosizioni()
+		{
+			cmbPosizione.DataSource = Tabella(Leggi("SELECT ID, RTRIM(Posizione) FROM TBL_Posizioni WHERE IDTipoCancello = ? ORDER BY Posizione",
+				cmbTipoChiusura.SelectedValue ?? DBNull.Value), "Posizione");
+			cmbPosizione.DisplayMember = "Posizione";
+			cmbPosizione.ValueMember = "ID";
+		}
+
+		private static DataTable Tabella(List<object[]> righe, string testo)
+		{
+			DataTable t = new DataTable();
+			t.Columns.Add("ID", typeof(int));
+			t.Columns.Add(testo, typeof(string));
+			foreach (object[] r in righe)
+				t.Rows.Add(Convert.ToInt32(r[0]), r[1].ToString());
+			return t;
+		}
+
+		private void cmbTipoChiusura_SelectionChangeCommitted(object sender, System.EventArgs e)
+		{
+			CaricaPosizioni();
+		}
+
+		/// <summary>
+		/// A position node lists its tests, a customer node its gates.
+		/// </summary>
+		private void treePrincipale_AfterSelect(object sender, System.Windows.Forms.TreeViewEventArgs e)
+		{
+			lstPrincipale.Items.Clear();
+			if (e.Node.Level == 3 || e.Node.Level == 1)
+				foreach (TreeNode n in e.Node.Nodes)
+					lstPrincipale.Items.Add(n.Text);
+		}
+
+		/// <summary>
+		/// Keeps at most five tests selected (the charts have five colours) and never a selection
+		/// in both lists.
+		/// </summary>
+		private void lstPrincipale_ItemSelectionChanged(object sender, System.Windows.Forms.ListViewItemSelectionChangedEventArgs e)
+		{
+			if (e.IsSelected && lstPrincipale.SelectedItems.Count > 5)
+				e.Item.Selected = false;
+			else if (e.IsSelected)
+				lstFile.SelectedItems.Clear();
+		}
+
+		private void lstFile_ItemSelectionChanged(object sender, System.Windows.Forms.ListViewItemSelectionChangedEventArgs e)
+		{
+			if (e.IsSelected)
+				lstPrincipale.SelectedItems.Clear();
+		}
+
+		#region Windows Form Designer generated code
+		private void InitializeComponent()
+		{
+			this.treePrincipale = new System.Windows.Forms.TreeView();
+			this.lstPrincipale = new System.Windows.Forms.ListView();
+			this.lstFile = new System.Windows.Forms.ListView();
+			this.cmbTipoChiusura = new System.Windows.Forms.ComboBox();
+			this.cmbPosizione = new System.Windows.Forms.ComboBox();
+			this.lblTipoChiusura = new System.Windows.Forms.Label();
+			this.lblPosizione = new System.Windows.Forms.Label();
+			this.SuspendLayout();
+			//
+			// treePrincipale
+			//
+			this.treePrincipale.HideSelection = false;
+			this.treePrincipale.Location = new System.Drawing.Point(8, 8);
+			this.treePrincipale.Name = "treePrincipale";
+			this.treePrincipale.Size = new System.Drawing.Size(392, 260);
+			this.treePrincipale.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treePrincipale_AfterSelect);
+			//
+			// lstPrincipale
+			//
+			this.lstPrincipale.HideSelection = false;
+			this.lstPrincipale.Location = new System.Drawing.Point(8, 276);
+			this.lstPrincipale.MultiSelect = true;
+			this.lstPrincipale.Name = "lstPrincipale";
+			this.lstPrincipale.Size = new System.Drawing.Size(392, 170);
+			this.lstPrincipale.View = System.Windows.Forms.View.List;
+			this.lstPrincipale.ItemSelectionChanged += new System.Windows.Forms.ListViewItemSelectionChangedEventHandler(this.lstPrincipale_ItemSelectionChanged);
+			//
+			// lstFile
+			//
+			this.lstFile.HideSelection = false;
+			this.lstFile.Location = new System.Drawing.Point(8, 454);
+			this.lstFile.MultiSelect = false;
+			this.lstFile.Name = "lstFile";
+			this.lstFile.Size = new System.Drawing.Size(392, 150);
+			this.lstFile.View = System.Windows.Forms.View.List;
+			this.lstFile.ItemSelectionChanged += new System.Windows.Forms.ListViewItemSelectionChangedEventHandler(this.lstFile_ItemSelectionChanged);
+			//
+			// lblTipoChiusura, cmbTipoChiusura
+			//
+			this.lblTipoChiusura.Location = new System.Drawing.Point(8, 616);
+			this.lblTipoChiusura.Size = new System.Drawing.Size(100, 21);
+			this.lblTipoChiusura.Text = "Tipo chiusura";
+			this.cmbTipoChiusura.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.cmbTipoChiusura.Location = new System.Drawing.Point(110, 612);
+			this.cmbTipoChiusura.Name = "cmbTipoChiusura";
+			this.cmbTipoChiusura.Size = new System.Drawing.Size(290, 21);
+			this.cmbTipoChiusura.SelectionChangeCommitted += new System.EventHandler(this.cmbTipoChiusura_SelectionChangeCommitted);
+			//
+			// lblPosizione, cmbPosizione
+			//
+			this.lblPosizione.Location = new System.Drawing.Point(8, 646);
+			this.lblPosizione.Size = new System.Drawing.Size(100, 21);
+			this.lblPosizione.Text = "Posizione";
+			this.cmbPosizione.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.cmbPosizione.Location = new System.Drawing.Point(110, 642);
+			this.cmbPosizione.Name = "cmbPosizione";
+			this.cmbPosizione.Size = new System.Drawing.Size(290, 21);
+			//
+			// frmPrincipale
+			//
+			this.ClientSize = new System.Drawing.Size(1240, 690);
+			this.Controls.Add(this.treePrincipale);
+			this.Controls.Add(this.lstPrincipale);
+			this.Controls.Add(this.lstFile);
+			this.Controls.Add(this.lblTipoChiusura);
+			this.Controls.Add(this.cmbTipoChiusura);
+			this.Controls.Add(this.lblPosizione);
+			this.Controls.Add(this.cmbPosizione);
+			this.Name = "frmPrincipale";
+			this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
+			this.Location = new System.Drawing.Point(0, 0);
+			this.Text = "Pinch-1";
+			this.Load += new System.EventHandler(this.frmPrincipale_Load);
+			this.ResumeLayout(false);
+		}
+		#endregion
+	}
+}
