@@ -23,6 +23,9 @@ namespace Pinch_1_windows
 		public System.Windows.Forms.ComboBox cmbPosizione;
 		private System.Windows.Forms.Label lblTipoChiusura;
 		private System.Windows.Forms.Label lblPosizione;
+		private System.Windows.Forms.MainMenu mainMenu1;
+		private System.Windows.Forms.MenuItem menuGrafici;
+		private System.Windows.Forms.MenuItem menuRapporto;
 
 		// File names, in Img, of the pass and fail pictures.
 		public string semaforo_OK = "semaforo_ok.bmp";
@@ -33,6 +36,9 @@ namespace Pinch_1_windows
 		public bool CALCOLA_PARAMETRI = false;
 		public bool VALUTA_GRAFICO = false;
 		public bool modifica = false;
+
+		// The phrase table handed to every form.
+		public string[] frasi = new string[283];
 
 		public string percorsoArchivio = Path.Combine(Application.StartupPath, "Database", "db.mdb");
 		public string percorsoProve = Path.Combine(Application.StartupPath, "Prove") + Path.DirectorySeparatorChar;
@@ -152,6 +158,18 @@ namespace Pinch_1_windows
 			return t;
 		}
 
+		/// <summary>
+		/// Reloads the positions after the gate-type settings saved a change.
+		/// </summary>
+		private void frmPrincipale_Activated(object sender, System.EventArgs e)
+		{
+			if (AGGIORNALISTA)
+			{
+				AGGIORNALISTA = false;
+				CaricaPosizioni();
+			}
+		}
+
 		private void cmbTipoChiusura_SelectionChangeCommitted(object sender, System.EventArgs e)
 		{
 			CaricaPosizioni();
@@ -196,7 +214,16 @@ namespace Pinch_1_windows
 			this.cmbPosizione = new System.Windows.Forms.ComboBox();
 			this.lblTipoChiusura = new System.Windows.Forms.Label();
 			this.lblPosizione = new System.Windows.Forms.Label();
+			this.mainMenu1 = new System.Windows.Forms.MainMenu();
+			this.menuGrafici = new System.Windows.Forms.MenuItem();
+			this.menuRapporto = new System.Windows.Forms.MenuItem();
 			this.SuspendLayout();
+			//
+			// mainMenu1
+			//
+			this.mainMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.menuGrafici, this.menuRapporto });
+			this.menuGrafici.Text = "Grafici";
+			this.menuRapporto.Text = "Rapporto";
 			//
 			// treePrincipale
 			//
@@ -257,11 +284,13 @@ namespace Pinch_1_windows
 			this.Controls.Add(this.cmbTipoChiusura);
 			this.Controls.Add(this.lblPosizione);
 			this.Controls.Add(this.cmbPosizione);
+			this.Menu = this.mainMenu1;
 			this.Name = "frmPrincipale";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
 			this.Location = new System.Drawing.Point(0, 0);
 			this.Text = "Pinch-1";
 			this.Load += new System.EventHandler(this.frmPrincipale_Load);
+			this.Activated += new System.EventHandler(this.frmPrincipale_Activated);
 			this.ResumeLayout(false);
 		}
 		#endregion

@@ -54,13 +54,16 @@ namespace System.Data.OleDb
             this.connection = connection;
         }
 
-        public OleDbDataReader ExecuteReader()
+        SqliteCommand Command()
         {
             var command = new SqliteCommand(sql, connection.sqlite);
             foreach (object value in Parameters.values)
                 command.Parameters.Add(new SqliteParameter { Value = value });
-            return new OleDbDataReader(command.ExecuteReader());
+            return command;
         }
+
+        public OleDbDataReader ExecuteReader() { return new OleDbDataReader(Command().ExecuteReader()); }
+        public int ExecuteNonQuery() { return Command().ExecuteNonQuery(); }
 
         public void Dispose() { }
     }
