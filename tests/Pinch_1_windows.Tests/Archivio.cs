@@ -27,7 +27,14 @@ namespace Pinch_1_windows.Tests
                 if (Directory.Exists(Prove(dove))) Directory.Delete(Prove(dove), true);
                 Directory.CreateDirectory(Prove(dove));
             }
-            Esegui(File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(Archivio).Assembly.Location), "db.sql")));
+            // The program's files beside the exe (pictures, phrases) come along from the test's own folder.
+            string bin = Path.GetDirectoryName(typeof(Archivio).Assembly.Location);
+            Directory.CreateDirectory(Path.Combine(Cartella, "Img"));
+            foreach (string f in Directory.GetFiles(Path.Combine(bin, "Img")))
+                File.Copy(f, Path.Combine(Cartella, "Img", Path.GetFileName(f)), true);
+            foreach (string f in new[] { "setting.ini", "italiano.txt" })
+                File.Copy(Path.Combine(bin, f), Path.Combine(Cartella, f), true);
+            Esegui(File.ReadAllText(Path.Combine(bin, "db.sql")));
             Esegui("INSERT INTO TBL_Installatore (ID, RagioneSociale, Indirizzo) VALUES (1, 'Installatore Rossi', 'Via Roma 1');"
                 + "INSERT INTO TBL_Cliente (ID, IDInstallatore, RagioneSociale, Indirizzo) VALUES (1, 1, 'Cliente Bianchi', 'Via Po 2');"
                 + "INSERT INTO TBL_Cancello (ID, IDCliente, IDTipoCancello, Riferimento, Rapporto) VALUES (1, 1, 1, 'Cancello 1', 'R-7');");
