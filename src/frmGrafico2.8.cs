@@ -261,9 +261,9 @@ namespace Pinch_1_windows
 
                 // The logo is looked up by file name in the Img folder next to the executable. If
                 // no such file exists, the header cell on the right is left empty.
-                if (File.Exists(Application.StartupPath + "\\Img\\" + logo))
+                if (File.Exists(Path.Combine(Application.StartupPath, "Img", logo)))
                 {
-                    Image img2 = new Bitmap(Application.StartupPath + "\\Img\\" + logo);
+                    Image img2 = new Bitmap(Path.Combine(Application.StartupPath, "Img", logo));
                     // The box is 240 × 70 layout units, scaled to 174 × 50.75, and starts at x =
                     // 475. This keeps it inside the cell between the vertical line at 470 and the
                     // right border at 720.

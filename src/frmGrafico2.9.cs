@@ -160,8 +160,8 @@ namespace Pinch_1_windows
 						am = u.GetValue(0).ToString();
 					} //using u
 				}
-				if (File.Exists(Application.StartupPath + "\\Img\\" + am)) {
-					Bitmap an = new Bitmap(Application.StartupPath + "\\Img\\" + am);
+				if (File.Exists(Path.Combine(Application.StartupPath, "Img", am))) {
+					Bitmap an = new Bitmap(Path.Combine(Application.StartupPath, "Img", am));
 					int ao = an.Height;
 					int ap = an.Width;
 					// Scales the logo to fit a 240x70 box while keeping its aspect ratio, using

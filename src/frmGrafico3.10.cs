@@ -10,14 +10,8 @@ namespace Pinch_1_windows
 	/// <summary>
 	/// Summary description for frmGrafico3.
 	/// </summary>
-	public class frmGrafico3 : System.Windows.Forms.Form
+	public partial class frmGrafico3 : System.Windows.Forms.Form
 	{
-		private System.Windows.Forms.PictureBox pcbGrafico;
-		private System.Windows.Forms.PrintDialog printDialog1;
-		private System.Drawing.Printing.PrintDocument printGrafico;
-		private System.Windows.Forms.MenuItem menuItem4;
-		private System.Windows.Forms.MenuItem menuItem5;
-		private System.Windows.Forms.MenuItem menuItem7;
 
 		bool GRIGLIA = false;
 		bool ZOOM = false;
@@ -347,9 +341,9 @@ namespace Pinch_1_windows
 
 
 				// metto il logo se esiste l'installatore
-				if (File.Exists(Application.StartupPath + @"\Img\" + logoFilePath))
+				if (File.Exists(Path.Combine(Application.StartupPath, "Img", logoFilePath)))
 				{
-					Image immagine = new Bitmap(Application.StartupPath + @"\Img\" + logoFilePath);
+					Image immagine = new Bitmap(Path.Combine(Application.StartupPath, "Img", logoFilePath));
 
 					int altezza = immagine.Height;
 					int larghezza = immagine.Width;

@@ -3,7 +3,6 @@ using System.Drawing.Printing;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using dbAutoTrack.PDFWriter;
-using FTD2XX_NET;
 
 namespace Pinch_1_windows
 {

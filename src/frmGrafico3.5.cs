@@ -374,7 +374,7 @@ namespace Pinch_1_windows
 								,Brush
 								,lblEsitoM.Left,
 								lblEsitoM.Top+lblEsitoM.Height);
-							image = new Bitmap(Application.StartupPath+"\\Img\\"+formP.semaforo_OK);
+							image = new Bitmap(Path.Combine(Application.StartupPath, "Img", formP.semaforo_OK));
 						}
 						else
 						{
@@ -383,7 +383,7 @@ namespace Pinch_1_windows
 								,redBrush
 								,lblEsitoM.Left,
 								lblEsitoM.Top+lblEsitoM.Height);
-							image = new Bitmap(Application.StartupPath+"\\Img\\"+formP.semaforo_noOK);
+							image = new Bitmap(Path.Combine(Application.StartupPath, "Img", formP.semaforo_noOK));
 						}
 
 						//stampa valori medi
@@ -413,7 +413,7 @@ namespace Pinch_1_windows
 							e.Graphics.DrawString("PASS",fontPiccolo1
 								,Brush,m_abx
 								,m_aby+lblEsito.Height);
-							image = new Bitmap(Application.StartupPath+"\\Img\\"+formP.semaforo_OK);
+							image = new Bitmap(Path.Combine(Application.StartupPath, "Img", formP.semaforo_OK));
 						}
 						else
 						{
@@ -422,7 +422,7 @@ namespace Pinch_1_windows
 								,redBrush
 								,m_abx
 								,m_aby+lblEsito.Height);
-							image = new Bitmap(Application.StartupPath+"\\Img\\"+formP.semaforo_noOK);
+							image = new Bitmap(Path.Combine(Application.StartupPath, "Img", formP.semaforo_noOK));
 						}
 						//scrittura valori
 						scriviForzaStaticaMed(path[0]

@@ -7,7 +7,6 @@ using System.IO;
 using System.Data.OleDb;
 using Pinch_1_windows;
 using System.Text;
-using FTD2XX_NET;
 using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 

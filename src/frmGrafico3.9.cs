@@ -252,9 +252,9 @@ namespace Pinch_1_windows
 
                 // An empty logo name or a missing file just leaves the header's right-hand box
                 // empty.
-                if (File.Exists(Application.StartupPath + "\\Img\\" + NomeLogo) == true)
+                if (File.Exists(Path.Combine(Application.StartupPath, "Img", NomeLogo)) == true)
                 {
-                    Image img = new Bitmap(Application.StartupPath + "\\Img\\" + NomeLogo);
+                    Image img = new Bitmap(Path.Combine(Application.StartupPath, "Img", NomeLogo));
                     // The logo is fitted into the 240 x 70 header cell to the right of the
                     // vertical line at 470.
                     g.DrawImage(img, start_x + fattore_pagina * 475, start_y, fattore_pagina * 240, fattore_pagina * 70, PictureAlignment.Left, SizeMode.Zoom);

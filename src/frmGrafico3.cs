@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using dbAutoTrack.PDFWriter;
 using System.Xml.Serialization;
 using System.Data.OleDb;
-using FTD2XX_NET;// IL COMPONENTE PER L'INTERFACCIA USB
 using System.Net.Sockets;
 
 namespace Pinch_1_windows

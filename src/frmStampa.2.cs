@@ -541,7 +541,7 @@ namespace Pinch_1_windows
 
                     // Gate images are loaded from the Img folder next to the executable, using the
                     // file name stored in the table.
-                    immagine = new Bitmap(Application.StartupPath + @"\Img\" + datareader.GetValue(0).ToString());
+                    immagine = new Bitmap(Path.Combine(Application.StartupPath, "Img", datareader.GetValue(0).ToString()));
                     canvas.DrawImage(immagine, (50 + DeltaY * 400), MYp - 5, DeltaY * 300, DeltaY * 150, PictureAlignment.Center, SizeMode.Normal);
                 }
                 datareader.Close();
@@ -698,7 +698,7 @@ namespace Pinch_1_windows
 
                 if (datareader.Read())
                 {
-                    immagine = new Bitmap(Application.StartupPath + @"\Img\" + datareader.GetValue(0).ToString());
+                    immagine = new Bitmap(Path.Combine(Application.StartupPath, "Img", datareader.GetValue(0).ToString()));
                     canvas.DrawImage(immagine, (50 + DeltaY * 400), MYp - 5, DeltaY * 300, DeltaY * 150, PictureAlignment.Center, SizeMode.Normal);
 
                     canvas.DrawString((50 + DeltaY * 122), (MYp + DeltaY * 10), datareader.GetValue(10).ToString(), Graphics.PDFColor.Black, italic, 10);

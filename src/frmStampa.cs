@@ -481,7 +481,7 @@ namespace Pinch_1_windows
                         // The image file name comes from the database and is resolved under the
                         // Img folder next to the executable. A missing file makes the Bitmap
                         // constructor throw and aborts the page.
-                        img = new Bitmap(Application.StartupPath + @"\Img\" + Rd.GetValue(0).ToString());
+                        img = new Bitmap(Path.Combine(Application.StartupPath, "Img", Rd.GetValue(0).ToString()));
                         e.Graphics.DrawImage(img, 435, 80, 280, 160);
                         if (Rd.GetValue(2).ToString().Contains("1125"))
                         { EN1125 = true; }
@@ -649,7 +649,7 @@ namespace Pinch_1_windows
 
                     if (Rd.Read())
                     {
-                        img = new Bitmap(Application.StartupPath + @"\Img\" + Rd.GetValue(0).ToString());
+                        img = new Bitmap(Path.Combine(Application.StartupPath, "Img", Rd.GetValue(0).ToString()));
                         // Here the image is drawn at x=455 and 260 wide, narrower than the
                         // test-list branch (435, 280).
                         e.Graphics.DrawImage(img, 455, 80, 260, 160);
