@@ -271,7 +271,6 @@ namespace Pinch_1_windows {
                         v2 = 128 * lettura[2 * (j + 1) + 10] + lettura[2 * (j + 1) + 11];
                     }
                     file2.Close();
-                    Application.DoEvents();
                 }
                 var file4 = System.IO.File.Open(NOME + ".tmp", System.IO.FileMode.Open);
                 file4.Seek(0, System.IO.SeekOrigin.Begin);

@@ -26,6 +26,7 @@ namespace Pinch_1_windows
             GRIGLIA = false;
             boxGriglia.Checked = false;
             boxMaschera.Checked = true;
+            LeggiCoefficenti();
              
             // The window is forced to the stored size. The minimums below apply only to the layout
             // values, so the controls can extend past a smaller window.

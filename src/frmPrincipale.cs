@@ -43,6 +43,9 @@ namespace Pinch_1_windows
 		public string percorsoArchivio = Path.Combine(Application.StartupPath, "Database", "db.mdb");
 		public string percorsoProve = Path.Combine(Application.StartupPath, "Prove") + Path.DirectorySeparatorChar;
 
+		// The live chart panel right of the left column (410 px): the lstFile test against cmbPosizione.
+		frmGrafico3 grafico3;
+
 		public frmPrincipale()
 		{
 			InitializeComponent();
@@ -53,6 +56,44 @@ namespace Pinch_1_windows
 			CaricaArchivio();
 			CaricaFile();
 			CaricaTipiCancello();
+			MostraGrafico3();
+		}
+
+		/// <summary>
+		/// Shows the chart panel over the area right of the left column; its caricaSetting loads the
+		/// phrase table into this window's frasi, which every form is handed.
+		/// </summary>
+		private void MostraGrafico3()
+		{
+			grafico3 = new frmGrafico3();
+			grafico3.frasi = this.frasi;
+			grafico3.caricaSetting();
+			Point p = PointToScreen(new Point(410, 0));
+			grafico3.X_grafico3 = p.X;
+			grafico3.Y_grafico3 = p.Y;
+			grafico3.W_grafico3 = ClientSize.Width - 410;
+			grafico3.H_grafico3 = ClientSize.Height;
+			grafico3.Location = p;
+			grafico3.Owner = this;
+			grafico3.Show(this);
+		}
+
+		/// <summary>
+		/// The panel pins itself to X/Y_grafico3, so they follow the main window when it moves.
+		/// </summary>
+		private void frmPrincipale_LocationChanged(object sender, System.EventArgs e)
+		{
+			if (grafico3 == null)
+				return;
+			Point p = PointToScreen(new Point(410, 0));
+			grafico3.X_grafico3 = p.X;
+			grafico3.Y_grafico3 = p.Y;
+			grafico3.Location = p;
+		}
+
+		private void cmbPosizione_SelectedIndexChanged(object sender, System.EventArgs e)
+		{
+			AGGIORNA = true;
 		}
 
 		/// <summary>
@@ -202,6 +243,7 @@ namespace Pinch_1_windows
 		{
 			if (e.IsSelected)
 				lstPrincipale.SelectedItems.Clear();
+			AGGIORNA = true;
 		}
 
 		#region Windows Form Designer generated code
@@ -273,10 +315,11 @@ namespace Pinch_1_windows
 			this.cmbPosizione.Location = new System.Drawing.Point(110, 642);
 			this.cmbPosizione.Name = "cmbPosizione";
 			this.cmbPosizione.Size = new System.Drawing.Size(290, 21);
+			this.cmbPosizione.SelectedIndexChanged += new System.EventHandler(this.cmbPosizione_SelectedIndexChanged);
 			//
 			// frmPrincipale
 			//
-			this.ClientSize = new System.Drawing.Size(1240, 690);
+			this.ClientSize = new System.Drawing.Size(1360, 690);
 			this.Controls.Add(this.treePrincipale);
 			this.Controls.Add(this.lstPrincipale);
 			this.Controls.Add(this.lstFile);
@@ -291,6 +334,7 @@ namespace Pinch_1_windows
 			this.Text = "Pinch-1";
 			this.Load += new System.EventHandler(this.frmPrincipale_Load);
 			this.Activated += new System.EventHandler(this.frmPrincipale_Activated);
+			this.LocationChanged += new System.EventHandler(this.frmPrincipale_LocationChanged);
 			this.ResumeLayout(false);
 		}
 		#endregion
