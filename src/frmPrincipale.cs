@@ -68,12 +68,9 @@ namespace Pinch_1_windows
 			grafico3 = new frmGrafico3();
 			grafico3.frasi = this.frasi;
 			grafico3.caricaSetting();
-			Point p = PointToScreen(new Point(410, 0));
-			grafico3.X_grafico3 = p.X;
-			grafico3.Y_grafico3 = p.Y;
 			grafico3.W_grafico3 = ClientSize.Width - 410;
 			grafico3.H_grafico3 = ClientSize.Height;
-			grafico3.Location = p;
+			frmPrincipale_LocationChanged(this, EventArgs.Empty);
 			grafico3.Owner = this;
 			grafico3.Show(this);
 		}
