@@ -389,7 +389,6 @@ namespace Pinch_1_windows
                     tempFile.Close();
                     // The interpolated points go through a temporary file that is read back and
                     // deleted, so the drawing code below handles both file types in the same way.
-                    Application.DoEvents();
                     tempFile = File.Open(percorso + "_tmp", FileMode.Open);
                     tempFile.Seek(0, SeekOrigin.Begin);
                     tempFile.Read(contenuto, 0, 6000 * 2);

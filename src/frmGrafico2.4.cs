@@ -529,13 +529,13 @@ namespace Pinch_1_windows
                      fontCoordinate, Brush_01, lblEsitoM.Left, (lblEsitoM.Top + lblEsitoM.Height));
                     // man is assigned in every branch that reaches DrawImage. The image file name
                     // comes from formP.
-                    man = new Bitmap(System.Windows.Forms.Application.StartupPath + "\\Img\\" + formP.semaforo_OK);
+                    man = new Bitmap(Path.Combine(System.Windows.Forms.Application.StartupPath, "Img", formP.semaforo_OK));
                 }
                 else
                 {
                     g.DrawString("FAIL",
                      fontCoordinate, Brush_02, lblEsitoM.Left, (lblEsitoM.Top + lblEsitoM.Height));
-                    man = new Bitmap(System.Windows.Forms.Application.StartupPath + "\\Img\\" + formP.semaforo_noOK);
+                    man = new Bitmap(Path.Combine(System.Windows.Forms.Application.StartupPath, "Img", formP.semaforo_noOK));
                 }
 
                 scriviForzaDinamicaMaxMedia(nomeFile, thisReader.GetInt32(0), thisReader.GetInt32(1), thisReader.GetInt32(2),
@@ -560,14 +560,14 @@ namespace Pinch_1_windows
                 {
                     g.DrawString("PASS",
                      fontCoordinate, Brush_01, lblEsito.Left, (lblEsito.Top + lblEsito.Height));
-                    man = new Bitmap(System.Windows.Forms.Application.StartupPath + "\\Img\\" + formP.semaforo_OK);
+                    man = new Bitmap(Path.Combine(System.Windows.Forms.Application.StartupPath, "Img", formP.semaforo_OK));
                 }
                 else
                 {
                     g.DrawString("FAIL",
                      fontCoordinate, Brush_02, lblEsito.Left, (lblEsito.Top + lblEsito.Height));
                   
-                    man = new Bitmap(System.Windows.Forms.Application.StartupPath + "\\Img\\" + formP.semaforo_noOK);
+                    man = new Bitmap(Path.Combine(System.Windows.Forms.Application.StartupPath, "Img", formP.semaforo_noOK));
                 }
 
                 scriviForzaStaticaMed(nomeFile[0], thisReader.GetInt32(0), thisReader.GetInt32(1), thisReader.GetInt32(2),

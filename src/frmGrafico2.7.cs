@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using dbAutoTrack.PDFWriter;
 using System.Data.SqlClient;
-using FTD2XX_NET;
 using Microsoft.Win32;
 
 namespace Pinch_1_windows
