@@ -79,6 +79,8 @@ namespace Pinch_1_windows
 		private void btnSalva_Click(object sender, System.EventArgs e)
 		{
 			grdPosizioni.EndEdit();
+			// Ends the edit of the current row too, or a change made without leaving the row stays unsaved.
+			BindingContext[posizioni].EndCurrentEdit();
 			OleDbConnection cn = Connessione();
 			foreach (DataRow r in posizioni.Rows)
 			{
