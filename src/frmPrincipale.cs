@@ -26,6 +26,7 @@ namespace Pinch_1_windows
 		private System.Windows.Forms.MainMenu mainMenu1;
 		private System.Windows.Forms.MenuItem menuGrafici;
 		private System.Windows.Forms.MenuItem menuRapporto;
+		private System.Windows.Forms.MenuItem menuGrafico;
 
 		// File names, in Img, of the pass and fail pictures.
 		public string semaforo_OK = "semaforo_ok.bmp";
@@ -204,6 +205,23 @@ namespace Pinch_1_windows
 				lstPrincipale.SelectedItems.Clear();
 		}
 
+		/// <summary>
+		/// Opens the chart of the selection: a test node, 1 to 5 tests of the selected position,
+		/// or an instrument test.
+		/// </summary>
+		private void menuGrafico_Click(object sender, System.EventArgs e)
+		{
+			TreeNode n = treePrincipale.SelectedNode;
+			if (lstFile.SelectedItems.Count == 0 && (n == null || !(n.Level == 4 || (n.Level == 3 && lstPrincipale.SelectedItems.Count > 0))))
+				return;
+			frmGrafico2 f = new frmGrafico2();
+			f.frasi = frasi;
+			f.percorsoArchivio = percorsoArchivio;
+			f.percorsoProve = percorsoProve;
+			f.dove = "Associate";
+			f.Show(this);
+		}
+
 		#region Windows Form Designer generated code
 		private void InitializeComponent()
 		{
@@ -217,12 +235,16 @@ namespace Pinch_1_windows
 			this.mainMenu1 = new System.Windows.Forms.MainMenu();
 			this.menuGrafici = new System.Windows.Forms.MenuItem();
 			this.menuRapporto = new System.Windows.Forms.MenuItem();
+			this.menuGrafico = new System.Windows.Forms.MenuItem();
 			this.SuspendLayout();
 			//
 			// mainMenu1
 			//
 			this.mainMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.menuGrafici, this.menuRapporto });
 			this.menuGrafici.Text = "Grafici";
+			this.menuGrafici.MenuItems.Add(this.menuGrafico);
+			this.menuGrafico.Text = "Grafico";
+			this.menuGrafico.Click += new System.EventHandler(this.menuGrafico_Click);
 			this.menuRapporto.Text = "Rapporto";
 			//
 			// treePrincipale
