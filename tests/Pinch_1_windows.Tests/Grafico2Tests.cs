@@ -55,7 +55,6 @@ namespace Pinch_1_windows.Tests
         /// <summary>Shows the main window, lets the test select, then opens the chart with Grafici > Grafico.</summary>
         static frmGrafico2 Apri(frmPrincipale m, Action<frmPrincipale> seleziona)
         {
-            for (int i = 0; i < m.frasi.Length; i++) m.frasi[i] = "f" + i;
             m.Show();
             seleziona(m);
             Campo<MenuItem>(m, "menuGrafico").PerformClick();
@@ -323,7 +322,7 @@ namespace Pinch_1_windows.Tests
             using (var m = new Principale())
             {
                 frmGrafico2 f = Apri(m, x => x.treePrincipale.SelectedNode = Posizione(x).Nodes[0]);
-                Assert.Equal("f248\nf259", Testo(f, "textMessaggio"));
+                Assert.Equal(m.frasi[248] + "\n" + m.frasi[259], Testo(f, "textMessaggio"));
             }
             // The same gate as an EN 1125 door, its test at the door's position.
             Archivio.Esegui("UPDATE TBL_Cancello SET IDTipoCancello = 3");
@@ -332,7 +331,7 @@ namespace Pinch_1_windows.Tests
             {
                 frmGrafico2 f = Apri(m, x => x.treePrincipale.SelectedNode = Posizione(x).Nodes[0]);
                 Assert.Equal("Prova 5", f.Text);
-                Assert.Equal("f260\nf282", Testo(f, "textMessaggio"));
+                Assert.Equal(m.frasi[260] + "\n" + m.frasi[282], Testo(f, "textMessaggio"));
             }
         }
 
