@@ -142,12 +142,12 @@ namespace Pinch_1_windows
 							myDataReader.GetFloat(4),myDataReader.GetFloat(5)))
 						{
 							e.Graphics.DrawString("PASS",fontGrassetto,pennelloNero, 535,420);
-                            imm = new Bitmap(Application.StartupPath+"\\Img\\"+((frmPrincipale)Owner).semaforo_OK);
+                            imm = new Bitmap(Path.Combine(Application.StartupPath, "Img", ((frmPrincipale)Owner).semaforo_OK));
 						}
 						else
 						{
 							e.Graphics.DrawString("FAIL",fontGrassetto,pennelloNero, 535,420);
-                            imm = new Bitmap(Application.StartupPath+"\\Img\\"+((frmPrincipale)Owner).semaforo_noOK);
+                            imm = new Bitmap(Path.Combine(Application.StartupPath, "Img", ((frmPrincipale)Owner).semaforo_noOK));
 						}
 						myGraphics.DrawImage(imm,530,450);
 					}
@@ -523,12 +523,12 @@ namespace Pinch_1_windows
 						myDataReader.GetFloat(4),myDataReader.GetFloat(5)))
 					{
 						e.Graphics.DrawString("PASS",fontGrassetto,pennelloNero,535,560);
-						imm = new Bitmap(Application.StartupPath+"\\Img\\"+((frmPrincipale)Owner).semaforo_OK);
+						imm = new Bitmap(Path.Combine(Application.StartupPath, "Img", ((frmPrincipale)Owner).semaforo_OK));
 					}
 					else
 					{
 						e.Graphics.DrawString("FAIL",fontGrassetto,pennelloRosso,535,560);
-						imm = new Bitmap(Application.StartupPath+"\\Img\\"+((frmPrincipale)Owner).semaforo_noOK);
+						imm = new Bitmap(Path.Combine(Application.StartupPath, "Img", ((frmPrincipale)Owner).semaforo_noOK));
 					}
 					scriviForzaDinamicaMaxMedia(pathProveZoom,myDataReader.GetInt32(0),myDataReader.GetInt32(1),myDataReader.GetInt32(2),
 						myDataReader.GetInt32(3),myDataReader.GetFloat(4),myDataReader.GetFloat(5));
@@ -549,12 +549,12 @@ namespace Pinch_1_windows
 						myDataReader.GetFloat(4),myDataReader.GetFloat(5)))
 					{
 						e.Graphics.DrawString("PASS",fontGrassetto,pennelloNero, 540,440);
-						imm = new Bitmap(Application.StartupPath+"\\Img\\"+((frmPrincipale)Owner).semaforo_OK);
+						imm = new Bitmap(Path.Combine(Application.StartupPath, "Img", ((frmPrincipale)Owner).semaforo_OK));
 					}
 					else
 					{
 						e.Graphics.DrawString("FAIL",fontGrassetto,pennelloRosso, 540,440);
-						imm = new Bitmap(Application.StartupPath+"\\Img\\"+((frmPrincipale)Owner).semaforo_noOK);
+						imm = new Bitmap(Path.Combine(Application.StartupPath, "Img", ((frmPrincipale)Owner).semaforo_noOK));
 					}
 
                     scriviForzaStaticaMed(pathProveZoom[0], myDataReader.GetInt32(0), myDataReader.GetInt32(1),

@@ -213,7 +213,7 @@ namespace Pinch_1_windows
 							"        TBL_Posizioni.Posizione, " +
 							"        TBL_Cancello.Riferimento, " +
 							"        TBL_Prove.Riferimento, " +
-							"        TBL_Prove.Nota   " +
+							"        TBL_Prove.Nota, TBL_Posizioni.IDTipoCancello   " +
 							"   FROM TBL_Cliente, " +
 							"        TBL_Installatore, " +
 							"        TBL_Cancello, " +
