@@ -26,6 +26,8 @@ namespace Pinch_1_windows
 		private System.Windows.Forms.MainMenu mainMenu1;
 		private System.Windows.Forms.MenuItem menuGrafici;
 		private System.Windows.Forms.MenuItem menuRapporto;
+		private System.Windows.Forms.MenuItem menuGraficoFisso;
+		private System.Windows.Forms.MenuItem menuPocket;
 
 		// File names, in Img, of the pass and fail pictures.
 		public string semaforo_OK = "semaforo_ok.bmp";
@@ -204,6 +206,44 @@ namespace Pinch_1_windows
 				lstPrincipale.SelectedItems.Clear();
 		}
 
+		/// <summary>
+		/// Grafico fisso: frmGrafico on the selected test node, the 1 to 5 tests selected under a
+		/// position, or the instrument test selected in lstFile.
+		/// </summary>
+		private void menuGraficoFisso_Click(object sender, System.EventArgs e)
+		{
+			TreeNode n = treePrincipale.SelectedNode;
+			if (lstFile.SelectedItems.Count > 0 || (n != null && n.Level == 4)
+				|| (n != null && n.Level == 3 && lstPrincipale.SelectedItems.Count > 0))
+				ApriGrafico("Associate", null);
+		}
+
+		/// <summary>
+		/// Pocket: lists the pocket test, Prove\Temp\grafico.dat; choosing it opens frmGrafico on it.
+		/// </summary>
+		private void menuPocket_Click(object sender, System.EventArgs e)
+		{
+			frmPocket pocket = new frmPocket();
+			if (File.Exists(Path.Combine(percorsoProve, "Temp", "grafico.dat")))
+				pocket.listProve.Items.Add("grafico.dat");
+			// Under Mono a double click on the list's blank area raises ItemActivate too.
+			pocket.listProve.ItemActivate += delegate { if (pocket.listProve.SelectedItems.Count > 0) ApriGrafico("Temp", pocket); };
+			pocket.Show(this);
+		}
+
+		private void ApriGrafico(string dove, frmPocket pocket)
+		{
+			frmGrafico f = new frmGrafico();
+			f.frasi = frasi;
+			f.percorsoArchivio = percorsoArchivio;
+			f.percorsoProve = percorsoProve;
+			f.dove = dove;
+			f.formPocket = pocket;
+			f.CALCOLA_PARAMETRI = CALCOLA_PARAMETRI;
+			f.VALUTA_GRAFICO = VALUTA_GRAFICO;
+			f.Show(this);
+		}
+
 		#region Windows Form Designer generated code
 		private void InitializeComponent()
 		{
@@ -217,12 +257,19 @@ namespace Pinch_1_windows
 			this.mainMenu1 = new System.Windows.Forms.MainMenu();
 			this.menuGrafici = new System.Windows.Forms.MenuItem();
 			this.menuRapporto = new System.Windows.Forms.MenuItem();
+			this.menuGraficoFisso = new System.Windows.Forms.MenuItem();
+			this.menuPocket = new System.Windows.Forms.MenuItem();
 			this.SuspendLayout();
 			//
 			// mainMenu1
 			//
 			this.mainMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.menuGrafici, this.menuRapporto });
 			this.menuGrafici.Text = "Grafici";
+			this.menuGrafici.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.menuGraficoFisso, this.menuPocket });
+			this.menuGraficoFisso.Text = "Grafico fisso";
+			this.menuGraficoFisso.Click += new System.EventHandler(this.menuGraficoFisso_Click);
+			this.menuPocket.Text = "Pocket";
+			this.menuPocket.Click += new System.EventHandler(this.menuPocket_Click);
 			this.menuRapporto.Text = "Rapporto";
 			//
 			// treePrincipale
