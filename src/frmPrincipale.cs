@@ -27,6 +27,8 @@ namespace Pinch_1_windows
 		private System.Windows.Forms.MenuItem menuGrafici;
 		private System.Windows.Forms.MenuItem menuRapporto;
 		private System.Windows.Forms.MenuItem menuGrafico;
+		private System.Windows.Forms.MenuItem menuGraficoFisso;
+		private System.Windows.Forms.MenuItem menuPocket;
 
 		// File names, in Img, of the pass and fail pictures.
 		public string semaforo_OK = "semaforo_ok.bmp";
@@ -250,14 +252,58 @@ namespace Pinch_1_windows
 		/// </summary>
 		private void menuGrafico_Click(object sender, System.EventArgs e)
 		{
-			TreeNode n = treePrincipale.SelectedNode;
-			if (lstFile.SelectedItems.Count == 0 && (n == null || !(n.Level == 4 || (n.Level == 3 && lstPrincipale.SelectedItems.Count > 0))))
+			if (!SelezioneGrafico())
 				return;
 			frmGrafico2 f = new frmGrafico2();
 			f.frasi = frasi;
 			f.percorsoArchivio = percorsoArchivio;
 			f.percorsoProve = percorsoProve;
 			f.dove = "Associate";
+			f.Show(this);
+		}
+
+		/// <summary>
+		/// Grafico fisso: frmGrafico on the selected test node, the 1 to 5 tests selected under a
+		/// position, or the instrument test selected in lstFile.
+		/// </summary>
+		private void menuGraficoFisso_Click(object sender, System.EventArgs e)
+		{
+			if (SelezioneGrafico())
+				ApriGrafico("Associate", null);
+		}
+
+		/// <summary>
+		/// A chart can be shown for a test node, tests selected under a position, or an instrument test.
+		/// </summary>
+		private bool SelezioneGrafico()
+		{
+			TreeNode n = treePrincipale.SelectedNode;
+			return lstFile.SelectedItems.Count > 0 || (n != null && (n.Level == 4 || (n.Level == 3 && lstPrincipale.SelectedItems.Count > 0)));
+		}
+
+		/// <summary>
+		/// Pocket: lists the pocket test, Prove\Temp\grafico.dat; choosing it opens frmGrafico on it.
+		/// </summary>
+		private void menuPocket_Click(object sender, System.EventArgs e)
+		{
+			frmPocket pocket = new frmPocket();
+			if (File.Exists(Path.Combine(percorsoProve, "Temp", "grafico.dat")))
+				pocket.listProve.Items.Add("grafico.dat");
+			// Under Mono a double click on the list's blank area raises ItemActivate too.
+			pocket.listProve.ItemActivate += delegate { if (pocket.listProve.SelectedItems.Count > 0) ApriGrafico("Temp", pocket); };
+			pocket.Show(this);
+		}
+
+		private void ApriGrafico(string dove, frmPocket pocket)
+		{
+			frmGrafico f = new frmGrafico();
+			f.frasi = frasi;
+			f.percorsoArchivio = percorsoArchivio;
+			f.percorsoProve = percorsoProve;
+			f.dove = dove;
+			f.formPocket = pocket;
+			f.CALCOLA_PARAMETRI = CALCOLA_PARAMETRI;
+			f.VALUTA_GRAFICO = VALUTA_GRAFICO;
 			f.Show(this);
 		}
 
@@ -275,15 +321,21 @@ namespace Pinch_1_windows
 			this.menuGrafici = new System.Windows.Forms.MenuItem();
 			this.menuRapporto = new System.Windows.Forms.MenuItem();
 			this.menuGrafico = new System.Windows.Forms.MenuItem();
+			this.menuGraficoFisso = new System.Windows.Forms.MenuItem();
+			this.menuPocket = new System.Windows.Forms.MenuItem();
 			this.SuspendLayout();
 			//
 			// mainMenu1
 			//
 			this.mainMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.menuGrafici, this.menuRapporto });
 			this.menuGrafici.Text = "Grafici";
-			this.menuGrafici.MenuItems.Add(this.menuGrafico);
+			this.menuGrafici.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.menuGrafico, this.menuGraficoFisso, this.menuPocket });
 			this.menuGrafico.Text = "Grafico";
 			this.menuGrafico.Click += new System.EventHandler(this.menuGrafico_Click);
+			this.menuGraficoFisso.Text = "Grafico fisso";
+			this.menuGraficoFisso.Click += new System.EventHandler(this.menuGraficoFisso_Click);
+			this.menuPocket.Text = "Pocket";
+			this.menuPocket.Click += new System.EventHandler(this.menuPocket_Click);
 			this.menuRapporto.Text = "Rapporto";
 			//
 			// treePrincipale
