@@ -83,7 +83,7 @@ namespace Pinch_1_windows
         /// Returns the largest raw sample, not converted to newtons, and as a side effect sets
         /// TipoFile and superoLim exactly as caricaSuperoLimite does.
         /// </summary>
-        private int valMaxFile(string nomeFile, int FsMax)
+        internal int valMaxFile(string nomeFile, int FsMax)
         {
             byte[] buffer = new byte[0x2ee0];
             System.IO.FileStream fileStream = null;
@@ -158,7 +158,7 @@ namespace Pinch_1_windows
         /// For example, with a1 = 0.5, a2 = 0.0001 and v = 1000, the result is 500 - 100 = 400 N.
         /// The result depends on TipoFile at the time of the call.
         /// </summary>
-        private double convertToNewton(int val)
+        internal double convertToNewton(int val)
         {
             if (this.TipoFile == 1)
             {

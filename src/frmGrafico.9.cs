@@ -331,7 +331,7 @@ namespace Pinch_1_windows
         /// </summary>
         /// <param name="e"></param>
         /// <param name="nomeFile"></param>
-        private void PDFstampaForzaFinale(PDFGraphics e, string nomeFile, int FdMax1, int FdMax2, int FsMax, int FEnd, double Td, double Tt)
+        internal void PDFstampaForzaFinale(PDFGraphics e, string nomeFile, int FdMax1, int FdMax2, int FsMax, int FEnd, double Td, double Tt)
         {
             float ratio = 0.725f;
             int pictureMargin = (int)(ratio * 100f);
@@ -439,7 +439,7 @@ namespace Pinch_1_windows
         /// </summary>
         /// <param name="e"></param>
         /// <param name="nomeFile"></param>
-        private void PDFstampaTempoDinamico(PDFGraphics e, string nomeFile, int FdMax1, int FdMax2, int FsMax, int FEnd, double Td, double Tt)
+        internal void PDFstampaTempoDinamico(PDFGraphics e, string nomeFile, int FdMax1, int FdMax2, int FsMax, int FEnd, double Td, double Tt)
         {
             float ratio = 0.725f;
             int pictureMargin = (int)(ratio * 100f);

@@ -51,7 +51,7 @@ namespace Pinch_1_windows
 		public frmPocket formPocket;
 		int graficoCorrente, graficoRiferimento;
 		// First time, in seconds, each selected test reaches FsMax (at most five tests).
-		double[] superoLim = new double[5];
+		internal double[] superoLim = new double[5];
 		bool AGGIUSTA_PICCO, ELIMINA_PICCO;
 		bool GRIGLIA = false;
 		// menuItem5 (Maschera) starts checked.

@@ -7,7 +7,6 @@ using System.IO;
 using System.Runtime.InteropServices;
 using dbAutoTrack.PDFWriter;
 using System.Data.OleDb;
-using FTD2XX_NET;
 
 namespace Pinch_1_windows
 {
