@@ -26,6 +26,8 @@ namespace Pinch_1_windows
 		private System.Windows.Forms.MainMenu mainMenu1;
 		private System.Windows.Forms.MenuItem menuGrafici;
 		private System.Windows.Forms.MenuItem menuRapporto;
+		private System.Windows.Forms.MenuItem menuRapportoCancello;
+		private System.Windows.Forms.MenuItem menuRapportoLista;
 
 		// File names, in Img, of the pass and fail pictures.
 		public string semaforo_OK = "semaforo_ok.bmp";
@@ -243,6 +245,38 @@ namespace Pinch_1_windows
 			AGGIORNA = true;
 		}
 
+		/// <summary>
+		/// The test report on the archived gate: a gate node, or a customer node with one of its gates
+		/// selected in lstPrincipale.
+		/// </summary>
+		private void menuRapportoCancello_Click(object sender, System.EventArgs e)
+		{
+			TreeNode n = treePrincipale.SelectedNode;
+			if (n != null && (n.Level == 2 || (n.Level == 1 && lstPrincipale.SelectedItems.Count > 0)))
+				ApriRapporto(0);
+		}
+
+		/// <summary>
+		/// The test report on the instrument tests of lstFile, against cmbTipoChiusura and cmbPosizione.
+		/// </summary>
+		private void menuRapportoLista_Click(object sender, System.EventArgs e)
+		{
+			ApriRapporto(1);
+		}
+
+		private void ApriRapporto(int lista)
+		{
+			using (frmStampa f = new frmStampa())
+			{
+				f.frasi = frasi;
+				f.percorsoArchivio = percorsoArchivio;
+				f.percorsoProve = percorsoProve;
+				f.dove = "Associate";
+				f.lista = lista;
+				f.ShowDialog(this);
+			}
+		}
+
 		#region Windows Form Designer generated code
 		private void InitializeComponent()
 		{
@@ -256,6 +290,8 @@ namespace Pinch_1_windows
 			this.mainMenu1 = new System.Windows.Forms.MainMenu();
 			this.menuGrafici = new System.Windows.Forms.MenuItem();
 			this.menuRapporto = new System.Windows.Forms.MenuItem();
+			this.menuRapportoCancello = new System.Windows.Forms.MenuItem();
+			this.menuRapportoLista = new System.Windows.Forms.MenuItem();
 			this.SuspendLayout();
 			//
 			// mainMenu1
@@ -263,6 +299,11 @@ namespace Pinch_1_windows
 			this.mainMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.menuGrafici, this.menuRapporto });
 			this.menuGrafici.Text = "Grafici";
 			this.menuRapporto.Text = "Rapporto";
+			this.menuRapporto.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.menuRapportoCancello, this.menuRapportoLista });
+			this.menuRapportoCancello.Text = "Cancello selezionato";
+			this.menuRapportoCancello.Click += new System.EventHandler(this.menuRapportoCancello_Click);
+			this.menuRapportoLista.Text = "Prove dello strumento";
+			this.menuRapportoLista.Click += new System.EventHandler(this.menuRapportoLista_Click);
 			//
 			// treePrincipale
 			//

@@ -150,9 +150,6 @@ namespace Pinch_1_windows
 
             canvas.DrawString(50 - DeltaY * 20, MYp + DeltaY * 985, frasi[239], Graphics.PDFColor.Gray, head, 8);
             canvas.DrawString(50 - DeltaY * 20, MYp + DeltaY * 1000, frasi[240], Graphics.PDFColor.Gray, head, 8);
-            if (EN1125)
-                canvas.DrawString(50 - DeltaY * 20, MYp + DeltaY * 1015, frasi[282], Graphics.PDFColor.Gray, head, 8);
-
             canvas.DrawLine((50 - DeltaY * 20), (MYp - 10), (50 + DeltaY * 700), (MYp - 10), Graphics.PDFColor.LightGray);
 
             width = (int)hita.GetTextWidth(frasi[193], 10);
@@ -273,6 +270,7 @@ namespace Pinch_1_windows
                 {
                     canvas.DrawString(50 + DeltaY * 160, MYp + DeltaY * 465, datareader.GetValue(1).ToString(), Graphics.PDFColor.Black, italic, 10);
                     canvas.DrawString(50 + DeltaY * 160, MYp + DeltaY * 490, datareader.GetValue(2).ToString(), Graphics.PDFColor.Black, italic, 10);
+                    EN1125 = datareader.GetValue(2).ToString().Contains("1125");
                 }
                 datareader.Close();
             }
@@ -412,9 +410,12 @@ namespace Pinch_1_windows
                     canvas.DrawString(50 + DeltaY * 160, MYp + DeltaY * 765, datareader.GetValue(21).ToString(), Graphics.PDFColor.Black, italic, 10);
 
                     canvas.DrawTextBox(50 + DeltaY * 160, MYp + DeltaY * 775, DeltaY * 500, DeltaY * 62, datareader.GetValue(MAX_RIGHE).ToString(), text);
+                    EN1125 = datareader.GetValue(11).ToString().Contains("1125");
                 }
                 datareader.Close();
             }
+            if (EN1125)
+                canvas.DrawString(50 - DeltaY * 20, MYp + DeltaY * 1015, frasi[282], Graphics.PDFColor.Gray, head, 8);
 
             conn.Close();
 
@@ -703,8 +704,7 @@ namespace Pinch_1_windows
 
                     canvas.DrawString((50 + DeltaY * 122), (MYp + DeltaY * 10), datareader.GetValue(10).ToString(), Graphics.PDFColor.Black, italic, 10);
                     canvas.DrawString((50 + DeltaY * 122), (MYp + DeltaY * 35), datareader.GetValue(11).ToString(), Graphics.PDFColor.Black, italic, 10);
-                    // EN1125 is decided here from the norm text. Page 1 and its footer line were
-                    // already drawn earlier with the value the flag had before this point.
+                    // EN1125 is decided again here from the norm text, for the grid and the chart pages.
                     if (datareader.GetValue(11).ToString().Contains("1125"))
                     {
                         EN1125 = true;
