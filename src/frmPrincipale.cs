@@ -29,6 +29,8 @@ namespace Pinch_1_windows
 		private System.Windows.Forms.MenuItem menuGrafico;
 		private System.Windows.Forms.MenuItem menuGraficoFisso;
 		private System.Windows.Forms.MenuItem menuPocket;
+		private System.Windows.Forms.MenuItem menuRapportoCancello;
+		private System.Windows.Forms.MenuItem menuRapportoLista;
 
 		// File names, in Img, of the pass and fail pictures.
 		public string semaforo_OK = "semaforo_ok.bmp";
@@ -307,6 +309,38 @@ namespace Pinch_1_windows
 			f.Show(this);
 		}
 
+		/// <summary>
+		/// The test report on the archived gate: a gate node, or a customer node with one of its gates
+		/// selected in lstPrincipale.
+		/// </summary>
+		private void menuRapportoCancello_Click(object sender, System.EventArgs e)
+		{
+			TreeNode n = treePrincipale.SelectedNode;
+			if (n != null && (n.Level == 2 || (n.Level == 1 && lstPrincipale.SelectedItems.Count > 0)))
+				ApriRapporto(0);
+		}
+
+		/// <summary>
+		/// The test report on the instrument tests of lstFile, against cmbTipoChiusura and cmbPosizione.
+		/// </summary>
+		private void menuRapportoLista_Click(object sender, System.EventArgs e)
+		{
+			ApriRapporto(1);
+		}
+
+		private void ApriRapporto(int lista)
+		{
+			using (frmStampa f = new frmStampa())
+			{
+				f.frasi = frasi;
+				f.percorsoArchivio = percorsoArchivio;
+				f.percorsoProve = percorsoProve;
+				f.dove = "Associate";
+				f.lista = lista;
+				f.ShowDialog(this);
+			}
+		}
+
 		#region Windows Form Designer generated code
 		private void InitializeComponent()
 		{
@@ -323,6 +357,8 @@ namespace Pinch_1_windows
 			this.menuGrafico = new System.Windows.Forms.MenuItem();
 			this.menuGraficoFisso = new System.Windows.Forms.MenuItem();
 			this.menuPocket = new System.Windows.Forms.MenuItem();
+			this.menuRapportoCancello = new System.Windows.Forms.MenuItem();
+			this.menuRapportoLista = new System.Windows.Forms.MenuItem();
 			this.SuspendLayout();
 			//
 			// mainMenu1
@@ -337,6 +373,11 @@ namespace Pinch_1_windows
 			this.menuPocket.Text = "Pocket";
 			this.menuPocket.Click += new System.EventHandler(this.menuPocket_Click);
 			this.menuRapporto.Text = "Rapporto";
+			this.menuRapporto.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.menuRapportoCancello, this.menuRapportoLista });
+			this.menuRapportoCancello.Text = "Cancello selezionato";
+			this.menuRapportoCancello.Click += new System.EventHandler(this.menuRapportoCancello_Click);
+			this.menuRapportoLista.Text = "Prove dello strumento";
+			this.menuRapportoLista.Click += new System.EventHandler(this.menuRapportoLista_Click);
 			//
 			// treePrincipale
 			//
