@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using Mono.Data.Sqlite;
@@ -47,6 +48,15 @@ namespace Pinch_1_windows.Tests
                 cn.Open();
                 using (var cmd = new SqliteCommand(sql, cn)) cmd.ExecuteNonQuery();
             }
+        }
+
+        /// <summary>The text of a PDF by pdftotext, each page ended by a form feed.</summary>
+        public static string TestoPdf(string pdf)
+        {
+            var p = Process.Start(new ProcessStartInfo("pdftotext", "-layout \"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+            string testo = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return testo;
         }
 
         /// <summary>Files an archived test of gate 1 at a position, its curve in Prove/Associate.</summary>

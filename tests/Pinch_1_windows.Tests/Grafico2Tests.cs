@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
@@ -114,14 +113,6 @@ namespace Pinch_1_windows.Tests
             d.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
             d.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
         });
-
-        static string Esegui(string programma, string argomenti)
-        {
-            var p = Process.Start(new ProcessStartInfo(programma, argomenti) { UseShellExecute = false, RedirectStandardOutput = true });
-            string uscita = p.StandardOutput.ReadToEnd();
-            p.WaitForExit();
-            return uscita;
-        }
 
         [Fact]
         public void UnaProva_MostraValoriEVerdetto()
@@ -283,8 +274,8 @@ namespace Pinch_1_windows.Tests
                 Rispondi(d => d.GetType().Name == "MessageBoxForm", d => d.Close());
                 Campo<MenuItem>(f, "menuItem9").PerformClick();
             }
-            Assert.Matches(@"Pages:\s+1\n", Esegui("pdfinfo", pdf));
-            string testo = Esegui("pdftotext", "-layout " + pdf + " -");
+            string testo = Archivio.TestoPdf(pdf);
+            Assert.Equal(1, testo.Count(c => c == '\f'));
             foreach (string s in new[] { "Installatore Rossi", "Cliente Bianchi", "Cancello 1", "Fd max", "t (s)", "Prova 3", "343", "PASS" })
                 Assert.Contains(s, testo);
         }

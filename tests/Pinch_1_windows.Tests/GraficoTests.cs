@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
@@ -82,14 +81,6 @@ namespace Pinch_1_windows.Tests
         static Color Semaforo(frmGrafico g, int y = 484) => Disegno(g).GetPixel(554, y);
 
         static readonly Color Verde = Color.FromArgb(0, 128, 0), Rosso = Color.FromArgb(255, 0, 0);
-
-        static string Testo(string pdf)
-        {
-            var p = Process.Start(new ProcessStartInfo("pdftotext", "-layout \"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
-            string s = p.StandardOutput.ReadToEnd();
-            p.WaitForExit();
-            return s;
-        }
 
         /// <summary>
         /// Answers the modal dialogs while it lives: the save dialog with the given file, message boxes with OK
@@ -332,7 +323,7 @@ namespace Pinch_1_windows.Tests
                     // No PDF viewer here: Process.Start fails and the program says so.
                     Assert.Equal(new[] { "File or PDF reader not found" }, r.Messaggi);
                 }
-                string testo = Testo(pdf);
+                string testo = Archivio.TestoPdf(pdf);
                 Assert.Matches(@"Porta: Cancello 1\s+-\s+Posizione A-Chiusura", testo);
                 Assert.Matches(@"Prova 1\s+300\s+0.25\s+100\s+10\s+PASS", testo);
                 Assert.Contains("Misure secondo EN 12445", testo);
@@ -357,7 +348,7 @@ namespace Pinch_1_windows.Tests
                     Campo<MenuItem>(g, "menuItem8").PerformClick();
                     Attendi();
                 }
-                string testo = Testo(pdf);
+                string testo = Archivio.TestoPdf(pdf);
                 Assert.Matches(@"Prova 2\s+350\s+0.30\s+120\s+20", testo);
                 // Means against A-Anta (FdMax1 220): 366 is over it.
                 Assert.Matches(@"Media\s+366\s+0.28\s+120\s+15\s+FAIL", testo);

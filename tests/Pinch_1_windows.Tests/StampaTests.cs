@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
@@ -86,9 +85,7 @@ namespace Pinch_1_windows.Tests
             Campo<MenuItem>(m, comando).PerformClick();
             risposte.ForEach(t => t.Dispose());
 
-            var p = Process.Start(new ProcessStartInfo("pdftotext", "-layout \"" + Pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
-            string testo = p.StandardOutput.ReadToEnd();
-            p.WaitForExit();
+            string testo = Archivio.TestoPdf(Pdf);
             string[] pagine = testo.Split('\f');
             return pagine.Take(pagine.Length - 1).Select(x => Regex.Replace(x, "[ \t]+", " ")).ToArray();
         }
