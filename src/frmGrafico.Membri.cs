@@ -61,9 +61,6 @@ namespace Pinch_1_windows
 		private int ID_TIPOCANCELLO;
 		private System.ComponentModel.IContainer components = null;
 
-		[System.Runtime.InteropServices.DllImport("gdi32.dll")]
-		private static extern bool BitBlt(IntPtr hdcDest, int nXDest, int nYDest, int nWidth, int nHeight, IntPtr hdcSrc, int nXSrc, int nYSrc, int dwRop);
-
 		public frmGrafico()
 		{
 			InitializeComponent();
@@ -153,18 +150,16 @@ namespace Pinch_1_windows
 		// Esporta bitmap (twin: frmGrafico3).
 		private void menuItem3_Click(object sender, EventArgs e)
 		{
-			// Copies the picture box's current screen pixels into a bitmap, so the file contains
-			// exactly what is displayed.
+			// Under Mono the context menu is still on screen here: let it close and the chart
+			// repaint under it before the copy.
+			Application.DoEvents();
 			Graphics mygraphics = pcbGrafico.CreateGraphics();
 
 			Image memImage = new Bitmap(pcbGrafico.Width, pcbGrafico.Height, mygraphics);
 			Graphics memGraphics = Graphics.FromImage(memImage);
-			IntPtr dc1 = mygraphics.GetHdc();
-			IntPtr dc2 = memGraphics.GetHdc();
-			BitBlt(dc2, 0, 0, pcbGrafico.ClientRectangle.Width, pcbGrafico.ClientRectangle.Height, dc1, 0, 0, 13369376);
-			// Both device contexts must be released before either Graphics is used again.
-			mygraphics.ReleaseHdc(dc1);
-			memGraphics.ReleaseHdc(dc2);
+			// Copies the picture box's current screen pixels, labels over it included, so the file
+			// contains exactly what is displayed.
+			memGraphics.CopyFromScreen(pcbGrafico.PointToScreen(Point.Empty), Point.Empty, pcbGrafico.ClientRectangle.Size);
 
 			// Creates a file dialog.
 			System.IO.Stream myStream;

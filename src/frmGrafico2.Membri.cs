@@ -226,7 +226,7 @@ namespace Pinch_1_windows
 			Image memImage = new Bitmap(pcbGrafico.Width, pcbGrafico.Height, mygraphics);
 			Graphics memGraphics = Graphics.FromImage(memImage);
 			// Copies the picture box's screen pixels, so the file holds exactly what is displayed
-			// (frmGrafico3 copies them with gdi32's BitBlt, which Mono does not have).
+			// (frmGrafico3 copies them with gdi32's BitBlt, which under Mono leaves out the labels).
 			memGraphics.CopyFromScreen(pcbGrafico.PointToScreen(Point.Empty), Point.Empty, pcbGrafico.ClientRectangle.Size);
 
 			System.IO.Stream myStream;

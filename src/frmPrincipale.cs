@@ -219,10 +219,12 @@ namespace Pinch_1_windows
 		}
 
 		/// <summary>
-		/// A position node lists its tests, a customer node its gates.
+		/// A position node lists its tests, a customer node its gates; the instrument test's selection
+		/// goes, as when a test is selected in lstPrincipale.
 		/// </summary>
 		private void treePrincipale_AfterSelect(object sender, System.Windows.Forms.TreeViewEventArgs e)
 		{
+			lstFile.SelectedItems.Clear();
 			lstPrincipale.Items.Clear();
 			if (e.Node.Level == 3 || e.Node.Level == 1)
 				foreach (TreeNode n in e.Node.Nodes)

@@ -254,8 +254,15 @@ namespace Pinch_1_windows.Tests
                 frmGrafico2 f = Apri(m, x => x.treePrincipale.SelectedNode = Posizione(x).Nodes[0]);
                 SalvaCome(bmp);
                 Campo<MenuItem>(f, "menuItem3").PerformClick();
+                PictureBox p = Campo<PictureBox>(f, "pcbGrafico");
+                Label valore = Campo<Label>(f, "lblForzaDinamica"), esito = Campo<Label>(f, "lblEsito");
                 using (var b = new Bitmap(bmp))
-                    Assert.Equal(Campo<PictureBox>(f, "pcbGrafico").Size, b.Size);
+                {
+                    Assert.Equal(p.Size, b.Size);
+                    // As on screen: the value labels over the chart keep their white, the traffic light its green.
+                    Assert.Equal(Color.White.ToArgb(), b.GetPixel(valore.Left - p.Left + 1, valore.Top - p.Top + 1).ToArgb());
+                    Assert.Equal(Color.FromArgb(0, 128, 0).ToArgb(), b.GetPixel(esito.Left + 4, esito.Top + 74).ToArgb());
+                }
                 Assert.Equal("BM", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(bmp), 0, 2));
             }
         }

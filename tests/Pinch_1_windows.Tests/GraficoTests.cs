@@ -300,8 +300,15 @@ namespace Pinch_1_windows.Tests
                     Campo<MenuItem>(g, "menuItem3").PerformClick();
                     Attendi();
                 }
+                PictureBox p = Campo<PictureBox>(g, "pcbGrafico");
+                Label valore = Campo<Label>(g, "lblForzaDinamica");
                 using (var b = new Bitmap(bmp))
-                    Assert.Equal(Campo<PictureBox>(g, "pcbGrafico").Size, b.Size);
+                {
+                    Assert.Equal(p.Size, b.Size);
+                    // As on screen: the value labels over the chart keep their white, the pass/fail picture its colour.
+                    Assert.Equal(Color.White.ToArgb(), b.GetPixel(valore.Left - p.Left + 1, valore.Top - p.Top + 1).ToArgb());
+                    Assert.Equal(Verde.ToArgb(), b.GetPixel(540, 484).ToArgb());
+                }
                 Assert.Equal("BM", Encoding.ASCII.GetString(File.ReadAllBytes(bmp), 0, 2));
             }
             File.Delete(bmp);

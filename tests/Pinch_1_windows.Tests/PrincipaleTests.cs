@@ -32,5 +32,22 @@ namespace Pinch_1_windows.Tests
                 Assert.Equal(1, System.Convert.ToInt32(f.cmbPosizione.SelectedValue));
             }
         }
+
+        [Fact]
+        public void UnNodoDellAlberoToglieLaSelezioneDellaProvaDelloStrumento()
+        {
+            Archivio.Crea();
+            Archivio.Prova(1, "Prova 1", "a.dat", Archivio.Tipo1(300, 250, 100, 10));
+            File.WriteAllBytes(Path.Combine(Archivio.Prove("Pinch-1"), "0001_20260305_1430.dat"), Archivio.Tipo1(300, 250, 100, 10));
+
+            using (var f = new frmPrincipale())
+            {
+                f.Show();
+                f.lstFile.Items[0].Selected = true;
+                // The chart windows take lstFile's selection before the tree's test node.
+                f.treePrincipale.SelectedNode = f.treePrincipale.Nodes[0].Nodes[0].Nodes[0].Nodes[0].Nodes[0];
+                Assert.Empty(f.lstFile.SelectedItems);
+            }
+        }
     }
 }
