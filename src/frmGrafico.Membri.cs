@@ -147,7 +147,7 @@ namespace Pinch_1_windows
 			pcbGrafico.Refresh();
 		}
 
-		// Esporta bitmap (twin: frmGrafico3).
+		// Esporta bitmap (twin: frmGrafico2).
 		private void menuItem3_Click(object sender, EventArgs e)
 		{
 			// Under Mono the context menu is still on screen here: let it close and the chart
