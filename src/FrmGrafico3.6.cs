@@ -212,11 +212,11 @@ namespace Pinch_1_windows
                 else
                     e.Graphics.DrawString(string.Format("{0}", (Int32)media / formP.lstPrincipale.SelectedItems.Count), font1, myBrush1, 450, y + MXY + 505);
             }
-            // Beyond five tests only the average is printed, at x 276 on row 424, in black
+            // Beyond five tests only the average is printed, at x 450 on row 424, in black
             // regardless of esitoFs.
             if (x > 5)
             {
-                e.Graphics.DrawString(string.Format("{0}", (Int32)media / formP.lstPrincipale.SelectedItems.Count), font1, myBrush, 276, y + MXY + 424);                
+                e.Graphics.DrawString(string.Format("{0}", (Int32)media / formP.lstPrincipale.SelectedItems.Count), font1, myBrush, 450, y + MXY + 424);                
             }
         }
         
