@@ -175,8 +175,8 @@ namespace Pinch_1_windows
                 // This is integer division, so the mean is truncated. For example, sums of 1001
                 // over 2 files give 500.
                 k = m[j] / (UInt64)((frmPrincipale)Owner).lstPrincipale.SelectedItems.Count;
-                b[j * 2] = (byte)((k & 0xFF00) >> 8);
-                b[j * 2 + 1] = (byte)(k & 0xFF);
+                b[j * 2] = (byte)(k >> 7);
+                b[j * 2 + 1] = (byte)(k & 127);
             }
             // FileMode.Open requires media.tdm to exist already. Its first 12000 bytes are
             // overwritten, and any longer tail is kept.
