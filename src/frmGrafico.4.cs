@@ -70,7 +70,7 @@ namespace Pinch_1_windows
 
 				// The one-pixel shift makes the FEnd line meet the grid edge.
 				grap.DrawLine(Pens.Gray,convertToPixelX(22.5/SCALE, 6, 400)-1, convertToPixelY(FEnd, max, pixMax), convertToPixelX(-0.15, 6, 400), convertToPixelY(FEnd, max, pixMax));
-				grap.DrawLine(Pens.Gray,convertToPixelX(22.5/SCALE, 6, 400), convertToPixelY(0, max, pixMax), convertToPixelX(Tt * 15 / SCALE, 6, 400), convertToPixelY(-10, max, pixMax));
+				grap.DrawLine(Pens.Gray,convertToPixelX(Tt * 15 / SCALE, 6, 400), convertToPixelY(0, max, pixMax), convertToPixelX(Tt * 15 / SCALE, 6, 400), convertToPixelY(-10, max, pixMax));
 			}
 			// Fine scale. Times map 1:1 (15/15), and the zones are drawn only when MASCHERA is
 			// set.
