@@ -94,6 +94,9 @@ namespace Pinch_1_windows
 					if(!File.Exists(percorsoProve+dove+"\\"+pathProveZoom[0]))
 					{
                         myGraphics.DrawString("Dati prova non presenti.",((frmPrincipale)Owner).Font,Brushes.Red, new Point (200,180));
+						myDataReader.Close();
+						myConnection.Close();
+						myConnection.Dispose();
 						return;
 					}
 
@@ -256,7 +259,8 @@ namespace Pinch_1_windows
 					"        TBL_Posizioni.Td, "+
 					"        TBL_Posizioni.Tt, "+
 					"        TBL_Prove.NomeFile, "+
-					"        TBL_Posizioni.IDTipoCancello "+
+					"        TBL_Posizioni.IDTipoCancello, "+
+					"        TBL_Prove.Riferimento "+
 					"   FROM TBL_Cliente, "+
 					"        TBL_Installatore, "+
 					"        TBL_Cancello, "+
@@ -400,7 +404,12 @@ namespace Pinch_1_windows
 				}
 				else
 				{
-					pathProveZoom[count]=myDataReader.GetValue(6).ToString();
+					int indice = count;
+					if(((frmPrincipale)Owner).lstPrincipale.SelectedItems.Count > 1)
+						for(int i=0;i<((frmPrincipale)Owner).lstPrincipale.SelectedItems.Count;i++)
+							if(string.Compare(((frmPrincipale)Owner).lstPrincipale.SelectedItems[i].Text, myDataReader.GetValue(8).ToString().TrimEnd(), true) == 0)
+								indice = i;
+					pathProveZoom[indice]=myDataReader.GetValue(6).ToString();
 					this.ID_TIPOCANCELLO = myDataReader.GetInt32(7);
 				}
 				count++;
@@ -430,11 +439,14 @@ namespace Pinch_1_windows
             myGraphics.DrawLine(System.Drawing.Pens.Black, 64,21,64-5,26);
 
 		
-			// Only the first file is checked for existence. If it is missing, the method returns
-			// before the reader and the connection are closed.
+			// Only the first file is checked for existence. If it is missing, the reader and the
+			// connection are closed and the method returns.
 			if(!File.Exists(percorsoProve+dove+"\\"+pathProveZoom[0]))
 			{
                 myGraphics.DrawString("Dati prova non presenti.",((frmPrincipale)Owner).Font,Brushes.Red, new Point (200,180));
+				myDataReader.Close();
+				myConnection.Close();
+				myConnection.Dispose();
 				return;
 			}
 
