@@ -145,6 +145,8 @@ namespace Pinch_1_windows
 			catch (System.Exception Ex)
 			{
 				MessageBox.Show(Ex.Message.ToString());
+				conn.Dispose();
+				return;
 			}
 
 			// With more than one test selected, all their rows come from one query and the page
