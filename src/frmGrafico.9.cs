@@ -34,7 +34,7 @@ namespace Pinch_1_windows
 
 
             // If opening the database file fails, the message is shown in a message box and the
-            // method carries on to the query.
+            // method returns false without running the query.
             try
             {
                 myConnection.Open();
@@ -42,6 +42,7 @@ namespace Pinch_1_windows
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message.ToString());
+                return esito;
             }
 
             // The ID is joined into the SQL text as an int, so only a number can reach the WHERE
@@ -322,7 +323,7 @@ namespace Pinch_1_windows
             // average caption for that case.
             if (i > 5)
             {
-                e.DrawString(pictureMargin + ratio * 176f, pictureMargin + ratio * 424, string.Format("{0}", (int)sommaStampa / ((frmPrincipale)Owner).lstPrincipale.SelectedItems.Count), blackColor, arialFont, 8f);
+                e.DrawString(pictureMargin + ratio * 350f, pictureMargin + ratio * 424, string.Format("{0}", (int)sommaStampa / ((frmPrincipale)Owner).lstPrincipale.SelectedItems.Count), blackColor, arialFont, 8f);
             }
         }
 
