@@ -610,7 +610,7 @@ namespace Pinch_1_windows
 			System.Drawing.Font font32 = new System.Drawing.Font("Microsoft Sans Serif", 10f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.lblForzaFinale5.Font = font32;
 			this.lblForzaFinale5.ForeColor = System.Drawing.SystemColors.ControlText;
-			System.Drawing.Point point33 = new System.Drawing.Point(352, 536);
+			System.Drawing.Point point33 = new System.Drawing.Point(440, 536);
 			this.lblForzaFinale5.Location = point33;
 			this.lblForzaFinale5.Name = "lblForzaFinale5";
 			size = new System.Drawing.Size(56, 20);
@@ -621,7 +621,7 @@ namespace Pinch_1_windows
 			System.Drawing.Font font33 = new System.Drawing.Font("Microsoft Sans Serif", 10f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.lblForzaStatica5.Font = font33;
 			this.lblForzaStatica5.ForeColor = System.Drawing.SystemColors.ControlText;
-			System.Drawing.Point point34 = new System.Drawing.Point(440, 536);
+			System.Drawing.Point point34 = new System.Drawing.Point(352, 536);
 			this.lblForzaStatica5.Location = point34;
 			this.lblForzaStatica5.Name = "lblForzaStatica5";
 			size = new System.Drawing.Size(56, 20);
