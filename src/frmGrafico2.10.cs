@@ -147,7 +147,7 @@ namespace Pinch_1_windows
                             }
                             // The colour swatch for row k is drawn 15 × k units below the first
                             // one, in line with its label.
-                            graphics.DrawLine(resGrafico * 550, movY + mX + resGrafico * 22 + resGrafico * k * 15, resGrafico * 575, movY + mX + resGrafico * 22 + resGrafico * k * 15, 1, LineStyle.Continuous, pColor[k]);
+                            graphics.DrawLine(resGrafico * 550, movY + mX + resGrafico * 22 + resGrafico * k * 15, resGrafico * 575, movY + mX + resGrafico * 22 + resGrafico * k * 15, 1, LineStyle.Continuous, pColor[k % pColor.Length]);
                         }
 
                         // gestione tells PDFStampaDatiPorta which source the header data comes
@@ -331,7 +331,7 @@ namespace Pinch_1_windows
                     for (k = 0; k < formP.lstPrincipale.SelectedItems.Count; k++)
                     {
                         graficoCorrente = k;
-                        PDFstampaGrafico(array[k], max, yScale, pColor[k], graphics);
+                        PDFstampaGrafico(array[k], max, yScale, pColor[k % pColor.Length], graphics);
                     }
                     graficoCorrente = 0;
 
