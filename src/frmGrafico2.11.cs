@@ -506,11 +506,11 @@ namespace Pinch_1_windows
                     e.DrawString(pdfFattoreInt + (pdfFattore * 350), ordinataIntPDF + pdfFattoreInt + (pdfFattore * 505), string.Format("{0}", ((int)Fsmedia / (int)(formP.lstPrincipale.SelectedItems.Count))), pdfColorRosso, pfonteNormale, 8);
                 }
             }
-            // With more than five tests, the average is always black. It is placed at x 176, apart
-            // from the column.
+            // With more than five tests, the average is always black. It is placed at x 350, in
+            // the static column.
             if (i > 5)
             {
-                e.DrawString(pdfFattoreInt + (pdfFattore * 176), ordinataIntPDF + pdfFattoreInt + (pdfFattore * 424), string.Format("{0}", ((int)Fsmedia / (int)(formP.lstPrincipale.SelectedItems.Count))), pdfColorBlack, pfonteNormale, 8);
+                e.DrawString(pdfFattoreInt + (pdfFattore * 350), ordinataIntPDF + pdfFattoreInt + (pdfFattore * 424), string.Format("{0}", ((int)Fsmedia / (int)(formP.lstPrincipale.SelectedItems.Count))), pdfColorBlack, pfonteNormale, 8);
             }
         }
 
