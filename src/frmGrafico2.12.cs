@@ -351,9 +351,10 @@ namespace Pinch_1_windows
             }
             catch (Exception erroreconnessione)
             {
-                // An open failure is reported to the user in a message box, and execution carries
-                // on to the command.
+                // An open failure is reported to the user in a message box, and the method
+                // returns false.
                 MessageBox.Show(erroreconnessione.Message.ToString());
+                return b;
             }
 
             var cmdT = new OleDbCommand(querySelect, cnDati);
