@@ -185,13 +185,14 @@ namespace Pinch_1_windows
 
             try
             {
-                // A failed open is only reported. The code carries on and the command below runs
-                // on that connection anyway.
+                // A failed open is reported and painting stops there.
                 thisConnection.Open();
             }
             catch (Exception ErrDBOpen)
             {
                 MessageBox.Show(ErrDBOpen.Message.ToString());
+                thisConnection.Dispose();
+                return;
             }
 
 
@@ -209,7 +210,8 @@ namespace Pinch_1_windows
                         "        TBL_Posizioni.Td, " +
                         "        TBL_Posizioni.Tt, " +
                         "        TBL_Prove.NomeFile, " +
-                        "        TBL_Posizioni.IDTipoCancello " +
+                        "        TBL_Posizioni.IDTipoCancello, " +
+                        "        TBL_Prove.Riferimento " +
                         "   FROM TBL_Cliente, " +
                         "        TBL_Installatore, " +
                         "        TBL_Cancello, " +
@@ -360,9 +362,14 @@ namespace Pinch_1_windows
 
                 else
                 {
-                    // Rows are stored in reader order, so nomeFile[s] need not match selection
-                    // index s. colori[s] and the legend, though, follow selection order.
-                    nomeFile[s] = (thisReader.GetValue(6)).ToString();
+                    // With several tests, each row is stored at the index of its selection, so
+                    // nomeFile, colori and the legend all follow selection order.
+                    int idx = s;
+                    if (formP.lstPrincipale.SelectedItems.Count > 1)
+                        for (int k = 0; k < formP.lstPrincipale.SelectedItems.Count; k++)
+                            if (String.Compare(formP.lstPrincipale.SelectedItems[k].Text, thisReader.GetValue(8).ToString().TrimEnd(), true) == 0)
+                                idx = k;
+                    nomeFile[idx] = (thisReader.GetValue(6)).ToString();
 
                     ID_TIPOCANCELLO = thisReader.GetInt32(7);
                    
@@ -415,6 +422,9 @@ namespace Pinch_1_windows
             {
                 g.DrawString("Dati prova non presenti.",
                              formP.Font, Brushes.Red, new Point(200, 180));
+                thisReader.Close();
+                thisConnection.Close();
+                thisConnection.Dispose();
                 return;
             }
 
@@ -590,8 +600,7 @@ namespace Pinch_1_windows
             // Chiudo il DB
 
             thisReader.Close();
-            // The connection is closed only on this path. The early return above leaves it, and
-            // the reader, open.
+            // The connection is closed here, and also before the early return above.
             thisConnection.Close();
             thisConnection.Dispose();
 
