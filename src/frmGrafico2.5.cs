@@ -536,7 +536,7 @@ namespace Pinch_1_windows
 			Font fontNormal=new Font(formP.Font.FontFamily,formP.Font.Size);
 			for (i=0;i<formP.lstPrincipale.SelectedItems.Count;i++)
 			{
-				forzaDin[i]=ForzaDinamicaMax(nomeFile[i],FdMax1,FdMax2,FsMax,FEnd,Td,Tt);
+				if (i<forzaDin.Length) forzaDin[i]=ForzaDinamicaMax(nomeFile[i],FdMax1,FdMax2,FsMax,FEnd,Td,Tt);
 				media+=(uint)ForzaDinamicaMax(nomeFile[i],FdMax1,FdMax2,FsMax,FEnd,Td,Tt);
 			}
 			e.Graphics.DrawString(frasi[177],fontNormal,
