@@ -253,10 +253,9 @@ namespace Pinch_1_windows
                 A_Cmd3.Parameters.AddWithValue("@Installatore", Installatore);
                 A_Cmd3.Parameters.AddWithValue("@Posizione", P_descrizione);
                 A_Reader = A_Cmd3.ExecuteReader();
-                // The result of Read is not checked. If no record matches the tree selection,
-                // GetValue throws.
-                A_Reader.Read();
-                string logo = A_Reader.GetValue(0).ToString();
+                // If no record matches the tree selection, the logo name stays empty and no logo
+                // is drawn.
+                string logo = A_Reader.Read() ? A_Reader.GetValue(0).ToString() : "";
                 A_Reader.Close();
 
                 // The logo is looked up by file name in the Img folder next to the executable. If
