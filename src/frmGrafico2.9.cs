@@ -156,8 +156,7 @@ namespace Pinch_1_windows
 					bl.Parameters.AddWithValue("@installatore", ac);
 					bl.Parameters.AddWithValue("@posizione", aa);
 					using ( OleDbDataReader u = bl.ExecuteReader() ) {
-						u.Read();
-						am = u.GetValue(0).ToString();
+						am = u.Read() ? u.GetValue(0).ToString() : "";
 					} //using u
 				}
 				if (File.Exists(Path.Combine(Application.StartupPath, "Img", am))) {
