@@ -305,7 +305,7 @@ namespace Pinch_1_windows
 			}
 
 			// The logo is looked up with the same four values used by the report query. If no row
-			// is found, the GetValue call after Read throws.
+			// is found, no logo is drawn.
 			if (gestione)
 			{
 				// recupero logo da mettere su ogni grafico
@@ -334,8 +334,9 @@ namespace Pinch_1_windows
 				adoCommand.Parameters.AddWithValue("?", installatore);
 				adoCommand.Parameters.AddWithValue("?", descrizione);
 				rd = adoCommand.ExecuteReader();
-				rd.Read();
-				string logoFilePath = rd.GetValue(0).ToString();
+				string logoFilePath = "";
+				if (rd.Read())
+					logoFilePath = rd.GetValue(0).ToString();
 				rd.Close();
 
 
