@@ -117,8 +117,8 @@ namespace Pinch_1_windows
                 {
                     string title = frasi[191] + formP.treePrincipale.SelectedNode.Parent.Text + "   -   " + frasi[194] + " " + formP.treePrincipale.SelectedNode.Text;
 
-                    // grafColore has five colours and the switch has five cases, so x must stay
-                    // below five for the legend and the curve colours.
+                    // grafColore has five colours and the switch has five cases, so colours repeat
+                    // from the sixth test and only the first five get legend text.
                     while (x < formP.lstPrincipale.SelectedItems.Count)
                     {
                         switch (x)
@@ -147,7 +147,7 @@ namespace Pinch_1_windows
                         
                         // The legend swatch sits at 22 + 15·x, three units above each legend text
                         // row (25, 40, 55…), so the swatch and its name line up.
-                        oGraphics.DrawLine(scala * 550, size + bord + scala * 22 + scala * x * 15, scala * 575, size + bord + scala * 22 + scala * x * 15, 1, LineStyle.None, grafColore[x]);
+                        oGraphics.DrawLine(scala * 550, size + bord + scala * 22 + scala * x * 15, scala * 575, size + bord + scala * 22 + scala * x * 15, 1, LineStyle.None, grafColore[x % grafColore.Length]);
 
                         x++;
                     }
@@ -474,7 +474,7 @@ namespace Pinch_1_windows
                     graficoCorrente = x;
 
                     // Each curve is drawn with the colour of its legend entry.
-                    PDFstampaGrafico(z[x], mxVal, 300, grafColore[x], oGraphics);
+                    PDFstampaGrafico(z[x], mxVal, 300, grafColore[x % grafColore.Length], oGraphics);
                 }
                 graficoCorrente = 0;
                 // The result heading and PASS/FAIL sit below the legend, shifted 15 units per
