@@ -22,7 +22,7 @@ namespace Pinch_1_windows
 		void PDFstampaForzaDinamicaMaxMedia(dbAutoTrack.PDFWriter.Graphics.PDFGraphics e, string[] nomeFile,  int FdMax1, int FdMax2, int FsMax, int FEnd, double Td, double Tt)
 		{
 			ulong somma = 0;
-			int[] Fd = new int[5];
+			int[] Fd = new int[formP.lstPrincipale.SelectedItems.Count];
 			int i; 
 
 			float scala = 0.725f;
@@ -122,7 +122,7 @@ namespace Pinch_1_windows
 		void PDFstampaForzaFinaleMedia(dbAutoTrack.PDFWriter.Graphics.PDFGraphics e, string[] nomeFile,  int FdMax1, int FdMax2, int FsMax, int FEnd, double Td, double Tt)
 		{
 			ulong somma = 0;
-			int[] Fe = new int[5];
+			int[] Fe = new int[formP.lstPrincipale.SelectedItems.Count];
 			int i; 
 
 			float scala = 0.725f;
@@ -202,7 +202,7 @@ namespace Pinch_1_windows
 		void PDFstampaTempoDinamicoMedia(dbAutoTrack.PDFWriter.Graphics.PDFGraphics e, string[] nomeFile,  int FdMax1, int FdMax2, int FsMax, int FEnd, double Td, double Tt)
 		{
 			double somma = 0;
-			double[] Td1 = new Double[5];
+			double[] Td1 = new Double[formP.lstPrincipale.SelectedItems.Count];
 			int i; 
 
 			float scala = 0.725f;
@@ -307,6 +307,7 @@ namespace Pinch_1_windows
 			catch (Exception Ex)
 			{
 				MessageBox.Show(Ex.Message.ToString());
+				return esitoEN1125;
 			}
 	
 			Strsql = " SELECT ID,         Norma    FROM TBL_TipoCancello  WHERE ID = " + IDtipocancello;
