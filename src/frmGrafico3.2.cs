@@ -274,13 +274,13 @@ namespace Pinch_1_windows
         /// <summary>
         /// Shows each repetition's Fd in its own column and the integer average in the M column,
         /// choosing the layout by how many items are selected in the main list. nomeFile must have
-        /// at least that many entries. forza holds five values, and the columns are only filled for
+        /// at least that many entries. forza holds one value per selection, and the columns are only filled for
         /// 2 to 5 selections.
         /// </summary>
         private void scriviForzaDinamicaMaxMedia(string[] nomeFile, int FdMax1, int FdMax2, int FsMax, int FEnd, double Td, double Tt)
         {
             ulong sommaForza = 0;
-            int[] forza = new int[5];
+            int[] forza = new int[Math.Max(5, formP.lstPrincipale.SelectedItems.Count)];
             int i;
             for (i = 0; i < formP.lstPrincipale.SelectedItems.Count; i++)
             {
@@ -360,7 +360,7 @@ namespace Pinch_1_windows
         private void scriviForzaStaticaMedMedia(string[] nomeFile, int FdMax1, int FdMax2, int FsMax, int FEnd, double Td, double Tt)
         {
             ulong sommaForza = 0;
-            int[] forza = new int[5];
+            int[] forza = new int[Math.Max(5, formP.lstPrincipale.SelectedItems.Count)];
             int i;
             for (i = 0; i < formP.lstPrincipale.SelectedItems.Count; i++)
             {
@@ -433,7 +433,7 @@ namespace Pinch_1_windows
         private void scriviForzaFinaleMedia(string[] nomeFile, int FdMax1, int FdMax2, int FsMax, int FEnd, double Td, double Tt)
         {
             ulong sommaForza = 0;
-            int[] forza = new int[5];
+            int[] forza = new int[Math.Max(5, formP.lstPrincipale.SelectedItems.Count)];
             int i;
             for (i = 0; i < formP.lstPrincipale.SelectedItems.Count; i++)
             {
@@ -514,7 +514,7 @@ namespace Pinch_1_windows
         private void scriviTempoDinamicoMedia(String[] nomeFile, int FdMax1, int FdMax2, int FsMax, int FEnd, double Td, double Tt)
         {
             double sommaT = 0.0;
-            double[] tempo = new double[5];
+            double[] tempo = new double[Math.Max(5, formP.lstPrincipale.SelectedItems.Count)];
             int i;
             for (i = 0; i < formP.lstPrincipale.SelectedItems.Count; i++)
             {
