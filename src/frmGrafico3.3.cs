@@ -116,12 +116,12 @@ namespace Pinch_1_windows {
             }
             for(c = 0; c < 6000; c++) {
                 tmpFinale = calcoli[c] / (ulong)this.formP.lstPrincipale.SelectedItems.Count;
-                // The sums are reduced to 16 bits and split into high and low bytes, while the
-                // readers decode 128 * high + low. A mean of 200, for example, is written as bytes
-                // 0 and 200 and reads back as 200. A mean of 300 is written as 1 and 44, which
-                // reads back as 172, not 300.
-                lettura[c * 2] = (byte)((tmpFinale & 0xFF00) >> 8);
-                lettura[c * 2 + 1] = (byte)(tmpFinale & 0x00FF);
+                // The means are split into a high part and a 7-bit low part, matching the
+                // readers' 128 * high + low decoding. A mean of 200, for example, is written as
+                // bytes 1 and 72 and reads back as 200. A mean of 300 is written as 2 and 44,
+                // which reads back as 300.
+                lettura[c * 2] = (byte)(tmpFinale >> 7);
+                lettura[c * 2 + 1] = (byte)(tmpFinale & 127);
             }
             // media.tdm must already exist, because FileMode.Open does not create it. The averaged
             // curve overwrites its first 12000 bytes and is then evaluated as a single test.
