@@ -623,7 +623,7 @@ namespace Pinch_1_windows
 			this.lblForzaFinale5.BackColor = System.Drawing.Color.White;
 			this.lblForzaFinale5.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.lblForzaFinale5.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.lblForzaFinale5.Location = new System.Drawing.Point(352, 536);
+			this.lblForzaFinale5.Location = new System.Drawing.Point(440, 536);
 			this.lblForzaFinale5.Name = "lblForzaFinale5";
 			this.lblForzaFinale5.Size = new System.Drawing.Size(56, 20);
 			this.lblForzaFinale5.TabIndex = 35;
@@ -634,7 +634,7 @@ namespace Pinch_1_windows
 			this.lblForzaStatica5.BackColor = System.Drawing.Color.White;
 			this.lblForzaStatica5.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.lblForzaStatica5.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.lblForzaStatica5.Location = new System.Drawing.Point(440, 536);
+			this.lblForzaStatica5.Location = new System.Drawing.Point(352, 536);
 			this.lblForzaStatica5.Name = "lblForzaStatica5";
 			this.lblForzaStatica5.Size = new System.Drawing.Size(56, 20);
 			this.lblForzaStatica5.TabIndex = 34;
