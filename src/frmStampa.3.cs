@@ -216,13 +216,19 @@ namespace Pinch_1_windows
             myReader = myCommand.ExecuteReader();
 
             // Rows come in whatever order Jet returns them, not the order of the prove array, so
-            // files[i] need not belong to prove[i]. More matching rows than numProve would overrun
-            // files, since it holds at most five entries.
+            // each row is stored at the index of its test reference, making files[i] belong to prove[i].
             int p = 0;
             while (myReader.Read())
             {
-                files[p] = myReader.GetValue(6).ToString();
-                p++;
+                string rif = myReader.GetValue(11).ToString().TrimEnd(' ');
+                for (p = 0; p < numProve; p++)
+                {
+                    if (files[p] == null && string.Equals(prove[p], rif, StringComparison.OrdinalIgnoreCase))
+                    {
+                        files[p] = myReader.GetValue(6).ToString();
+                        break;
+                    }
+                }
             }
             myReader.Close();
 
