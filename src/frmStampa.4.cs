@@ -909,11 +909,11 @@ namespace Pinch_1_windows
                 }
             }
 
-            // With more than 5 tests, the average is printed at x = 176, the same spot as the Fd
-            // average, so the later text is drawn over the earlier.
+            // With more than 5 tests, the average is printed at x = 350, in the Fs column, apart
+            // from the Fd average.
             if (i > 5)
             {
-                e.DrawString(MARGINE + zoom * 176, MARGINE + zoom * (380 + 44), string.Format("{0}", (int)somma / i),
+                e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (380 + 44), string.Format("{0}", (int)somma / i),
                     schThinkfetBlack, QuantoConteremo, 8);
 
             }
