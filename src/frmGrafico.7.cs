@@ -236,11 +236,11 @@ namespace Pinch_1_windows
                     e.Graphics.DrawString(string.Format("{0}", (int)somma / ((frmPrincipale)Owner).lstPrincipale.SelectedItems.Count), fontStampaF, rosso, 450, 675);
                 }
             }
-            // Past five trials only the black average is printed, at the same fixed spot used by
-            // the dynamic column's overflow case.
+            // Past five trials only the black average is printed, in the static column on the row
+            // of the dynamic column's overflow case.
             if (i > 5)
             {
-                e.Graphics.DrawString(string.Format("{0}", (int)somma / ((frmPrincipale)Owner).lstPrincipale.SelectedItems.Count), fontStampaF, nero, 276, 524);
+                e.Graphics.DrawString(string.Format("{0}", (int)somma / ((frmPrincipale)Owner).lstPrincipale.SelectedItems.Count), fontStampaF, nero, 450, 524);
             }
         }
 

@@ -112,12 +112,12 @@ namespace Pinch_1_windows
                 default:
                     break;
             }
-            // Above five files no individual values are printed. Only the average is drawn, at a
-            // different column (x 276) and near the top of the block.
+            // Above five files no individual values are printed. Only the average is drawn, in the
+            // same column and near the top of the block.
             if (i > 5)
             {
                 // Nuova forza media - Aggiuntato il 08/01/2016
-                e.Graphics.DrawString(((int)media / formP.lstPrincipale.SelectedItems.Count).ToString(), drawFont, brush2, 276, App + MXY + 424);
+                e.Graphics.DrawString(((int)media / formP.lstPrincipale.SelectedItems.Count).ToString(), drawFont, brush2, 450, App + MXY + 424);
             }
         }
 

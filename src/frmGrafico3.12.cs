@@ -646,10 +646,10 @@ namespace Pinch_1_windows
                 }
             }
             // With more than 5 recordings, only the average is printed, always in black, and at a
-            // different position (176, 424).
+            // different position (350, 424).
             if (i > 5)
             {
-                e.DrawString(traslaRispettoBordoPaginaSinistro + proporzioni * 176, traslaRispettoBordoPaginaAlto + traslaRispettoBordoPaginaSinistro + proporzioni * 424,
+                e.DrawString(traslaRispettoBordoPaginaSinistro + proporzioni * 350, traslaRispettoBordoPaginaAlto + traslaRispettoBordoPaginaSinistro + proporzioni * 424,
                     ((int)somma / formP.lstPrincipale.SelectedItems.Count).ToString(), nero, font, 8);
             }
         }
