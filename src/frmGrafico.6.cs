@@ -269,7 +269,12 @@ namespace Pinch_1_windows
 				}
 				else
 				{
-					nomeFile[iFile] = (objDataReader.GetValue(6)).ToString();
+					int indice = iFile;
+					if (((frmPrincipale)Owner).lstPrincipale.SelectedItems.Count > 1)
+						for (int riga = 0; riga < ((frmPrincipale)Owner).lstPrincipale.SelectedItems.Count; riga++)
+							if (string.Compare(((frmPrincipale)Owner).lstPrincipale.SelectedItems[riga].Text, objDataReader.GetValue(11).ToString().TrimEnd(), true) == 0)
+								indice = riga;
+					nomeFile[indice] = (objDataReader.GetValue(6)).ToString();
 					ID_TIPOCANCELLO = objDataReader.GetInt32(13);
 				}
 

@@ -275,8 +275,8 @@ namespace Pinch_1_windows
 				cmd.Parameters.AddWithValue("?",valore);
 			}
 			odrFile= cmd.ExecuteReader();
-			// The first pass over the reader only collects one data file name per row, in row
-			// order. The gate type is overwritten on every row, so the last row decides it.
+			// The first pass over the reader only collects one data file name per row, in the
+			// selection's order. The gate type is overwritten on every row, so the last row decides it.
 			i=0;
 			while (odrFile.Read())
 			{
@@ -301,7 +301,12 @@ namespace Pinch_1_windows
 				}
 				else 
 				{
-					nomeFile[i]=odrFile.GetValue(6).ToString();
+					int indice = i;
+					if (formP.lstPrincipale.SelectedItems.Count > 1)
+						for (int riga = 0; riga < formP.lstPrincipale.SelectedItems.Count; riga++)
+							if (string.Compare(formP.lstPrincipale.SelectedItems[riga].Text, odrFile.GetValue(11).ToString().TrimEnd(), true) == 0)
+								indice = riga;
+					nomeFile[indice]=odrFile.GetValue(6).ToString();
 					ID_TIPOCANCELLO=odrFile.GetInt32(13);
 				}
 				i++;

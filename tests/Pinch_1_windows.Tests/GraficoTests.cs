@@ -153,6 +153,25 @@ namespace Pinch_1_windows.Tests
         }
 
         [Fact]
+        public void OgniProvaRestaNellaSuaRigaQualunqueOrdineDiaIlDatabase()
+        {
+            Archivio.Crea();
+            // Filed before the others, listed after them.
+            Archivio.Prova(1, "Prova 4", "p4.dat", Archivio.Tipo1(380, 260, 130, 12));
+            using (var f = Avvia())
+            {
+                f.treePrincipale.SelectedNode = Posizione(f);
+                f.lstPrincipale.Items[2].Selected = true;
+                f.lstPrincipale.Items[3].Selected = true;
+                frmGrafico g = Apri(f);
+
+                Assert.Equal(new[] { "Prova 3", "Prova 4" }, new[] { "lblRiga1", "lblRiga2" }.Select(l => Campo<Label>(g, l).Text));
+                Assert.Equal(new[] { "450", "0.28", "140", "15" }, Riga(g, ""));
+                Assert.Equal(new[] { "380", "0.26", "130", "12" }, Riga(g, "2"));
+            }
+        }
+
+        [Fact]
         public void ProvaDelloStrumento()
         {
             Archivio.Crea();
