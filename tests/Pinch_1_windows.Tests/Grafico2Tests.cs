@@ -159,6 +159,27 @@ namespace Pinch_1_windows.Tests
         }
 
         [Fact]
+        public void DueProve_OgniProvaNellaSuaRigaQualunqueOrdineDiaIlDatabase()
+        {
+            Archivio.Crea();
+            // Filed in the opposite order to the list's.
+            Archivio.Prova(1, "Prova 2", "b.dat", Archivio.Tipo1(350, 300, 120, 15));
+            Archivio.Prova(1, "Prova 1", "a.dat", Archivio.Tipo1(300, 250, 100, 10));
+            using (var m = new Principale())
+            {
+                frmGrafico2 f = Apri(m, x => Prove(x, 0, 1));
+                Assert.Equal(new[] { "Prova 1", "Prova 2" }, new[] { Testo(f, "lblGraf1"), Testo(f, "lblGraf2") });
+                Assert.Equal(new[] { "300", "350" }, new[] { Testo(f, "lblForzaDinamica"), Testo(f, "lblForzaDinamica2") });
+                string pdf = Path.Combine(Archivio.Cartella, "grafico.pdf");
+                File.Delete(pdf);
+                SalvaCome(pdf);
+                Rispondi(d => d.GetType().Name == "MessageBoxForm", d => d.Close());
+                Campo<MenuItem>(f, "menuItem9").PerformClick();
+                Assert.Matches(@"Prova 1 +300 ", Archivio.TestoPdf(pdf));
+            }
+        }
+
+        [Fact]
         public void ProvaStrumento_SiLeggeDaPinch1()
         {
             Archivio.Crea();

@@ -149,6 +149,26 @@ namespace Pinch_1_windows.Tests
         }
 
         [Fact]
+        public void GraficiAllegati_OgniProvaConLaSuaCurvaQualunqueOrdineDiaIlDatabase()
+        {
+            Archivio.Crea();
+            // Filed in the opposite order to the chooser's.
+            Archivio.Prova(1, "Prova 2", "p2.dat", Archivio.Tipo1(320, 260, 110, 12));
+            Archivio.Prova(1, "Prova 1", "p1.dat", Archivio.Tipo1(300, 250, 100, 10));
+            using (frmPrincipale m = Avvia())
+            {
+                m.treePrincipale.SelectedNode = Cancello(m);
+                string[] pagine = Rapporto(m, "menuRapportoCancello", f => { Compila(f); Campo<CheckBox>(f, "checkBox1").Checked = true; }, s =>
+                {
+                    foreach (TreeNode n in new[] { s.treeGrafici.Nodes[0], s.treeGrafici.Nodes[0].Nodes[0] }) n.Checked = true;
+                    foreach (TreeNode prova in s.treeGrafici.Nodes[0].Nodes[0].Nodes) prova.Checked = true;
+                });
+
+                Assert.Contains("\nProva 1 300 " + Due(0.25) + " 100 10\n", pagine[2]);
+            }
+        }
+
+        [Fact]
         public void RapportoPdfSulleProveDelloStrumento_UnaRigaPerProva()
         {
             Archivio.Crea();
