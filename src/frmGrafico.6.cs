@@ -314,6 +314,9 @@ namespace Pinch_1_windows
 			if (!File.Exists(percorsoProve + dove + "\\" + nomeFile[0]))
 			{
 				g.DrawString("Dati prova non presenti.", ((frmPrincipale)Owner).Font, Brushes.Red, new Point(200, 180));
+				objDataReader.Close();
+				conn.Close();
+				conn.Dispose();
 				return;
 			}
 

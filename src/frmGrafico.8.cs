@@ -387,6 +387,9 @@ namespace Pinch_1_windows
 			if (!File.Exists(percorsoProve + dove + "\\" + nomiFileCorrenti[0]))
 			{
 				graph.DrawString( ratio*200, ratio*180, "Dati prova non presenti."  , PDFColor.Red, fsubtitle, 10 ); 
+				dr.Close();
+				cn.Close();
+				cn.Dispose();
 				return;
 
 			}

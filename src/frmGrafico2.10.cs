@@ -274,6 +274,9 @@ namespace Pinch_1_windows
                 if (!System.IO.File.Exists(this.percorsoProve + this.dove + "\\" + array[0]))
                 {
                     graphics.DrawString(resGrafico * 200, resGrafico * 180, "Dati prova non presenti.", PDFColor.Black, PDFfontContenuto, 8f);
+                    reader.Close();
+                    conn.Close();
+                    conn.Dispose();
                     return;
                 }
                 

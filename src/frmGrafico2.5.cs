@@ -344,6 +344,9 @@ namespace Pinch_1_windows
 			{
 				g.DrawString("Dati prova non presenti.",formP.Font,
 					Brushes.Red,new PointF(200,180));
+				odrFile.Close();
+				cn.Close();
+				cn.Dispose();
 				return;
 			}
 

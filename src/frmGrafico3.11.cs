@@ -412,6 +412,9 @@ namespace Pinch_1_windows
             if (!System.IO.File.Exists(Application.StartupPath + "\\Prove\\" + dove  + "\\" + z[0]))
             {
                 oGraphics.DrawString(scala * 200, scala * 180, "Dati prova non presenti.", PDFColor.Black, fnt1, 8);
+                myReader.Close();
+                myConnection.Close();
+                myConnection.Dispose();
                 return;
             }
 

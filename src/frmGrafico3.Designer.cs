@@ -295,6 +295,9 @@ namespace Pinch_1_windows {
             if (!File.Exists(System.Windows.Forms.Application.StartupPath + Path.DirectorySeparatorChar + "Prove" + Path.DirectorySeparatorChar + dove + Path.DirectorySeparatorChar + datiprova[0]))
             {
                 g.DrawString("Dati prova non presenti.", formP.Font, Brushes.Red, new Point(200, 180));
+                dr.Close();
+                conn.Close();
+                conn.Dispose();
                 return;
             }
             FdMax = 0;

@@ -248,11 +248,14 @@ namespace Pinch_1_windows
             graphics1.DrawLine(posX + scaleFactor * 65, posX + scaleFactor * 0, posX + scaleFactor * 70, posX + scaleFactor * 5, 1, LineStyle.Continuous, PDFColor.Black);
             graphics1.DrawLine(posX + scaleFactor * 64, posX + scaleFactor * 0, posX + scaleFactor * 59, posX + scaleFactor * 5, 1, LineStyle.Continuous, PDFColor.Black);
 
-            // Only the first test's file is checked. If it is missing, the method returns with the
-            // reader and connection still open and skips the notes and the footer.
+            // Only the first test's file is checked. If it is missing, the method closes the reader
+            // and connection and returns, skipping the notes and the footer.
             if (!File.Exists(percorsoProve + dove + @"\" + files[0]))
             {
                 graphics1.DrawString(scaleFactor * 200, scaleFactor * 180, "Dati prova non presenti.", PDFColor.Red, fontNormale, 10);
+                myReader.Close();
+                myConnection.Close();
+                myConnection.Dispose();
                 return;
             }
 
