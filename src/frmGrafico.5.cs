@@ -20,8 +20,7 @@ namespace Pinch_1_windows
         /// </summary>
         private void pcbGrafico_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
-			// Connection failures are only shown in a message. Execution continues, and
-			// ExecuteReader will then throw on the closed connection.
+			// Connection failures are shown in a message, and painting stops there.
 			OleDbConnection myConnection = new OleDbConnection();
 			OleDbCommand	myCommand;
 			OleDbDataReader	myDataReader;
@@ -56,6 +55,7 @@ namespace Pinch_1_windows
 					catch(Exception errore)
 					{
 						MessageBox.Show(errore.Message.ToString());
+						return;
 					}
 					mySelectQuery = " SELECT TBL_Posizioni.FdMax1, "+
                         "        TBL_Posizioni.FdMax2, "+
@@ -248,6 +248,7 @@ namespace Pinch_1_windows
 			catch(Exception errore)
 			{
 				MessageBox.Show(errore.Message.ToString());
+				return;
 			}
 			/* Costruisco la query di selezione */
 			if(((frmPrincipale)Owner).lstPrincipale.SelectedItems.Count>1)

@@ -185,13 +185,13 @@ namespace Pinch_1_windows
 
 			try
 			{
-				// An open failure is only reported. Execution continues, so the reader call
-				// further down runs on a closed connection.
+				// An open failure is reported, and the method returns.
 				cn.Open();
 			}
 				catch (Exception eccezione)
 			{
 				MessageBox.Show(eccezione.Message.ToString());
+				return;
 			}
 
 

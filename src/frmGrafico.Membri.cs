@@ -220,13 +220,13 @@ namespace Pinch_1_windows
 
 			try
 			{
-				// A failed open only shows a message; execution goes on to the query with
-				// the connection still closed.
+				// A failed open shows a message, and the coefficients are left as they are.
 				objConn.Open();
 			}
 			catch (Exception ex)
 			{
 				MessageBox.Show(ex.Message.ToString());
+				return;
 			}
 
 

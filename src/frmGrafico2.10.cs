@@ -181,8 +181,7 @@ namespace Pinch_1_windows
                     }
                     graphics.DrawLine(resGrafico * 550, movY + mX + resGrafico * 22, resGrafico * 575, movY + mX + resGrafico * 22, pColor[0]);                                      
                 }               
-                // If opening fails, only a message is shown, and execution continues to the query
-                // below with the connection closed.
+                // If opening fails, a message is shown and the export stops.
                 conn.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data source= " + this.percorsoArchivio;
                 try
                 {
@@ -191,6 +190,7 @@ namespace Pinch_1_windows
                 catch (Exception exc)
                 {
                     System.Windows.Forms.MessageBox.Show(exc.Message.ToString());
+                    return;
                 }
               
                 // uso sempre le soglie della prima prova

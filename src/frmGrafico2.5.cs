@@ -127,6 +127,7 @@ namespace Pinch_1_windows
 			catch(Exception ex)
 			{
 				MessageBox.Show(ex.Message.ToString());
+				return;
 			}
 
 			// With several tests selected, the query starts with "0=1" inside the bracket so every

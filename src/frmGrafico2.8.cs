@@ -43,10 +43,9 @@ namespace Pinch_1_windows
             // Aprire il database
             OleDbConnection A_Connessione = new OleDbConnection();
             A_Connessione.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data source= " + percorsoArchivio;
-            // If the open fails, the message is shown and execution continues. The first
-            // ExecuteReader below then throws on the closed connection.
+            // If the open fails, the message is shown and the method returns.
             try { A_Connessione.Open(); }
-            catch (Exception err) { MessageBox.Show(err.Message.ToString()); }
+            catch (Exception err) { MessageBox.Show(err.Message.ToString()); return; }
            
             OleDbDataReader A_Reader; string A_SQL;
             TextStyle style = new TextStyle(fontTitolo, 12, PDFColor.Black);

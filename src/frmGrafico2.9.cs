@@ -33,6 +33,7 @@ namespace Pinch_1_windows
 				t.Open();
 			} catch (Exception bd) {
 				MessageBox.Show(bd.Message.ToString());
+				return;
 			}
 			a.DrawLine(Pens.LightGray, r, s, r+720, s);
 			a.DrawLine(Pens.LightGray, r+150, s, r+150, s+70);

@@ -162,6 +162,7 @@ namespace Pinch_1_windows
 			catch (Exception ex)
 			{
 				MessageBox.Show(ex.Message.ToString());
+				return;
 			}
 
 			stmtSQL = " SELECT NumeroDiSerie,         Data,         a1,         a2,         Modello,         Costruttore    FROM TBL_Configurazione   WHERE ID = 1";

@@ -62,14 +62,14 @@ namespace Pinch_1_windows
 			// ...and now Open it
 			try
 			{
-				// An open failure is only shown to the user. Drawing then continues, and the first
-				// ExecuteReader will throw on the closed connection.
+				// An open failure is shown to the user, and the header is not drawn.
 				adoConn.Open();
 
 			}
 			catch (Exception Etrypass)
 			{
 				MessageBox.Show(Etrypass.Message.ToString());
+				return;
 			}
 			#endregion
 

@@ -189,8 +189,7 @@ namespace Pinch_1_windows
             //Default connection settings
             myConnection.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data source= " + Application.StartupPath + "\\Database\\db.mdb";
                                         
-            // If opening fails, only the message is shown. The reader calls below still run on the
-            // same connection.
+            // If opening fails, the message is shown and the export stops.
             try
             {
                 myConnection.Open();
@@ -198,6 +197,7 @@ namespace Pinch_1_windows
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message.ToString());
+                return;
             }
 
             // This query is used when more than one test is selected. The WHERE clause ends in "(

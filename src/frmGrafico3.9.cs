@@ -41,13 +41,13 @@ namespace Pinch_1_windows
 
             try
             {
-                // If opening fails, the message is shown but execution continues, and the first
-                // ExecuteReader on this connection throws.
+                // If opening fails, the message is shown and the method returns.
                 cn.Open();
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message.ToString());
+                return;
             }
 
             // ***** Intestazione *****

@@ -109,6 +109,7 @@ namespace Pinch_1_windows {
             catch (Exception ex)
             {
                 System.Windows.Forms.MessageBox.Show(ex.Message.ToString());
+                return;
             }
 
             if (formP.lstPrincipale.SelectedItems.Count > 1)

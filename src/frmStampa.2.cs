@@ -185,7 +185,7 @@ namespace Pinch_1_windows
             // apre il db di Access
             // -------------------------------------------
             conn.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data source= " + percorsoArchivio;
-            // If opening fails, only a message is shown and execution continues to the queries.
+            // If opening fails, a message is shown and the report stops.
             try
             {
                 conn.Open();
@@ -193,6 +193,7 @@ namespace Pinch_1_windows
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message.ToString());
+                return;
             }
 
             // -------------------------------------------
@@ -520,6 +521,7 @@ namespace Pinch_1_windows
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message.ToString());
+                return;
             }
 
             if (lista == 1)

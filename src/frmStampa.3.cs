@@ -155,8 +155,7 @@ namespace Pinch_1_windows
             }
             myConnection.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data source= " + percorsoArchivio;
 
-            // If Open fails, the message is shown but execution goes on, and ExecuteReader below
-            // then throws on the closed connection.
+            // If Open fails, the message is shown and the method returns.
             try
             {
                 myConnection.Open();
@@ -164,6 +163,7 @@ namespace Pinch_1_windows
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message.ToString());
+                return;
             }
             check = true;
             sql = " SELECT TBL_Posizioni.FdMax1, " +

@@ -113,8 +113,7 @@ namespace Pinch_1_windows
                 }
                 Con.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data source= " + percorsoArchivio;
 
-                // A failed Open only shows a message. Execution continues, and the ExecuteReader
-                // below will then throw on the closed connection.
+                // A failed Open shows a message, and the page ends there.
                 try
                 {
                     Con.Open();
@@ -122,6 +121,7 @@ namespace Pinch_1_windows
                 catch (Exception eccezione)
                 {
                     System.Windows.Forms.MessageBox.Show(eccezione.Message.ToString());
+                    return;
                 }
                 // Instrument data always comes from the single configuration row with ID 1.
                 // Columns are read by position: 0 serial, 1 calibration date, 2 model, 3 maker.
@@ -460,6 +460,7 @@ namespace Pinch_1_windows
                 catch (Exception eccezione)
                 {
                     System.Windows.Forms.MessageBox.Show(eccezione.Message.ToString());
+                    return;
                 }
                 if (lista == 1)
                 {
