@@ -244,10 +244,8 @@ namespace Pinch_1_windows
                 cmd.Parameters.AddWithValue("?", Installatore);
                 cmd.Parameters.AddWithValue("?", Posizione);
                 rd = cmd.ExecuteReader();
-                // The result of Read is not checked. If no installer row matches, GetValue throws
-                // before the logo step.
-                rd.Read();
-                string NomeLogo = rd.GetValue(0).ToString();
+                // If no installer row matches, the logo name stays empty and no logo is drawn.
+                string NomeLogo = rd.Read() ? rd.GetValue(0).ToString() : "";
                 rd.Close();
 
                 // An empty logo name or a missing file just leaves the header's right-hand box
