@@ -146,6 +146,8 @@ namespace Pinch_1_windows.Tests
                 Assert.Equal(new[] { "300", "0.25", "100", "10" }, Riga(g, ""));
                 Assert.Equal(new[] { "350", "0.30", "120", "20" }, Riga(g, "2"));
                 Assert.Equal(new[] { "450", "0.28", "140", "15" }, Riga(g, "3"));
+                // Row 5's Fs and Fe stand under their columns too.
+                Assert.Equal(new[] { "lblForzaStatica", "lblForzaFinale" }.Select(l => Campo<Label>(g, l).Left), new[] { "lblForzaStatica5", "lblForzaFinale5" }.Select(l => Campo<Label>(g, l).Left));
                 // Means: (300 + 350 + 450) / 3 = 366 under FdMax1 400, so the position passes.
                 Assert.Equal(new[] { "366", "0.28", "120", "15" }, Riga(g, "M"));
                 Assert.Equal(Verde, Semaforo(g));
