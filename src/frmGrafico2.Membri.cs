@@ -384,7 +384,7 @@ namespace Pinch_1_windows
 
 namespace Pinch_1_windows.Properties
 {
-	// frmGrafico2.6.cs names this namespace and uses nothing in it.
+	// frmGrafico2.StampaValori.cs names this namespace and uses nothing in it.
 	internal class Settings
 	{
 	}

@@ -184,7 +184,7 @@ namespace Pinch_1_windows
             TipoFile = calcolo.TipoFile;
         }
 
-        // Twin: frmGrafico.9.cs, over the files given (as this form's Fd and Fs averages do)
+        // Twin: frmGrafico.PdfValori.cs, over the files given (as this form's Fd and Fs averages do)
         // rather than over the main window's selected tests.
         /// <summary>
         /// The Fe column of an attached chart page: each test's value, then the mean, red when
@@ -224,7 +224,7 @@ namespace Pinch_1_windows
             }
         }
 
-        // Twin: frmGrafico.9.cs, over the files given, as PDFstampaForzaFinaleMedia above.
+        // Twin: frmGrafico.PdfValori.cs, over the files given, as PDFstampaForzaFinaleMedia above.
         /// <summary>
         /// The Td column of an attached chart page: each test's value, then the mean, red when
         /// esitoTd is false.
