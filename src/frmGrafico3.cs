@@ -107,10 +107,10 @@ namespace Pinch_1_windows
 
 		#region Disposizione Controlli
 		/// <summary>
-		/// Every other control is added to the form before pcbGrafico, so all of them sit above it
-		/// in z-order. The table and legend labels are drawn over the picture box, which is why
-		/// they share its white background. Moving pcbGrafico's Controls.Add call earlier would
-		/// hide them behind the graph.
+		/// Every other control but the legend labels lblGraf1-5 is added to the form before
+		/// pcbGrafico, so it sits above it in z-order. The table labels are drawn over the picture
+		/// box, which is why they share its white background. The legend labels stay behind the
+		/// graph until the paint brings the ones it fills to the front.
 		/// </summary>
 		private void InitializeComponent()
 		{
