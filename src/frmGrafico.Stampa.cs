@@ -33,9 +33,9 @@ namespace Pinch_1_windows
 			RectangleF rectFooter = new RectangleF(75, 1050, 670, 72);
 			Graphics g = e.Graphics;
 			Font font = new Font(((frmPrincipale)Owner).Font.FontFamily, ((frmPrincipale)Owner).Font.Size);
-			SolidBrush SolidBrush_WHITE = new SolidBrush(Color.Black);
-			SolidBrush SolidBrush_WHITE_gray = new SolidBrush(Color.Gray);
-			SolidBrush SolidBrush_red = new SolidBrush(Color.Red);
+			SolidBrush pennelloNero = new SolidBrush(Color.Black);
+			SolidBrush pennelloGrigio = new SolidBrush(Color.Gray);
+			SolidBrush pennelloRosso = new SolidBrush(Color.Red);
 
 
 
@@ -49,7 +49,7 @@ namespace Pinch_1_windows
 			}
 			// stampo linea grigia orizzontale 
 			e.Graphics.DrawLine(Pens.Gray, MXY, 75, 700, 75);
-			e.Graphics.DrawString(frasi[192], font, SolidBrush_WHITE, 580, 105);
+			e.Graphics.DrawString(frasi[192], font, pennelloNero, 580, 105);
 
 			// se ho selezionato prove, ciclo su di esse per stampare la legenda							
 			if (((frmPrincipale)Owner).lstPrincipale.SelectedItems.Count > 0)
@@ -59,7 +59,7 @@ namespace Pinch_1_windows
 				{
 					string intestazione = frasi[191] + ((frmPrincipale)Owner).treePrincipale.SelectedNode.Parent.Text;
 					intestazione = intestazione + "   -   " + frasi[194] + " " + ((frmPrincipale)Owner).treePrincipale.SelectedNode.Text;
-					e.Graphics.DrawString(intestazione, font, SolidBrush_WHITE, 100, 80);
+					e.Graphics.DrawString(intestazione, font, pennelloNero, 100, 80);
 
 					for (int i = 0; i < ((frmPrincipale)Owner).lstPrincipale.SelectedItems.Count; i++)
 					{
@@ -69,24 +69,24 @@ namespace Pinch_1_windows
 						switch (i)
 						{
 							case 0:
-								e.Graphics.DrawString(((frmPrincipale)Owner).lstPrincipale.SelectedItems[i].Text, font, SolidBrush_WHITE, 580, 125);
-								e.Graphics.DrawString(((frmPrincipale)Owner).lstPrincipale.SelectedItems[i].Text, font, SolidBrush_WHITE, 100, 525);
+								e.Graphics.DrawString(((frmPrincipale)Owner).lstPrincipale.SelectedItems[i].Text, font, pennelloNero, 580, 125);
+								e.Graphics.DrawString(((frmPrincipale)Owner).lstPrincipale.SelectedItems[i].Text, font, pennelloNero, 100, 525);
 								break;
 							case 1:
-								e.Graphics.DrawString(((frmPrincipale)Owner).lstPrincipale.SelectedItems[i].Text, font, SolidBrush_WHITE, 580, 140);
-								e.Graphics.DrawString(((frmPrincipale)Owner).lstPrincipale.SelectedItems[i].Text, font, SolidBrush_WHITE, 100, 550);
+								e.Graphics.DrawString(((frmPrincipale)Owner).lstPrincipale.SelectedItems[i].Text, font, pennelloNero, 580, 140);
+								e.Graphics.DrawString(((frmPrincipale)Owner).lstPrincipale.SelectedItems[i].Text, font, pennelloNero, 100, 550);
 								break;
 							case 2:
-								e.Graphics.DrawString(((frmPrincipale)Owner).lstPrincipale.SelectedItems[i].Text, font, SolidBrush_WHITE, 580, 155);
-								e.Graphics.DrawString(((frmPrincipale)Owner).lstPrincipale.SelectedItems[i].Text, font, SolidBrush_WHITE, 100, 575);
+								e.Graphics.DrawString(((frmPrincipale)Owner).lstPrincipale.SelectedItems[i].Text, font, pennelloNero, 580, 155);
+								e.Graphics.DrawString(((frmPrincipale)Owner).lstPrincipale.SelectedItems[i].Text, font, pennelloNero, 100, 575);
 								break;
 							case 3:
-								e.Graphics.DrawString(((frmPrincipale)Owner).lstPrincipale.SelectedItems[i].Text, font, SolidBrush_WHITE, 580, 170);
-								e.Graphics.DrawString(((frmPrincipale)Owner).lstPrincipale.SelectedItems[i].Text, font, SolidBrush_WHITE, 100, 600);
+								e.Graphics.DrawString(((frmPrincipale)Owner).lstPrincipale.SelectedItems[i].Text, font, pennelloNero, 580, 170);
+								e.Graphics.DrawString(((frmPrincipale)Owner).lstPrincipale.SelectedItems[i].Text, font, pennelloNero, 100, 600);
 								break;
 							case 4:
-								e.Graphics.DrawString(((frmPrincipale)Owner).lstPrincipale.SelectedItems[i].Text, font, SolidBrush_WHITE, 580, 185);
-								e.Graphics.DrawString(((frmPrincipale)Owner).lstPrincipale.SelectedItems[i].Text, font, SolidBrush_WHITE, 100, 625);
+								e.Graphics.DrawString(((frmPrincipale)Owner).lstPrincipale.SelectedItems[i].Text, font, pennelloNero, 580, 185);
+								e.Graphics.DrawString(((frmPrincipale)Owner).lstPrincipale.SelectedItems[i].Text, font, pennelloNero, 100, 625);
 								break;
 						}
 
@@ -107,11 +107,11 @@ namespace Pinch_1_windows
 				// se ho selezionato un file, stampo la legenda
 				if (((frmPrincipale)Owner).lstFile.SelectedItems.Count > 0)
 				{
-					e.Graphics.DrawString(((frmPrincipale)Owner).lstFile.SelectedItems[0].Text, font, SolidBrush_WHITE, 580, 125);
+					e.Graphics.DrawString(((frmPrincipale)Owner).lstFile.SelectedItems[0].Text, font, pennelloNero, 580, 125);
 
 					string intestazione = frasi[191] + ((frmPrincipale)Owner).cmbTipoChiusura.Text;
 					intestazione = intestazione + "   -   " + frasi[194] + " " + ((frmPrincipale)Owner).cmbPosizione.Text;
-					e.Graphics.DrawString(intestazione, font, SolidBrush_WHITE, 100, 60);
+					e.Graphics.DrawString(intestazione, font, pennelloNero, 100, 60);
 				}
 				// altrimenti stampo i dati dell'archivio
 
@@ -121,8 +121,8 @@ namespace Pinch_1_windows
 					// its parent and grandparent.
 					string intestazione = "Porta: " + ((frmPrincipale)Owner).treePrincipale.SelectedNode.Parent.Parent.Text;
 					intestazione = intestazione + "   -   " + frasi[194] + " " + ((frmPrincipale)Owner).treePrincipale.SelectedNode.Parent.Text;
-					e.Graphics.DrawString(intestazione, font, SolidBrush_WHITE, 100, 80);
-					e.Graphics.DrawString(((frmPrincipale)Owner).treePrincipale.SelectedNode.Text, font, SolidBrush_WHITE, 580, 125);
+					e.Graphics.DrawString(intestazione, font, pennelloNero, 100, 80);
+					e.Graphics.DrawString(((frmPrincipale)Owner).treePrincipale.SelectedNode.Text, font, pennelloNero, 580, 125);
 
 				}
 				g.DrawLine(colori[0], 550, 132, 575, 132);
@@ -354,34 +354,34 @@ namespace Pinch_1_windows
 			}
 
 			// stampo scritte degli assi
-			e.Graphics.DrawString("F (N)", font, SolidBrush_WHITE, 120, 115);
-			e.Graphics.DrawString("t (s)",font, SolidBrush_WHITE, MXY + pcbGrafico.Width  - 40 , 451);
+			e.Graphics.DrawString("F (N)", font, pennelloNero, 120, 115);
+			e.Graphics.DrawString("t (s)",font, pennelloNero, MXY + pcbGrafico.Width  - 40 , 451);
 
 
 
 			// disegno la griglia
 			// stampo delle scritte sull'asse delle y
-			e.Graphics.DrawString(" Fd max ", font, SolidBrush_WHITE, 110, MXY + convertToPixelY(objDataReader.GetInt32(0), graficoMax, 300) - ((frmPrincipale)Owner).Font.Size / 2 - 15);
-			e.Graphics.DrawString(objDataReader.GetInt32(0).ToString() + " N", font, SolidBrush_WHITE, 115, MXY + convertToPixelY(objDataReader.GetInt32(0), graficoMax, 300) - ((frmPrincipale)Owner).Font.Size / 2 - 1);
+			e.Graphics.DrawString(" Fd max ", font, pennelloNero, 110, MXY + convertToPixelY(objDataReader.GetInt32(0), graficoMax, 300) - ((frmPrincipale)Owner).Font.Size / 2 - 15);
+			e.Graphics.DrawString(objDataReader.GetInt32(0).ToString() + " N", font, pennelloNero, 115, MXY + convertToPixelY(objDataReader.GetInt32(0), graficoMax, 300) - ((frmPrincipale)Owner).Font.Size / 2 - 1);
 
-			e.Graphics.DrawString(" Fd max ", font, SolidBrush_WHITE, 110, MXY + convertToPixelY(objDataReader.GetInt32(1), graficoMax, 300) - ((frmPrincipale)Owner).Font.Size / 2 - 15);
-			e.Graphics.DrawString(objDataReader.GetInt32(1).ToString() + " N", font, SolidBrush_WHITE, 115, MXY + convertToPixelY(objDataReader.GetInt32(1), graficoMax, 300) - ((frmPrincipale)Owner).Font.Size / 2 - 1);
+			e.Graphics.DrawString(" Fd max ", font, pennelloNero, 110, MXY + convertToPixelY(objDataReader.GetInt32(1), graficoMax, 300) - ((frmPrincipale)Owner).Font.Size / 2 - 15);
+			e.Graphics.DrawString(objDataReader.GetInt32(1).ToString() + " N", font, pennelloNero, 115, MXY + convertToPixelY(objDataReader.GetInt32(1), graficoMax, 300) - ((frmPrincipale)Owner).Font.Size / 2 - 1);
 
-			e.Graphics.DrawString(" Fs max ", font, SolidBrush_WHITE, 110, MXY + convertToPixelY(objDataReader.GetInt32(2), graficoMax, 300) - ((frmPrincipale)Owner).Font.Size / 2 - 15);
-			e.Graphics.DrawString(objDataReader.GetInt32(2).ToString() + " N", font, SolidBrush_WHITE, 115, MXY + convertToPixelY(objDataReader.GetInt32(2), graficoMax, 300) - ((frmPrincipale)Owner).Font.Size / 2 - 1);
+			e.Graphics.DrawString(" Fs max ", font, pennelloNero, 110, MXY + convertToPixelY(objDataReader.GetInt32(2), graficoMax, 300) - ((frmPrincipale)Owner).Font.Size / 2 - 15);
+			e.Graphics.DrawString(objDataReader.GetInt32(2).ToString() + " N", font, pennelloNero, 115, MXY + convertToPixelY(objDataReader.GetInt32(2), graficoMax, 300) - ((frmPrincipale)Owner).Font.Size / 2 - 1);
 
 			// The Fe label is moved below its line rather than above it.
-			e.Graphics.DrawString(" Fe max ", font, SolidBrush_WHITE, 105, MXY + convertToPixelY(objDataReader.GetInt32(3), graficoMax, 300) - ((frmPrincipale)Owner).Font.Size / 2 + 10);
-			e.Graphics.DrawString(objDataReader.GetInt32(3).ToString() + " N", font, SolidBrush_WHITE, 115, MXY + convertToPixelY(objDataReader.GetInt32(3), graficoMax, 300) - ((frmPrincipale)Owner).Font.Size / 2 - 1);
+			e.Graphics.DrawString(" Fe max ", font, pennelloNero, 105, MXY + convertToPixelY(objDataReader.GetInt32(3), graficoMax, 300) - ((frmPrincipale)Owner).Font.Size / 2 + 10);
+			e.Graphics.DrawString(objDataReader.GetInt32(3).ToString() + " N", font, pennelloNero, 115, MXY + convertToPixelY(objDataReader.GetInt32(3), graficoMax, 300) - ((frmPrincipale)Owner).Font.Size / 2 - 1);
 
 			// stampo delle scritte sull'asse x
 
-			e.Graphics.DrawString(objDataReader.GetFloat(5).ToString(), font, SolidBrush_WHITE, MXY + convertToPixelX(objDataReader.GetFloat(5), 6, 400) - 4, 456);
+			e.Graphics.DrawString(objDataReader.GetFloat(5).ToString(), font, pennelloNero, MXY + convertToPixelX(objDataReader.GetFloat(5), 6, 400) - 4, 456);
 
 			// The Td value and its label are placed at superoLim for the current curve plus a
 			// third of Td, on a 6-unit time axis that is 400 pixels wide.
-			e.Graphics.DrawString(objDataReader.GetFloat(4).ToString(), font, SolidBrush_WHITE, MXY + convertToPixelX(superoLim[graficoCorrente] + (objDataReader.GetFloat(4) / 3), 6, 400) - 4, 451);
-			e.Graphics.DrawString(" Td max ", font, SolidBrush_WHITE, MXY + convertToPixelX(superoLim[graficoCorrente] + (objDataReader.GetFloat(4) / 3), 6, 400) - 15, 465);
+			e.Graphics.DrawString(objDataReader.GetFloat(4).ToString(), font, pennelloNero, MXY + convertToPixelX(superoLim[graficoCorrente] + (objDataReader.GetFloat(4) / 3), 6, 400) - 4, 451);
+			e.Graphics.DrawString(" Td max ", font, pennelloNero, MXY + convertToPixelX(superoLim[graficoCorrente] + (objDataReader.GetFloat(4) / 3), 6, 400) - 15, 465);
 
 			stampaLimiti(graficoMax,300, e.Graphics, objDataReader.GetInt32(0), objDataReader.GetInt32(1), objDataReader.GetInt32(2), objDataReader.GetInt32(3), objDataReader.GetFloat(4), objDataReader.GetFloat(5));
 
@@ -397,16 +397,16 @@ namespace Pinch_1_windows
 				// After the loop, iFile equals the number of selected tests, so the result heading
 				// goes under the last row of the test list. For example, with 3 tests the heading
 				// is at y 610 and PASS or FAIL at y 625.
-				e.Graphics.DrawString(frasi[188], font, SolidBrush_WHITE, 640, 535 + 25 * iFile);
+				e.Graphics.DrawString(frasi[188], font, pennelloNero, 640, 535 + 25 * iFile);
 				// The result covers all the files together. The single-test branch passes a count
 				// of 1.
 				if (proveValideReport(nomeFile, iFile, objDataReader.GetInt32(0), objDataReader.GetInt32(1), objDataReader.GetInt32(2), objDataReader.GetInt32(3), objDataReader.GetFloat(4), objDataReader.GetFloat(5)))
 				{
-					e.Graphics.DrawString("PASS", font, SolidBrush_WHITE, 640, 525 + 25 * iFile + 25);
+					e.Graphics.DrawString("PASS", font, pennelloNero, 640, 525 + 25 * iFile + 25);
 				}
 				else
 				{
-					e.Graphics.DrawString("FAIL", font, SolidBrush_red, 640, 525 + 25 * iFile + 25);
+					e.Graphics.DrawString("FAIL", font, pennelloRosso, 640, 525 + 25 * iFile + 25);
 				}
 				
 
@@ -421,14 +421,14 @@ namespace Pinch_1_windows
 				// at y 525.
 				if (proveValideReport(nomeFile, 1, objDataReader.GetInt32(0), objDataReader.GetInt32(1), objDataReader.GetInt32(2), objDataReader.GetInt32(3), objDataReader.GetFloat(4), objDataReader.GetFloat(5)))
 				{
-					e.Graphics.DrawString("PASS", font, SolidBrush_WHITE, 640, 525);
+					e.Graphics.DrawString("PASS", font, pennelloNero, 640, 525);
 				}
 				else
 				{
-					e.Graphics.DrawString("FAIL", font, SolidBrush_red, 640, 525);
+					e.Graphics.DrawString("FAIL", font, pennelloRosso, 640, 525);
 				}
 	
-				e.Graphics.DrawString(frasi[188], font, SolidBrush_WHITE, 640, 500);
+				e.Graphics.DrawString(frasi[188], font, pennelloNero, 640, 500);
 				stampaGrafico(nomeFile[0], graficoMax, 300, Pens.Blue, e.Graphics);
 				stampaForzaStaticaMed(e, nomeFile[0], objDataReader.GetInt32(0), objDataReader.GetInt32(1), objDataReader.GetInt32(2), objDataReader.GetInt32(3), objDataReader.GetFloat(4), objDataReader.GetFloat(5));
 				stampaForzaDinamicaMax(e, nomeFile[0], objDataReader.GetInt32(0), objDataReader.GetInt32(1), objDataReader.GetInt32(2), objDataReader.GetInt32(3), objDataReader.GetFloat(4), objDataReader.GetFloat(5));
@@ -455,12 +455,12 @@ namespace Pinch_1_windows
 					// printed once, taken from the first row.
 					if (first)
 					{
-						e.Graphics.DrawString(frasi[193] + objDataReader.GetValue(7).ToString(), font, SolidBrush_WHITE_gray, 100, 60);
-						e.Graphics.DrawString(frasi[195] + objDataReader.GetValue(8).ToString(), font, SolidBrush_WHITE_gray, 350, 60);
+						e.Graphics.DrawString(frasi[193] + objDataReader.GetValue(7).ToString(), font, pennelloGrigio, 100, 60);
+						e.Graphics.DrawString(frasi[195] + objDataReader.GetValue(8).ToString(), font, pennelloGrigio, 350, 60);
 						string rappRIm = frasi[194] + objDataReader.GetValue(9).ToString();
-						e.Graphics.DrawString(rappRIm, font, SolidBrush_WHITE_gray, 600, 60);
-						e.Graphics.DrawString(frasi[197], font, SolidBrush_WHITE, 100, 500);
-						e.Graphics.DrawString(frasi[196], font, SolidBrush_WHITE, 100, 725);
+						e.Graphics.DrawString(rappRIm, font, pennelloGrigio, 600, 60);
+						e.Graphics.DrawString(frasi[197], font, pennelloNero, 100, 500);
+						e.Graphics.DrawString(frasi[196], font, pennelloNero, 100, 725);
 						first = false;
 					}
 					
@@ -469,27 +469,27 @@ namespace Pinch_1_windows
 					// Only tests with a non-empty note get a line, headed by the test's reference.
 					if (nota != "")
 					{
-						e.Graphics.DrawString("- " + objDataReader.GetValue(11).ToString(), font, SolidBrush_WHITE, 100, MXY + y);
+						e.Graphics.DrawString("- " + objDataReader.GetValue(11).ToString(), font, pennelloNero, 100, MXY + y);
 						// Notes are wrapped at 60 characters into at most three lines, and the
 						// third line takes whatever is left.
 						if (nota.Length < 60)
 						{
-							e.Graphics.DrawString(nota, font, SolidBrush_WHITE_gray, 100, MXY + y + 15);
+							e.Graphics.DrawString(nota, font, pennelloGrigio, 100, MXY + y + 15);
 						}
 						else if (nota.Length < 120)
 						{
-							e.Graphics.DrawString(nota.Substring(0, 60), font, SolidBrush_WHITE_gray, 100, MXY + y + 15);
+							e.Graphics.DrawString(nota.Substring(0, 60), font, pennelloGrigio, 100, MXY + y + 15);
 							y = y + 15;
-							e.Graphics.DrawString(nota.Substring(60), font, SolidBrush_WHITE_gray, 100, MXY + y + 15);
+							e.Graphics.DrawString(nota.Substring(60), font, pennelloGrigio, 100, MXY + y + 15);
 
 						}
 						else
 						{
-							e.Graphics.DrawString(nota.Substring(0, 60), font, SolidBrush_WHITE_gray, 100, MXY + y + 15);
+							e.Graphics.DrawString(nota.Substring(0, 60), font, pennelloGrigio, 100, MXY + y + 15);
 							y = y + 15;
-							e.Graphics.DrawString(nota.Substring(60, 60), font, SolidBrush_WHITE_gray, 100, MXY + y + 15);
+							e.Graphics.DrawString(nota.Substring(60, 60), font, pennelloGrigio, 100, MXY + y + 15);
 							y = y + 15;
-							e.Graphics.DrawString(nota.Substring(120), font, SolidBrush_WHITE_gray, 100, MXY + y + 15);
+							e.Graphics.DrawString(nota.Substring(120), font, pennelloGrigio, 100, MXY + y + 15);
 
 						}
 						y = y + 40;
@@ -506,13 +506,13 @@ namespace Pinch_1_windows
 			// closed.
 			if (tipoEN1125(ID_TIPOCANCELLO))
 			{
-				e.Graphics.DrawString(frasi[260] + "\n" + frasi[282], font, SolidBrush_WHITE, rectFooter);
+				e.Graphics.DrawString(frasi[260] + "\n" + frasi[282], font, pennelloNero, rectFooter);
 				
 
 			}
 			else
 			{
-				e.Graphics.DrawString(frasi[248] + "\n" + frasi[259], font, SolidBrush_WHITE, rectFooter);
+				e.Graphics.DrawString(frasi[248] + "\n" + frasi[259], font, pennelloNero, rectFooter);
 
 			}
  

@@ -230,17 +230,17 @@ namespace Pinch_1_windows
         /// </summary>
         private void menuItem8_Click(object sender, System.EventArgs e)
         {
-            frmNuovoCancello frmNuovoCances = new frmNuovoCancello();
+            frmNuovoCancello frmcancello = new frmNuovoCancello();
 
             formP.modifica = true;
-            frmNuovoCances.generico = true;
+            frmcancello.generico = true;
             // Throws if nothing is selected in cmbTipoChiusura, since SelectedValue is then null,
             // or if the value is not an integer.
-            frmNuovoCances.CancelloGenerico = Convert.ToInt32(formP.cmbTipoChiusura.SelectedValue.ToString());
-            frmNuovoCances.ShowDialog(this);
+            frmcancello.CancelloGenerico = Convert.ToInt32(formP.cmbTipoChiusura.SelectedValue.ToString());
+            frmcancello.ShowDialog(this);
             // ShowDialog blocks, so this runs only after the dialog closes and reads its final
             // AGGIORNA_LISTA value.
-            formP.AGGIORNALISTA = frmNuovoCances.AGGIORNA_LISTA;
+            formP.AGGIORNALISTA = frmcancello.AGGIORNA_LISTA;
         }
     }
 }

@@ -186,21 +186,21 @@ namespace Pinch_1_windows
 			if (formP.AGGIORNA == true)
 			{
 				formP.AGGIORNA = false;
-				frmformScarico schDelay = new frmformScarico();
-				schDelay.timer1.Stop();
-				schDelay.timer1.Interval = 20;
-				schDelay.progressBar1.Value = 0;
-				schDelay.timer1.Start();
-				schDelay.esci = false;
-				schDelay.StartPosition = FormStartPosition.CenterScreen;
-				schDelay.Text = frasi[269];
-				schDelay.label1.Text = frasi[270];
-				schDelay.Show();
-				while (schDelay.esci == false)
+				frmformScarico formScarico = new frmformScarico();
+				formScarico.timer1.Stop();
+				formScarico.timer1.Interval = 20;
+				formScarico.progressBar1.Value = 0;
+				formScarico.timer1.Start();
+				formScarico.esci = false;
+				formScarico.StartPosition = FormStartPosition.CenterScreen;
+				formScarico.Text = frasi[269];
+				formScarico.label1.Text = frasi[270];
+				formScarico.Show();
+				while (formScarico.esci == false)
 				{
 					Application.DoEvents();
 				}
-				schDelay.Close();
+				formScarico.Close();
 				pcbGrafico.Refresh();
 			}
 		}

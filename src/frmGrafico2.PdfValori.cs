@@ -27,7 +27,7 @@ namespace Pinch_1_windows
             // 12000 bytes is the largest read done here. A measurement file needs at least that
             // many bytes for the non-type-1 branch, or the tail of the buffer stays zero.
             byte[] ris = new byte[12000];
-            double valoreZeroNewton = 0;
+            double valorePrecedente = 0;
             double punto;
             double risVett = 0;
             // 0.725 is also multiplied by 100 and by 350 below, so the curve, the limit zones and
@@ -125,26 +125,26 @@ namespace Pinch_1_windows
                         }
                         cont++;
 
-                        // valoreZeroNewton holds the previous point, starting at 0, so the first
+                        // valorePrecedente holds the previous point, starting at 0, so the first
                         // segment rises from zero.
-                        if (convertToPixelY(convertToNewton((int)valoreZeroNewton), max, pixMax) != convertToPixelY(convertToNewton((int)risVett), max, pixMax))
+                        if (convertToPixelY(convertToNewton((int)valorePrecedente), max, pixMax) != convertToPixelY(convertToNewton((int)risVett), max, pixMax))
                         {
                             // If the new point sits exactly one pixel above the previous one, the
                             // segment is drawn without the extra pixel. In every other case,
                             // including a flat run, 1 is added to the end so that the segment is
                             // never zero length and still shows up in the PDF.
-                            if (convertToPixelY(convertToNewton((int)valoreZeroNewton), max, pixMax) == convertToPixelY(convertToNewton((int)risVett), max, pixMax) + 1)
-                                grap.DrawLine(pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)valoreZeroNewton), max, pixMax), pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)risVett), max, pixMax), pdfMaxLine, pdfLineStyle, colore);
+                            if (convertToPixelY(convertToNewton((int)valorePrecedente), max, pixMax) == convertToPixelY(convertToNewton((int)risVett), max, pixMax) + 1)
+                                grap.DrawLine(pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)valorePrecedente), max, pixMax), pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)risVett), max, pixMax), pdfMaxLine, pdfLineStyle, colore);
                             else
-                                grap.DrawLine(pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)valoreZeroNewton), max, pixMax), pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)risVett), max, pixMax) + 1, pdfMaxLine, pdfLineStyle, colore);
+                                grap.DrawLine(pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)valorePrecedente), max, pixMax), pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)risVett), max, pixMax) + 1, pdfMaxLine, pdfLineStyle, colore);
                         }
                         else
                         {
-                            grap.DrawLine(pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)valoreZeroNewton), max, pixMax), pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)risVett), max, pixMax) + 1, pdfMaxLine, pdfLineStyle, colore);
+                            grap.DrawLine(pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)valorePrecedente), max, pixMax), pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)risVett), max, pixMax) + 1, pdfMaxLine, pdfLineStyle, colore);
                         }
                         // The current peak becomes the start of the next segment. The (int) casts
                         // above drop nothing, because sample values are whole numbers.
-                        valoreZeroNewton = risVett;
+                        valorePrecedente = risVett;
                     }
                     #endregion
                 }
@@ -177,18 +177,18 @@ namespace Pinch_1_windows
                         }
                         cont++;
 
-                        if (convertToPixelY(convertToNewton((int)valoreZeroNewton), max, pixMax) != convertToPixelY(convertToNewton((int)risVett), max, pixMax))
+                        if (convertToPixelY(convertToNewton((int)valorePrecedente), max, pixMax) != convertToPixelY(convertToNewton((int)risVett), max, pixMax))
                         {
-                            if (convertToPixelY(convertToNewton((int)valoreZeroNewton), max, pixMax) == convertToPixelY(convertToNewton((int)risVett), max, pixMax) + 1)
-                                grap.DrawLine(pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)valoreZeroNewton), max, pixMax), pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)risVett), max, pixMax), pdfMaxLine, pdfLineStyle, colore);
+                            if (convertToPixelY(convertToNewton((int)valorePrecedente), max, pixMax) == convertToPixelY(convertToNewton((int)risVett), max, pixMax) + 1)
+                                grap.DrawLine(pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)valorePrecedente), max, pixMax), pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)risVett), max, pixMax), pdfMaxLine, pdfLineStyle, colore);
                             else
-                                grap.DrawLine(pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)valoreZeroNewton), max, pixMax), pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)risVett), max, pixMax) + 1, pdfMaxLine, pdfLineStyle, colore);
+                                grap.DrawLine(pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)valorePrecedente), max, pixMax), pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)risVett), max, pixMax) + 1, pdfMaxLine, pdfLineStyle, colore);
                         }
                         else
                         {
-                            grap.DrawLine(pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)valoreZeroNewton), max, pixMax), pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)risVett), max, pixMax) + 1, pdfMaxLine, pdfLineStyle, colore);
+                            grap.DrawLine(pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)valorePrecedente), max, pixMax), pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)risVett), max, pixMax) + 1, pdfMaxLine, pdfLineStyle, colore);
                         }
-                        valoreZeroNewton = risVett;
+                        valorePrecedente = risVett;
                     }
                     #endregion
                 }
@@ -221,18 +221,18 @@ namespace Pinch_1_windows
                             }
                         }
 
-                        if (convertToPixelY(convertToNewton((int)valoreZeroNewton), max, pixMax) != convertToPixelY(convertToNewton((int)risVett), max, pixMax))
+                        if (convertToPixelY(convertToNewton((int)valorePrecedente), max, pixMax) != convertToPixelY(convertToNewton((int)risVett), max, pixMax))
                         {
-                            if (convertToPixelY(convertToNewton((int)valoreZeroNewton), max, pixMax) == convertToPixelY(convertToNewton((int)risVett), max, pixMax) + 1)
-                                grap.DrawLine(pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)valoreZeroNewton), max, pixMax), pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)risVett), max, pixMax), pdfMaxLine, pdfLineStyle, colore);
+                            if (convertToPixelY(convertToNewton((int)valorePrecedente), max, pixMax) == convertToPixelY(convertToNewton((int)risVett), max, pixMax) + 1)
+                                grap.DrawLine(pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)valorePrecedente), max, pixMax), pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)risVett), max, pixMax), pdfMaxLine, pdfLineStyle, colore);
                             else
-                                grap.DrawLine(pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)valoreZeroNewton), max, pixMax), pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)risVett), max, pixMax) + 1, pdfMaxLine, pdfLineStyle, colore);
+                                grap.DrawLine(pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)valorePrecedente), max, pixMax), pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)risVett), max, pixMax) + 1, pdfMaxLine, pdfLineStyle, colore);
                         }
                         else
                         {
-                            grap.DrawLine(pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)valoreZeroNewton), max, pixMax), pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)risVett), max, pixMax) + 1, pdfMaxLine, pdfLineStyle, colore);
+                            grap.DrawLine(pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)valorePrecedente), max, pixMax), pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)risVett), max, pixMax) + 1, pdfMaxLine, pdfLineStyle, colore);
                         }
-                        valoreZeroNewton = risVett;
+                        valorePrecedente = risVett;
                     }
                     #endregion
                 }
@@ -252,18 +252,18 @@ namespace Pinch_1_windows
                                 risVett = punto;
                             }
                         }
-                        if (convertToPixelY(convertToNewton((int)valoreZeroNewton), max, pixMax) != convertToPixelY(convertToNewton((int)risVett), max, pixMax))
+                        if (convertToPixelY(convertToNewton((int)valorePrecedente), max, pixMax) != convertToPixelY(convertToNewton((int)risVett), max, pixMax))
                         {
-                            if (convertToPixelY(convertToNewton((int)valoreZeroNewton), max, pixMax) == convertToPixelY(convertToNewton((int)risVett), max, pixMax) + 1)
-                                grap.DrawLine(pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)valoreZeroNewton), max, pixMax), pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)risVett), max, pixMax), pdfMaxLine, pdfLineStyle, colore);
+                            if (convertToPixelY(convertToNewton((int)valorePrecedente), max, pixMax) == convertToPixelY(convertToNewton((int)risVett), max, pixMax) + 1)
+                                grap.DrawLine(pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)valorePrecedente), max, pixMax), pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)risVett), max, pixMax), pdfMaxLine, pdfLineStyle, colore);
                             else
-                                grap.DrawLine(pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)valoreZeroNewton), max, pixMax), pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)risVett), max, pixMax) + 1, pdfMaxLine, pdfLineStyle, colore);
+                                grap.DrawLine(pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)valorePrecedente), max, pixMax), pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)risVett), max, pixMax) + 1, pdfMaxLine, pdfLineStyle, colore);
                         }
                         else
                         {
-                            grap.DrawLine(pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)valoreZeroNewton), max, pixMax), pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)risVett), max, pixMax) + 1, pdfMaxLine, pdfLineStyle, colore);
+                            grap.DrawLine(pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)valorePrecedente), max, pixMax), pdfFattoreInt + pdfFattore * (65 + i), ordinataIntPDF + pdfFattoreInt + pdfFattore * convertToPixelY(convertToNewton((int)risVett), max, pixMax) + 1, pdfMaxLine, pdfLineStyle, colore);
                         }
-                        valoreZeroNewton = risVett;
+                        valorePrecedente = risVett;
                     }
                     #endregion
                 }

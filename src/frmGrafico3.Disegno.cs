@@ -55,8 +55,8 @@ namespace Pinch_1_windows
 			Point lbl_posM = lblEsito.Location;
 			// The verdict is drawn on the picture box but placed from the lblEsito label, so the
 			// scroll offsets are added to keep it beside the label.
-			int m_abx = lbl_posM.X + this.HorizontalScroll.Value + 10;
-			int m_aby = lblEsito.Location.Y + this.VerticalScroll.Value;
+			int xEsito = lbl_posM.X + this.HorizontalScroll.Value + 10;
+			int yEsito = lblEsito.Location.Y + this.VerticalScroll.Value;
 					//posizione immagine
 			
 
@@ -411,8 +411,8 @@ namespace Pinch_1_windows
 							reader.GetFloat(4),reader.GetFloat(5)))
 						{
 							e.Graphics.DrawString("PASS",fontPiccolo1
-								,Brush,m_abx
-								,m_aby+lblEsito.Height);
+								,Brush,xEsito
+								,yEsito+lblEsito.Height);
 							image = new Bitmap(Path.Combine(Application.StartupPath, "Img", formP.semaforo_OK));
 						}
 						else
@@ -420,8 +420,8 @@ namespace Pinch_1_windows
 
 							e.Graphics.DrawString("FAIL",fontPiccolo1
 								,redBrush
-								,m_abx
-								,m_aby+lblEsito.Height);
+								,xEsito
+								,yEsito+lblEsito.Height);
 							image = new Bitmap(Path.Combine(Application.StartupPath, "Img", formP.semaforo_noOK));
 						}
 						//scrittura valori
@@ -441,7 +441,7 @@ namespace Pinch_1_windows
 					// image is only assigned in the PASS or FAIL branches, so both must create it.
 					// The bitmap is not disposed, and a missing image file ends up in the catch
 					// below.
-					e.Graphics.DrawImage(image,m_abx-20, m_aby+50);
+					e.Graphics.DrawImage(image,xEsito-20, yEsito+50);
 					reader.Close();
 					connection.Close();
 					connection.Dispose();

@@ -232,26 +232,26 @@ namespace Pinch_1_windows
                 // The flag is cleared before the wait loop. Ticks that arrive during DoEvents then
                 // find it false and do not open a second dialog.
                 formP.AGGIORNA = false;
-                frmformScarico schDelay = new frmformScarico();
+                frmformScarico formScarico = new frmformScarico();
                 // The dialog's timer is stopped before its interval and progress are reset, so it
                 // restarts from zero at 20 ms.
-                schDelay.timer1.Stop();
-                schDelay.timer1.Interval = 20;
-                schDelay.progressBar1.Value = 0;
-                schDelay.timer1.Start();
-                schDelay.esci = false;
-                schDelay.StartPosition = FormStartPosition.CenterScreen;
+                formScarico.timer1.Stop();
+                formScarico.timer1.Interval = 20;
+                formScarico.progressBar1.Value = 0;
+                formScarico.timer1.Start();
+                formScarico.esci = false;
+                formScarico.StartPosition = FormStartPosition.CenterScreen;
                 // Captions come from the localized phrase table by fixed index.
-                schDelay.Text = frasi[269];
-                schDelay.label1.Text = frasi[270];
-                schDelay.Show();
+                formScarico.Text = frasi[269];
+                formScarico.label1.Text = frasi[270];
+                formScarico.Show();
                 // Pumps messages until the dialog sets esci, so the dialog can animate and close
                 // itself while this handler waits. The chart is redrawn only after that.
-                while (schDelay.esci == false)
+                while (formScarico.esci == false)
                 {
                     Application.DoEvents();
                 }
-                schDelay.Close();
+                formScarico.Close();
                 pcbGrafico.Refresh();
             }
         }

@@ -66,9 +66,9 @@ namespace Pinch_1_windows
 				adoConn.Open();
 
 			}
-			catch (Exception Etrypass)
+			catch (Exception ex)
 			{
-				MessageBox.Show(Etrypass.Message.ToString());
+				MessageBox.Show(ex.Message.ToString());
 				return;
 			}
 			#endregion

@@ -552,10 +552,9 @@ namespace Pinch_1_windows
             float zoom = 0.725f;
             int MARGINE = (int)(zoom * 100);
 
-            // schThinkfetGreen actually holds red and marks failing values throughout these
-            // methods.
-            PDFColor schThinkfetBlack = PDFColor.Black;
-            PDFColor schThinkfetGreen = PDFColor.Red;
+            // rosso marks failing values throughout these methods.
+            PDFColor nero = PDFColor.Black;
+            PDFColor rosso = PDFColor.Red;
 
             // setta con il tipo di font, disponibili: Courier, Helvetica, TimesRoman, Symbol, 
             // ZapfDingbats
@@ -563,26 +562,26 @@ namespace Pinch_1_windows
             System.Drawing.Font f1 = new System.Drawing.Font(Owner.Font.FontFamily, Owner.Font.Size);
             // The report uses the fixed-width Courier font at size 8, so the numbers line up in
             // columns.
-            PDFFont QuantoConteremo = new PDFFont(StandardFonts.Courier, FontStyle.Regular);
+            PDFFont fontValori = new PDFFont(StandardFonts.Courier, FontStyle.Regular);
 
             // disegna i nomi dei campi
-            e.DrawString(MARGINE + zoom * 150, MARGINE + zoom * (340 + 45), frasi[177], schThinkfetBlack,
-                QuantoConteremo, 8);
+            e.DrawString(MARGINE + zoom * 150, MARGINE + zoom * (340 + 45), frasi[177], nero,
+                fontValori, 8);
             // The Fd column sits at x = 150. The header takes rows 340 and 355, and the value row
             // is 380 (all plus 45).
-            e.DrawString(MARGINE + zoom * 150, MARGINE + zoom * (355 + 45), "Fd [N]", schThinkfetBlack,
-                QuantoConteremo, 8);
+            e.DrawString(MARGINE + zoom * 150, MARGINE + zoom * (355 + 45), "Fd [N]", nero,
+                fontValori, 8);
 
             // stampa la prima riga di dati
             if (esitoFd)
             {
                 e.DrawString(MARGINE + zoom * 150, MARGINE + zoom * (380 + 45), (ForzaDinamicaMax(nomeFile, FdMax1, FdMax2,
-                    FsMax, FEnd, Td, Tt)).ToString(), schThinkfetBlack, QuantoConteremo, 8);
+                    FsMax, FEnd, Td, Tt)).ToString(), nero, fontValori, 8);
             }
             else
             {
                 e.DrawString(MARGINE + zoom * 150, MARGINE + zoom * (380 + 45), (ForzaDinamicaMax(nomeFile, FdMax1, FdMax2,
-                    FsMax, FEnd, Td, Tt)).ToString(), schThinkfetGreen, QuantoConteremo, 8);
+                    FsMax, FEnd, Td, Tt)).ToString(), rosso, fontValori, 8);
             }
         }
 
@@ -607,13 +606,13 @@ namespace Pinch_1_windows
             float zoom = 0.725f;
             int MARGINE = (int)(zoom * 100);
 
-            PDFColor schThinkfetBlack = PDFColor.Black;
-            PDFColor schThinkfetGreen = PDFColor.Red;
+            PDFColor nero = PDFColor.Black;
+            PDFColor rosso = PDFColor.Red;
 
             // setta con il tipo di font, disponibili: Courier, Helvetica, TimesRoman, Symbol, 
             // ZapfDingbats
             System.Drawing.Font f1 = new System.Drawing.Font(Owner.Font.FontFamily, Owner.Font.Size);
-            PDFFont QuantoConteremo = new PDFFont(StandardFonts.Courier, FontStyle.Regular);
+            PDFFont fontValori = new PDFFont(StandardFonts.Courier, FontStyle.Regular);
 
             int i;
             // After the loop, i equals nomeFile.Length. Only the first 5 values are kept in
@@ -630,10 +629,10 @@ namespace Pinch_1_windows
 
             // disegna i nomi dei campi
             e.DrawString(MARGINE + zoom * 150, MARGINE + zoom * (340 + 45),
-                frasi[177], schThinkfetBlack,
-                QuantoConteremo, 8);
+                frasi[177], nero,
+                fontValori, 8);
             e.DrawString(MARGINE + zoom * 150, MARGINE + zoom * (355 + 45), "Fd [N]",
-                schThinkfetBlack, QuantoConteremo, 8);
+                nero, fontValori, 8);
 
             // disegnare i valori
             // stampa la prima riga di dati
@@ -641,44 +640,44 @@ namespace Pinch_1_windows
             {
                 // frasi[187] labels the average row at the left margin, level with it.
                 e.DrawString(MARGINE, MARGINE + zoom * (340 + 160),
-                    frasi[187], schThinkfetBlack, QuantoConteremo, 8);
+                    frasi[187], nero, fontValori, 8);
                 e.DrawString(MARGINE + zoom * 150, MARGINE + zoom * (380 + 45),
-                    (measure[0]).ToString(), schThinkfetBlack, QuantoConteremo, 8);
+                    (measure[0]).ToString(), nero, fontValori, 8);
                 e.DrawString(MARGINE + zoom * 150, MARGINE + zoom * (405 + 45),
-                   (measure[1]).ToString(), schThinkfetBlack, QuantoConteremo, 8);
+                   (measure[1]).ToString(), nero, fontValori, 8);
                 if (esitoFd)
                 {
                     // The average is the truncated sum divided by the count. For example, 10 + 11
                     // + 13 = 34, and 34 / 3 = 11.
                     e.DrawString(MARGINE + zoom * 150, MARGINE + zoom * (455 + 45),
-                        string.Format("{0}", (int)somma / i), schThinkfetBlack, QuantoConteremo, 8);
+                        string.Format("{0}", (int)somma / i), nero, fontValori, 8);
                 }
                 else
                 {
                     e.DrawString(MARGINE + zoom * 150, MARGINE + zoom * (455 + 45),
-                        string.Format("{0}", (int)somma / i), schThinkfetGreen, QuantoConteremo, 8);
+                        string.Format("{0}", (int)somma / i), rosso, fontValori, 8);
                 }
             }
 
             if (i == 3)
             {
                 e.DrawString(MARGINE, MARGINE + zoom * (340 + 185),
-                    frasi[187], schThinkfetBlack, QuantoConteremo, 8);
+                    frasi[187], nero, fontValori, 8);
                 e.DrawString(MARGINE + zoom * 150, MARGINE + zoom * (380 + 45),
-                   (measure[0]).ToString(), schThinkfetBlack, QuantoConteremo, 8);
+                   (measure[0]).ToString(), nero, fontValori, 8);
                 e.DrawString(MARGINE + zoom * 150, MARGINE + zoom * (405 + 45),
-                   (measure[1]).ToString(), schThinkfetBlack, QuantoConteremo, 8);
+                   (measure[1]).ToString(), nero, fontValori, 8);
                 e.DrawString(MARGINE + zoom * 150, MARGINE + zoom * (430 + 45),
-                    (measure[2]).ToString(), schThinkfetBlack, QuantoConteremo, 8);
+                    (measure[2]).ToString(), nero, fontValori, 8);
                 if (esitoFd)
                 {
                     e.DrawString(MARGINE + zoom * 150, MARGINE + zoom * (480 + 45),
-                        string.Format("{0}", (int)somma / i), schThinkfetBlack, QuantoConteremo, 8);
+                        string.Format("{0}", (int)somma / i), nero, fontValori, 8);
                 }
                 else
                 {
                     e.DrawString(MARGINE + zoom * 150, MARGINE + zoom * (480 + 45),
-                        string.Format("{0}", (int)somma / i), schThinkfetGreen, QuantoConteremo, 8);
+                        string.Format("{0}", (int)somma / i), rosso, fontValori, 8);
 
                 }
             }
@@ -686,50 +685,50 @@ namespace Pinch_1_windows
             if (i == 4)
             {
                 e.DrawString(MARGINE, MARGINE + zoom * (340 + 210),
-                    frasi[187], schThinkfetBlack, QuantoConteremo, 8);
+                    frasi[187], nero, fontValori, 8);
                 e.DrawString(MARGINE + zoom * 150, MARGINE + zoom * (380 + 45),
-                   (measure[0]).ToString(), schThinkfetBlack, QuantoConteremo, 8);
+                   (measure[0]).ToString(), nero, fontValori, 8);
                 e.DrawString(MARGINE + zoom * 150, MARGINE + zoom * (405 + 45),
-                   (measure[1]).ToString(), schThinkfetBlack, QuantoConteremo, 8);
+                   (measure[1]).ToString(), nero, fontValori, 8);
                 e.DrawString(MARGINE + zoom * 150, MARGINE + zoom * (430 + 45),
-                    (measure[2]).ToString(), schThinkfetBlack, QuantoConteremo, 8);
+                    (measure[2]).ToString(), nero, fontValori, 8);
                 e.DrawString(MARGINE + zoom * 150, MARGINE + zoom * (455 + 45),
-                    (measure[3]).ToString(), schThinkfetBlack, QuantoConteremo, 8);
+                    (measure[3]).ToString(), nero, fontValori, 8);
 
                 if (esitoFd)
                 {
                     e.DrawString(MARGINE + zoom * 150, MARGINE + zoom * (505 + 45),
-                            string.Format("{0}", (int)somma / i), schThinkfetBlack, QuantoConteremo, 8);
+                            string.Format("{0}", (int)somma / i), nero, fontValori, 8);
                 }
                 else
                 {
                     e.DrawString(MARGINE + zoom * 150, MARGINE + zoom * (505 + 45),
-                        string.Format("{0}", (int)somma / i), schThinkfetGreen, QuantoConteremo, 8);
+                        string.Format("{0}", (int)somma / i), rosso, fontValori, 8);
                 }
             }
             if (i == 5)
             {
                 e.DrawString(MARGINE, MARGINE + zoom * (340 + 235),
-                    frasi[187], schThinkfetBlack, QuantoConteremo, 8);
+                    frasi[187], nero, fontValori, 8);
                 e.DrawString(MARGINE + zoom * 150, MARGINE + zoom * (380 + 45),
-                   (measure[0]).ToString(), schThinkfetBlack, QuantoConteremo, 8);
+                   (measure[0]).ToString(), nero, fontValori, 8);
                 e.DrawString(MARGINE + zoom * 150, MARGINE + zoom * (405 + 45),
-                   (measure[1]).ToString(), schThinkfetBlack, QuantoConteremo, 8);
+                   (measure[1]).ToString(), nero, fontValori, 8);
                 e.DrawString(MARGINE + zoom * 150, MARGINE + zoom * (430 + 45),
-                    (measure[2]).ToString(), schThinkfetBlack, QuantoConteremo, 8);
+                    (measure[2]).ToString(), nero, fontValori, 8);
                 e.DrawString(MARGINE + zoom * 150, MARGINE + zoom * (455 + 45),
-                    (measure[3]).ToString(), schThinkfetBlack, QuantoConteremo, 8);
+                    (measure[3]).ToString(), nero, fontValori, 8);
                 e.DrawString(MARGINE + zoom * 150, MARGINE + zoom * (480 + 45),
-                    (measure[4]).ToString(), schThinkfetBlack, QuantoConteremo, 8);
+                    (measure[4]).ToString(), nero, fontValori, 8);
                 if (esitoFd)
                 {
                     e.DrawString(MARGINE + zoom * 150, MARGINE + zoom * (530 + 45),
-                            string.Format("{0}", (int)somma / i), schThinkfetBlack, QuantoConteremo, 8);
+                            string.Format("{0}", (int)somma / i), nero, fontValori, 8);
                 }
                 else
                 {
                     e.DrawString(MARGINE + zoom * 150, MARGINE + zoom * (530 + 45),
-                        string.Format("{0}", (int)somma / i), schThinkfetGreen, QuantoConteremo, 8);
+                        string.Format("{0}", (int)somma / i), rosso, fontValori, 8);
                 }
             }
 
@@ -738,9 +737,9 @@ namespace Pinch_1_windows
             if (i > 5)
             {
                 e.DrawString(MARGINE, MARGINE + zoom * (340 + 260),
-                    frasi[187], schThinkfetBlack, QuantoConteremo, 8);
+                    frasi[187], nero, fontValori, 8);
                 e.DrawString(MARGINE + zoom * 176, MARGINE + zoom * (380 + 44),
-                    string.Format("{0}", (int)somma / i), schThinkfetBlack, QuantoConteremo, 8);
+                    string.Format("{0}", (int)somma / i), nero, fontValori, 8);
             }
         }
 
@@ -761,32 +760,32 @@ namespace Pinch_1_windows
             float zoom = 0.725f;
             int MARGINE = (int)(zoom * 100);
 
-            PDFColor schThinkfetBlack = PDFColor.Black;
-            PDFColor schThinkfetGreen = PDFColor.Red;
+            PDFColor nero = PDFColor.Black;
+            PDFColor rosso = PDFColor.Red;
 
             // setta con il tipo di font, disponibili: Courier, Helvetica, TimesRoman, Symbol, 
             // ZapfDingbats
 
             System.Drawing.Font f1 = new System.Drawing.Font(Owner.Font.FontFamily, Owner.Font.Size);
-            PDFFont QuantoConteremo = new PDFFont(StandardFonts.Courier, FontStyle.Regular);
+            PDFFont fontValori = new PDFFont(StandardFonts.Courier, FontStyle.Regular);
 
             // disegna i nomi dei campi
-            e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (340 + 45), frasi[178], schThinkfetBlack,
-                QuantoConteremo, 8);
+            e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (340 + 45), frasi[178], nero,
+                fontValori, 8);
             // The Fs column sits at x = 350, with the same row positions as the Fd column.
-            e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (355 + 45), "Fs [N]", schThinkfetBlack,
-                QuantoConteremo, 8);
+            e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (355 + 45), "Fs [N]", nero,
+                fontValori, 8);
 
             // stampa la prima riga di dati
             if (esitoFs)
             {
                 e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (380 + 45), (ForzaStaticaMed(nomeFile, FdMax1, FdMax2,
-                    FsMax, FEnd, Td, Tt)).ToString(), schThinkfetBlack, QuantoConteremo, 8);
+                    FsMax, FEnd, Td, Tt)).ToString(), nero, fontValori, 8);
             }
             else
             {
                 e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (380 + 45), (ForzaStaticaMed(nomeFile, FdMax1, FdMax2,
-                    FsMax, FEnd, Td, Tt)).ToString(), schThinkfetGreen, QuantoConteremo, 8);
+                    FsMax, FEnd, Td, Tt)).ToString(), rosso, fontValori, 8);
             }
         }
 
@@ -811,14 +810,14 @@ namespace Pinch_1_windows
             float zoom = 0.725f;
             int MARGINE = (int)(zoom * 100);
 
-            PDFColor schThinkfetBlack = PDFColor.Black;
-            PDFColor schThinkfetGreen = PDFColor.Red;
+            PDFColor nero = PDFColor.Black;
+            PDFColor rosso = PDFColor.Red;
 
             // setta con il tipo di font, disponibili: Courier, Helvetica, TimesRoman, Symbol, 
             // ZapfDingbats
 
             System.Drawing.Font f1 = new System.Drawing.Font(Owner.Font.FontFamily, Owner.Font.Size);
-            PDFFont QuantoConteremo = new PDFFont(StandardFonts.Courier, FontStyle.Regular);
+            PDFFont fontValori = new PDFFont(StandardFonts.Courier, FontStyle.Regular);
 
             int i;
             // As with Fd, i ends at the file count and only the first 5 values are printed one by
@@ -833,79 +832,79 @@ namespace Pinch_1_windows
             }
 
             // disegna i nomi dei campi
-            e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (340 + 45), frasi[178], schThinkfetBlack,
-                QuantoConteremo, 8);
-            e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (355 + 45), "Fs [N]", schThinkfetBlack,
-                QuantoConteremo, 8);
+            e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (340 + 45), frasi[178], nero,
+                fontValori, 8);
+            e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (355 + 45), "Fs [N]", nero,
+                fontValori, 8);
 
             // disegnare i valori
             // stampa la prima riga di dati
             if (i == 2)
             {
-                e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (380 + 45), (measure[0]).ToString(), schThinkfetBlack, QuantoConteremo, 8);
-                e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (405 + 45), (measure[1]).ToString(), schThinkfetBlack, QuantoConteremo, 8);
+                e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (380 + 45), (measure[0]).ToString(), nero, fontValori, 8);
+                e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (405 + 45), (measure[1]).ToString(), nero, fontValori, 8);
                 if (esitoFs)
                 {
                     e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (455 + 45), string.Format("{0}", (int)somma / i),
-                        schThinkfetBlack, QuantoConteremo, 8);
+                        nero, fontValori, 8);
                 }
                 else
                 {
                     e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (455 + 45), string.Format("{0}", (int)somma / i),
-                        schThinkfetGreen, QuantoConteremo, 8);
+                        rosso, fontValori, 8);
                 }
             }
 
             if (i == 3)
             {
-                e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (380 + 45), (measure[0]).ToString(), schThinkfetBlack, QuantoConteremo, 8);
-                e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (405 + 45), (measure[1]).ToString(), schThinkfetBlack, QuantoConteremo, 8);
-                e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (430 + 45), (measure[2]).ToString(), schThinkfetBlack, QuantoConteremo, 8);
+                e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (380 + 45), (measure[0]).ToString(), nero, fontValori, 8);
+                e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (405 + 45), (measure[1]).ToString(), nero, fontValori, 8);
+                e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (430 + 45), (measure[2]).ToString(), nero, fontValori, 8);
                 if (esitoFs)
                 {
                     e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (480 + 45), string.Format("{0}", (int)somma / i),
-                        schThinkfetBlack, QuantoConteremo, 8);
+                        nero, fontValori, 8);
                 }
                 else
                 {
                     e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (480 + 45), string.Format("{0}", (int)somma / i),
-                        schThinkfetGreen, QuantoConteremo, 8);
+                        rosso, fontValori, 8);
                 }
             }
 
             if (i == 4)
             {
-                e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (380 + 45), (measure[0]).ToString(), schThinkfetBlack, QuantoConteremo, 8);
-                e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (405 + 45), (measure[1]).ToString(), schThinkfetBlack, QuantoConteremo, 8);
-                e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (430 + 45), (measure[2]).ToString(), schThinkfetBlack, QuantoConteremo, 8);
-                e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (455 + 45), (measure[3]).ToString(), schThinkfetBlack, QuantoConteremo, 8);
+                e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (380 + 45), (measure[0]).ToString(), nero, fontValori, 8);
+                e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (405 + 45), (measure[1]).ToString(), nero, fontValori, 8);
+                e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (430 + 45), (measure[2]).ToString(), nero, fontValori, 8);
+                e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (455 + 45), (measure[3]).ToString(), nero, fontValori, 8);
                 if (esitoFs)
                 {
                     e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (505 + 45), string.Format("{0}", (int)somma / i),
-                        schThinkfetBlack, QuantoConteremo, 8);
+                        nero, fontValori, 8);
                 }
                 else
                 {
                     e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (505 + 45), string.Format("{0}", (int)somma / i),
-                        schThinkfetGreen, QuantoConteremo, 8);
+                        rosso, fontValori, 8);
                 }
             }
             if (i == 5)
             {
-                e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (380 + 45), (measure[0]).ToString(), schThinkfetBlack, QuantoConteremo, 8);
-                e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (405 + 45), (measure[1]).ToString(), schThinkfetBlack, QuantoConteremo, 8);
-                e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (430 + 45), (measure[2]).ToString(), schThinkfetBlack, QuantoConteremo, 8);
-                e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (455 + 45), (measure[3]).ToString(), schThinkfetBlack, QuantoConteremo, 8);
-                e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (480 + 45), (measure[4]).ToString(), schThinkfetBlack, QuantoConteremo, 8);
+                e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (380 + 45), (measure[0]).ToString(), nero, fontValori, 8);
+                e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (405 + 45), (measure[1]).ToString(), nero, fontValori, 8);
+                e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (430 + 45), (measure[2]).ToString(), nero, fontValori, 8);
+                e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (455 + 45), (measure[3]).ToString(), nero, fontValori, 8);
+                e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (480 + 45), (measure[4]).ToString(), nero, fontValori, 8);
                 if (esitoFs)
                 {
                     e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (530 + 45), string.Format("{0}", (int)somma / i),
-                        schThinkfetBlack, QuantoConteremo, 8);
+                        nero, fontValori, 8);
                 }
                 else
                 {
                     e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (530 + 45), string.Format("{0}", (int)somma / i),
-                        schThinkfetGreen, QuantoConteremo, 8);
+                        rosso, fontValori, 8);
                 }
             }
 
@@ -914,7 +913,7 @@ namespace Pinch_1_windows
             if (i > 5)
             {
                 e.DrawString(MARGINE + zoom * 350, MARGINE + zoom * (380 + 44), string.Format("{0}", (int)somma / i),
-                    schThinkfetBlack, QuantoConteremo, 8);
+                    nero, fontValori, 8);
 
             }
         }
