@@ -427,18 +427,18 @@ namespace Pinch_1_windows
             // These are the same layout constants as in the export handler, so this column lines
             // up with the chart and legend: mX 72, movY 253.
             int movY = (int)(resGrafico * 350);
-            PDFColor pColorRosso = PDFColor.Black;
-            PDFColor pColor = PDFColor.Red;
+            PDFColor pColorNero = PDFColor.Black;
+            PDFColor pColorRosso = PDFColor.Red;
             Font fontContenuto = new Font(formP.Font.FontFamily, formP.Font.Size);
             PDFFont PDFfontContenuto = new PDFFont(StandardFonts.Helvetica, FontStyle.Regular);
-            e.DrawString(mX + resGrafico * 250, movY + mX + resGrafico * 385, frasi[180], pColorRosso, PDFfontContenuto, 8f);
-            e.DrawString(mX + resGrafico * 250, movY + mX + resGrafico * 400, "Td [s]", pColorRosso, PDFfontContenuto, 8f);
+            e.DrawString(mX + resGrafico * 250, movY + mX + resGrafico * 385, frasi[180], pColorNero, PDFfontContenuto, 8f);
+            e.DrawString(mX + resGrafico * 250, movY + mX + resGrafico * 400, "Td [s]", pColorNero, PDFfontContenuto, 8f);
             
             if (esitoTd) {
-                e.DrawString(mX + resGrafico * 250, movY + mX + resGrafico * 425, String.Format("{0:0.00}", TempoDinamico(nomeFile, FdMax1, FdMax2, FsMax, FEnd, Td, Tt)), pColorRosso, PDFfontContenuto, 8f); 
+                e.DrawString(mX + resGrafico * 250, movY + mX + resGrafico * 425, String.Format("{0:0.00}", TempoDinamico(nomeFile, FdMax1, FdMax2, FsMax, FEnd, Td, Tt)), pColorNero, PDFfontContenuto, 8f); 
             }
             else {
-                e.DrawString(mX + resGrafico * 250, movY + mX + resGrafico * 425, String.Format("{0:0.00}", TempoDinamico(nomeFile, FdMax1, FdMax2, FsMax, FEnd, Td, Tt)), pColor, PDFfontContenuto, 8f);
+                e.DrawString(mX + resGrafico * 250, movY + mX + resGrafico * 425, String.Format("{0:0.00}", TempoDinamico(nomeFile, FdMax1, FdMax2, FsMax, FEnd, Td, Tt)), pColorRosso, PDFfontContenuto, 8f);
             }
         }        
     }

@@ -147,7 +147,7 @@ namespace Pinch_1_windows
         {
             ulong media = 0;
 
-            int[] ValoreFs = new int[5];
+            int[] ValoreFe = new int[5];
             int i;
             int App = 350;
             System.Drawing.SolidBrush brush2 = new SolidBrush(Color.Black);
@@ -159,8 +159,8 @@ namespace Pinch_1_windows
             // five.
             for (i = 0;i <  formP.lstPrincipale.SelectedItems.Count; i++)
             {
-                if (i < ValoreFs.Length)
-                    ValoreFs[i] = ForzaFinale(nomeFile[i], FdMax1, FdMax2, FsMax, FEnd, Td, Tt);
+                if (i < ValoreFe.Length)
+                    ValoreFe[i] = ForzaFinale(nomeFile[i], FdMax1, FdMax2, FsMax, FEnd, Td, Tt);
 
                 //Aggiuntato il 08/01/2016
                 media += (ulong)ForzaFinale(nomeFile[i], FdMax1, FdMax2, FsMax, FEnd, Td, Tt);
@@ -174,9 +174,9 @@ namespace Pinch_1_windows
             switch (i)
             {
                 case 3:
-                        e.Graphics.DrawString(ValoreFs[0].ToString(), drawFont, brush2, 550, App + MXY + 425);
-                        e.Graphics.DrawString(ValoreFs[1].ToString(), drawFont, brush2, 550, App + MXY + 440);
-                        e.Graphics.DrawString(ValoreFs[2].ToString(), drawFont, brush2, 550, App + MXY + 455);
+                        e.Graphics.DrawString(ValoreFe[0].ToString(), drawFont, brush2, 550, App + MXY + 425);
+                        e.Graphics.DrawString(ValoreFe[1].ToString(), drawFont, brush2, 550, App + MXY + 440);
+                        e.Graphics.DrawString(ValoreFe[2].ToString(), drawFont, brush2, 550, App + MXY + 455);
 
                         if (esitoFe == true)
                     {
@@ -190,8 +190,8 @@ namespace Pinch_1_windows
                     }
                     break;
                 case 2:
-                        e.Graphics.DrawString(ValoreFs[0].ToString(), drawFont, brush2, 550, App + MXY + 425);
-                        e.Graphics.DrawString(ValoreFs[1].ToString(), drawFont, brush2, 550, App + MXY + 440);
+                        e.Graphics.DrawString(ValoreFe[0].ToString(), drawFont, brush2, 550, App + MXY + 425);
+                        e.Graphics.DrawString(ValoreFe[1].ToString(), drawFont, brush2, 550, App + MXY + 440);
                         
                     if (esitoFe == true)
                     {
@@ -206,10 +206,10 @@ namespace Pinch_1_windows
 
                     break;
                 case 4:
-                        e.Graphics.DrawString(ValoreFs[0].ToString(), drawFont, brush2, 550, App + MXY + 425);
-                        e.Graphics.DrawString(ValoreFs[1].ToString(), drawFont, brush2, 550, App + MXY + 440);
-                        e.Graphics.DrawString(ValoreFs[2].ToString(), drawFont, brush2, 550, App + MXY + 455);
-                        e.Graphics.DrawString(ValoreFs[3].ToString(), drawFont, brush2, 550, App + MXY + 470);
+                        e.Graphics.DrawString(ValoreFe[0].ToString(), drawFont, brush2, 550, App + MXY + 425);
+                        e.Graphics.DrawString(ValoreFe[1].ToString(), drawFont, brush2, 550, App + MXY + 440);
+                        e.Graphics.DrawString(ValoreFe[2].ToString(), drawFont, brush2, 550, App + MXY + 455);
+                        e.Graphics.DrawString(ValoreFe[3].ToString(), drawFont, brush2, 550, App + MXY + 470);
 
                         if (esitoFe == true)
                     {
@@ -223,11 +223,11 @@ namespace Pinch_1_windows
                     }
                     break;
                 case 5:
-                        e.Graphics.DrawString(ValoreFs[0].ToString(), drawFont, brush2, 550, App + MXY + 425);
-                        e.Graphics.DrawString(ValoreFs[1].ToString(), drawFont, brush2, 550, App + MXY + 440);
-                        e.Graphics.DrawString(ValoreFs[2].ToString(), drawFont, brush2, 550, App + MXY + 455);
-                        e.Graphics.DrawString(ValoreFs[3].ToString(), drawFont, brush2, 550, App + MXY + 470);
-                        e.Graphics.DrawString(ValoreFs[4].ToString(), drawFont, brush2, 550, App + MXY + 485);
+                        e.Graphics.DrawString(ValoreFe[0].ToString(), drawFont, brush2, 550, App + MXY + 425);
+                        e.Graphics.DrawString(ValoreFe[1].ToString(), drawFont, brush2, 550, App + MXY + 440);
+                        e.Graphics.DrawString(ValoreFe[2].ToString(), drawFont, brush2, 550, App + MXY + 455);
+                        e.Graphics.DrawString(ValoreFe[3].ToString(), drawFont, brush2, 550, App + MXY + 470);
+                        e.Graphics.DrawString(ValoreFe[4].ToString(), drawFont, brush2, 550, App + MXY + 485);
                         
                     if (esitoFe == true)
                     {

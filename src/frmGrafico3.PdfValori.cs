@@ -341,11 +341,11 @@ namespace Pinch_1_windows
             {
                 graficoCorrente = 0;
                 // superoLim must hold at least as many entries as there are selected items.
-                for (int GC = 0; GC < formP.lstPrincipale.SelectedItems.Count; GC++)
+                for (int h = 0; h < formP.lstPrincipale.SelectedItems.Count; h++)
                 {
-                    if (superoLim[graficoCorrente] > superoLim[GC])
+                    if (superoLim[graficoCorrente] > superoLim[h])
                     {
-                        graficoCorrente = GC;
+                        graficoCorrente = h;
                     }
                 }
             }
