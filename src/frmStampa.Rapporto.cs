@@ -79,7 +79,7 @@ namespace Pinch_1_windows
             int i = 0;
             // Layout coordinates are written in design units and scaled by this factor, so 700
             // units become 507.5 PDF points and 1015 units become about 736.
-            float DeltaY = 0.725f;
+            float fattoreScala = 0.725f;
             float Spessore = 0.5f;
             LineStyle Stile = LineStyle.Solid;
 
@@ -112,56 +112,56 @@ namespace Pinch_1_windows
             page = new Page(PageSize.A4);
             canvas = page.Graphics;
 
-            PDFFont italic = new PDFFont(StandardFonts.Helvetica, FontStyle.Regular);
+            PDFFont fontNormale = new PDFFont(StandardFonts.Helvetica, FontStyle.Regular);
             PDFFont head = new PDFFont(StandardFonts.Helvetica, FontStyle.Regular);
-            PDFFont hnor = new PDFFont(StandardFonts.Helvetica, FontStyle.Bold);
+            PDFFont fontTitolo = new PDFFont(StandardFonts.Helvetica, FontStyle.Bold);
             PDFFont hita = new PDFFont(StandardFonts.Helvetica, FontStyle.Italic);
 
             Graphics.TextStyle text0 = new Graphics.TextStyle(head, 8, Graphics.PDFColor.Black);
-            Graphics.TextStyle text = new Graphics.TextStyle(italic, 10, Graphics.PDFColor.Black);
-            Graphics.TextStyle textGray = new Graphics.TextStyle(italic, 10, Graphics.PDFColor.Gray);
+            Graphics.TextStyle text = new Graphics.TextStyle(fontNormale, 10, Graphics.PDFColor.Black);
+            Graphics.TextStyle textGray = new Graphics.TextStyle(fontNormale, 10, Graphics.PDFColor.Gray);
 
-            int width = (int)italic.GetTextWidth(frasi[193], 10);  // INTESTAZIONE
-            int height = (int)italic.Height(10);
+            int width = (int)fontNormale.GetTextWidth(frasi[193], 10);  // INTESTAZIONE
+            int height = (int)fontNormale.Height(10);
 
             // MYp is a field, so each call moves the whole layout 20 points further down. This
             // adds the offset only once because the form closes itself at the end of the method.
             if (NEW_STAMPA)
                 MYp += 20;
 
-            canvas.DrawString(50, MYp - DeltaY * 20, frasi[193], Graphics.PDFColor.Gray, head, 8);
-            canvas.DrawString(50 + width + 2, MYp - DeltaY * 20, txtLaboratorio.Text, Graphics.PDFColor.Gray, head, 8);
+            canvas.DrawString(50, MYp - fattoreScala * 20, frasi[193], Graphics.PDFColor.Gray, head, 8);
+            canvas.DrawString(50 + width + 2, MYp - fattoreScala * 20, txtLaboratorio.Text, Graphics.PDFColor.Gray, head, 8);
 
-            width = (int)italic.GetTextWidth(frasi[195], 10);
-            canvas.DrawString(MXp - width + DeltaY * 460, MYp - DeltaY * 20, frasi[195], Graphics.PDFColor.Gray, head, 8);
-            canvas.DrawString(50 + DeltaY * 462, MYp - DeltaY * 20, txtRapporto.Text, Graphics.PDFColor.Gray, head, 8);
+            width = (int)fontNormale.GetTextWidth(frasi[195], 10);
+            canvas.DrawString(MXp - width + fattoreScala * 460, MYp - fattoreScala * 20, frasi[195], Graphics.PDFColor.Gray, head, 8);
+            canvas.DrawString(50 + fattoreScala * 462, MYp - fattoreScala * 20, txtRapporto.Text, Graphics.PDFColor.Gray, head, 8);
 
-            width = (int)italic.GetTextWidth(frasi[237], 10);
+            width = (int)fontNormale.GetTextWidth(frasi[237], 10);
             if (NEW_STAMPA)
             {
-                canvas.DrawLine(50 - DeltaY * 20, MYp + DeltaY * 1015, 50 + DeltaY * 700, MYp + DeltaY * 1015, Graphics.PDFColor.LightGray);
-                canvas.DrawString((50 + DeltaY * 710 - width), MYp + DeltaY * 1030, frasi[237], Graphics.PDFColor.Gray, head, 8);
+                canvas.DrawLine(50 - fattoreScala * 20, MYp + fattoreScala * 1015, 50 + fattoreScala * 700, MYp + fattoreScala * 1015, Graphics.PDFColor.LightGray);
+                canvas.DrawString((50 + fattoreScala * 710 - width), MYp + fattoreScala * 1030, frasi[237], Graphics.PDFColor.Gray, head, 8);
             }
             else
-                canvas.DrawString((50 + DeltaY * 710 - width), MYp - DeltaY * 20, frasi[237], Graphics.PDFColor.Gray, head, 8);
+                canvas.DrawString((50 + fattoreScala * 710 - width), MYp - fattoreScala * 20, frasi[237], Graphics.PDFColor.Gray, head, 8);
 
             // ---------- PAGINA 1 ---------------
-            canvas.DrawString(50, MYp + DeltaY * 5, frasi[199], Graphics.PDFColor.Black, hnor, 12);
+            canvas.DrawString(50, MYp + fattoreScala * 5, frasi[199], Graphics.PDFColor.Black, fontTitolo, 12);
 
-            canvas.DrawString(50 - DeltaY * 20, MYp + DeltaY * 985, frasi[239], Graphics.PDFColor.Gray, head, 8);
-            canvas.DrawString(50 - DeltaY * 20, MYp + DeltaY * 1000, frasi[240], Graphics.PDFColor.Gray, head, 8);
-            canvas.DrawLine((50 - DeltaY * 20), (MYp - 10), (50 + DeltaY * 700), (MYp - 10), Graphics.PDFColor.LightGray);
+            canvas.DrawString(50 - fattoreScala * 20, MYp + fattoreScala * 985, frasi[239], Graphics.PDFColor.Gray, head, 8);
+            canvas.DrawString(50 - fattoreScala * 20, MYp + fattoreScala * 1000, frasi[240], Graphics.PDFColor.Gray, head, 8);
+            canvas.DrawLine((50 - fattoreScala * 20), (MYp - 10), (50 + fattoreScala * 700), (MYp - 10), Graphics.PDFColor.LightGray);
 
             width = (int)hita.GetTextWidth(frasi[193], 10);
-            canvas.DrawString((50 + DeltaY * 150 - width), (MYp + DeltaY * 40), frasi[193], Graphics.PDFColor.Black, hita, 10);
-            canvas.DrawLine((50 + DeltaY * 160), MYp - 10 + DeltaY * 55, 50 + DeltaY * 650, MYp - 10 + DeltaY * 55, Spessore, Stile, Graphics.PDFColor.LightGray);
+            canvas.DrawString((50 + fattoreScala * 150 - width), (MYp + fattoreScala * 40), frasi[193], Graphics.PDFColor.Black, hita, 10);
+            canvas.DrawLine((50 + fattoreScala * 160), MYp - 10 + fattoreScala * 55, 50 + fattoreScala * 650, MYp - 10 + fattoreScala * 55, Spessore, Stile, Graphics.PDFColor.LightGray);
 
             // Labels 201 to 236 are drawn one per 25-unit row. Section breaks move the rule 8
             // units up, or 16 units up under label 32, so that it sits between groups.
             for (i = 1; i < 37; i++)
             {
                 width = (int)hita.GetTextWidth(frasi[200 + i], 10);
-                canvas.DrawString((50 + DeltaY * 150 - width), (MYp + DeltaY * 40 + i * DeltaY * 25), frasi[200 + i], Graphics.PDFColor.Black, hita, 10);
+                canvas.DrawString((50 + fattoreScala * 150 - width), (MYp + fattoreScala * 40 + i * fattoreScala * 25), frasi[200 + i], Graphics.PDFColor.Black, hita, 10);
                 switch (i)
                 {
                     case 2:
@@ -170,13 +170,13 @@ namespace Pinch_1_windows
                     case 15:
                     case 27:
                     case 31:
-                        canvas.DrawLine(50 + DeltaY * 160, MYp - 10 + DeltaY * 55 + i * DeltaY * 25 - DeltaY * 8, 50 + DeltaY * 650, MYp - 10 + DeltaY * 55 + i * DeltaY * 25 - DeltaY * 8, Spessore, Stile, Graphics.PDFColor.LightGray);
+                        canvas.DrawLine(50 + fattoreScala * 160, MYp - 10 + fattoreScala * 55 + i * fattoreScala * 25 - fattoreScala * 8, 50 + fattoreScala * 650, MYp - 10 + fattoreScala * 55 + i * fattoreScala * 25 - fattoreScala * 8, Spessore, Stile, Graphics.PDFColor.LightGray);
                         break;
                     case 32:
-                        canvas.DrawLine(50 + DeltaY * 160, MYp - 10 + DeltaY * 55 + i * DeltaY * 25 - DeltaY * 16, 50 + DeltaY * 650, MYp - 10 + DeltaY * 55 + i * DeltaY * 25 - DeltaY * 16, Spessore, Stile, Graphics.PDFColor.LightGray);
+                        canvas.DrawLine(50 + fattoreScala * 160, MYp - 10 + fattoreScala * 55 + i * fattoreScala * 25 - fattoreScala * 16, 50 + fattoreScala * 650, MYp - 10 + fattoreScala * 55 + i * fattoreScala * 25 - fattoreScala * 16, Spessore, Stile, Graphics.PDFColor.LightGray);
                         break;
                     default:
-                        canvas.DrawLine(50 + DeltaY * 160, MYp - 10 + DeltaY * 55 + i * DeltaY * 25, 50 + DeltaY * 650, MYp - 10 + DeltaY * 55 + i * DeltaY * 25, Spessore, Stile, Graphics.PDFColor.LightGray);
+                        canvas.DrawLine(50 + fattoreScala * 160, MYp - 10 + fattoreScala * 55 + i * fattoreScala * 25, 50 + fattoreScala * 650, MYp - 10 + fattoreScala * 55 + i * fattoreScala * 25, Spessore, Stile, Graphics.PDFColor.LightGray);
                         break;
                 }
             }
@@ -239,21 +239,21 @@ namespace Pinch_1_windows
             }
 
 
-            canvas.DrawString((50 + DeltaY * 160), (MYp + DeltaY * 115), datareader.GetValue(2).ToString(), Graphics.PDFColor.Black, italic, 10);
-            canvas.DrawString((50 + DeltaY * 160), (MYp + DeltaY * 140), datareader.GetValue(3).ToString(), Graphics.PDFColor.Black, italic, 10);
-            canvas.DrawString((50 + DeltaY * 160), (MYp + DeltaY * 165), NumeroDiSerie, Graphics.PDFColor.Black, italic, 10);
-            canvas.DrawString((50 + DeltaY * 160), (MYp + DeltaY * 190), DataCalibrazione, Graphics.PDFColor.Black, italic, 10);
+            canvas.DrawString((50 + fattoreScala * 160), (MYp + fattoreScala * 115), datareader.GetValue(2).ToString(), Graphics.PDFColor.Black, fontNormale, 10);
+            canvas.DrawString((50 + fattoreScala * 160), (MYp + fattoreScala * 140), datareader.GetValue(3).ToString(), Graphics.PDFColor.Black, fontNormale, 10);
+            canvas.DrawString((50 + fattoreScala * 160), (MYp + fattoreScala * 165), NumeroDiSerie, Graphics.PDFColor.Black, fontNormale, 10);
+            canvas.DrawString((50 + fattoreScala * 160), (MYp + fattoreScala * 190), DataCalibrazione, Graphics.PDFColor.Black, fontNormale, 10);
             datareader.Close();
 
             // -------------------------------------------
             // stampo i dati dl db associato a frmRapporto
             // -------------------------------------------
-            canvas.DrawString(50 + DeltaY * 160, MYp + DeltaY * 40, txtLaboratorio.Text, Graphics.PDFColor.Black, italic, 10);
-            canvas.DrawString(50 + DeltaY * 160, MYp + DeltaY * 365, txtPorta.Text, Graphics.PDFColor.Black, italic, 10);
-            canvas.DrawString(50 + DeltaY * 160, MYp + DeltaY * 865, txtRapporto.Text, Graphics.PDFColor.Black, italic, 10);
-            canvas.DrawString(50 + DeltaY * 160, MYp + DeltaY * 890, txtData.Text, Graphics.PDFColor.Black, italic, 10);
-            canvas.DrawString(50 + DeltaY * 160, MYp + DeltaY * 915, txtEseguito.Text, Graphics.PDFColor.Black, italic, 10);
-            canvas.DrawString(50 + DeltaY * 160, MYp + DeltaY * 940, txtApprovato.Text, Graphics.PDFColor.Black, italic, 10);
+            canvas.DrawString(50 + fattoreScala * 160, MYp + fattoreScala * 40, txtLaboratorio.Text, Graphics.PDFColor.Black, fontNormale, 10);
+            canvas.DrawString(50 + fattoreScala * 160, MYp + fattoreScala * 365, txtPorta.Text, Graphics.PDFColor.Black, fontNormale, 10);
+            canvas.DrawString(50 + fattoreScala * 160, MYp + fattoreScala * 865, txtRapporto.Text, Graphics.PDFColor.Black, fontNormale, 10);
+            canvas.DrawString(50 + fattoreScala * 160, MYp + fattoreScala * 890, txtData.Text, Graphics.PDFColor.Black, fontNormale, 10);
+            canvas.DrawString(50 + fattoreScala * 160, MYp + fattoreScala * 915, txtEseguito.Text, Graphics.PDFColor.Black, fontNormale, 10);
+            canvas.DrawString(50 + fattoreScala * 160, MYp + fattoreScala * 940, txtApprovato.Text, Graphics.PDFColor.Black, fontNormale, 10);
 
             if (lista == 1)
             {
@@ -269,8 +269,8 @@ namespace Pinch_1_windows
 
                 if (datareader.Read())
                 {
-                    canvas.DrawString(50 + DeltaY * 160, MYp + DeltaY * 465, datareader.GetValue(1).ToString(), Graphics.PDFColor.Black, italic, 10);
-                    canvas.DrawString(50 + DeltaY * 160, MYp + DeltaY * 490, datareader.GetValue(2).ToString(), Graphics.PDFColor.Black, italic, 10);
+                    canvas.DrawString(50 + fattoreScala * 160, MYp + fattoreScala * 465, datareader.GetValue(1).ToString(), Graphics.PDFColor.Black, fontNormale, 10);
+                    canvas.DrawString(50 + fattoreScala * 160, MYp + fattoreScala * 490, datareader.GetValue(2).ToString(), Graphics.PDFColor.Black, fontNormale, 10);
                     EN1125 = datareader.GetValue(2).ToString().Contains("1125");
                 }
                 datareader.Close();
@@ -385,38 +385,38 @@ namespace Pinch_1_windows
 
                 if (datareader.Read())
                 {
-                    canvas.DrawString(50 + DeltaY * 160, MYp + DeltaY * 40, datareader.GetValue(1).ToString(), Graphics.PDFColor.Black, italic, 10);
-                    canvas.DrawTextBox(50 + DeltaY * 160, MYp + DeltaY * 50, DeltaY * 500, DeltaY * 50, datareader.GetValue(2).ToString(), text);
+                    canvas.DrawString(50 + fattoreScala * 160, MYp + fattoreScala * 40, datareader.GetValue(1).ToString(), Graphics.PDFColor.Black, fontNormale, 10);
+                    canvas.DrawTextBox(50 + fattoreScala * 160, MYp + fattoreScala * 50, fattoreScala * 500, fattoreScala * 50, datareader.GetValue(2).ToString(), text);
 
-                    canvas.DrawString(50 + DeltaY * 160, MYp + DeltaY * 215, datareader.GetValue(3).ToString(), Graphics.PDFColor.Black, italic, 10);
-                    canvas.DrawTextBox(50 + DeltaY * 160, MYp + DeltaY * 225, DeltaY * 500, DeltaY * 50, datareader.GetValue(4).ToString(), text);
+                    canvas.DrawString(50 + fattoreScala * 160, MYp + fattoreScala * 215, datareader.GetValue(3).ToString(), Graphics.PDFColor.Black, fontNormale, 10);
+                    canvas.DrawTextBox(50 + fattoreScala * 160, MYp + fattoreScala * 225, fattoreScala * 500, fattoreScala * 50, datareader.GetValue(4).ToString(), text);
 
-                    canvas.DrawString(50 + DeltaY * 160, MYp + DeltaY * 290, datareader.GetValue(5).ToString(), Graphics.PDFColor.Black, italic, 10);
-                    canvas.DrawTextBox(50 + DeltaY * 160, MYp + DeltaY * 300, DeltaY * 500, DeltaY * 50, datareader.GetValue(6).ToString(), text);
+                    canvas.DrawString(50 + fattoreScala * 160, MYp + fattoreScala * 290, datareader.GetValue(5).ToString(), Graphics.PDFColor.Black, fontNormale, 10);
+                    canvas.DrawTextBox(50 + fattoreScala * 160, MYp + fattoreScala * 300, fattoreScala * 500, fattoreScala * 50, datareader.GetValue(6).ToString(), text);
 
-                    canvas.DrawTextBox(50 + DeltaY * 160, MYp + DeltaY * 375, DeltaY * 500, DeltaY * 50, datareader.GetValue(8).ToString(), text);
+                    canvas.DrawTextBox(50 + fattoreScala * 160, MYp + fattoreScala * 375, fattoreScala * 500, fattoreScala * 50, datareader.GetValue(8).ToString(), text);
 
-                    canvas.DrawString(50 + DeltaY * 160, MYp + DeltaY * 440, datareader.GetValue(9).ToString(), Graphics.PDFColor.Black, italic, 10);
-                    canvas.DrawString(50 + DeltaY * 160, MYp + DeltaY * 465, datareader.GetValue(10).ToString(), Graphics.PDFColor.Black, italic, 10);
-                    canvas.DrawString(50 + DeltaY * 160, MYp + DeltaY * 490, datareader.GetValue(11).ToString(), Graphics.PDFColor.Black, italic, 10);
-                    canvas.DrawString(50 + DeltaY * 160, MYp + DeltaY * 515, datareader.GetValue(12).ToString(), Graphics.PDFColor.Black, italic, 10);
-                    canvas.DrawString(50 + DeltaY * 160, MYp + DeltaY * 540, datareader.GetValue(13).ToString(), Graphics.PDFColor.Black, italic, 10);
-                    canvas.DrawString(50 + DeltaY * 160, MYp + DeltaY * 565, datareader.GetValue(14).ToString(), Graphics.PDFColor.Black, italic, 10);
-                    canvas.DrawString(50 + DeltaY * 160, MYp + DeltaY * 590, datareader.GetValue(15).ToString(), Graphics.PDFColor.Black, italic, 10);
-                    canvas.DrawString(50 + DeltaY * 160, MYp + DeltaY * 615, datareader.GetValue(16).ToString(), Graphics.PDFColor.Black, italic, 10);
-                    canvas.DrawString(50 + DeltaY * 160, MYp + DeltaY * 640, datareader.GetValue(17).ToString(), Graphics.PDFColor.Black, italic, 10);
-                    canvas.DrawString(50 + DeltaY * 160, MYp + DeltaY * 665, datareader.GetValue(18).ToString(), Graphics.PDFColor.Black, italic, 10);
-                    canvas.DrawTextBox(50 + DeltaY * 160, MYp + DeltaY * 675, DeltaY * 500, DeltaY * 50, datareader.GetValue(19).ToString(), text);
-                    canvas.DrawString(50 + DeltaY * 160, MYp + DeltaY * 740, datareader.GetValue(20).ToString(), Graphics.PDFColor.Black, italic, 10);
-                    canvas.DrawString(50 + DeltaY * 160, MYp + DeltaY * 765, datareader.GetValue(21).ToString(), Graphics.PDFColor.Black, italic, 10);
+                    canvas.DrawString(50 + fattoreScala * 160, MYp + fattoreScala * 440, datareader.GetValue(9).ToString(), Graphics.PDFColor.Black, fontNormale, 10);
+                    canvas.DrawString(50 + fattoreScala * 160, MYp + fattoreScala * 465, datareader.GetValue(10).ToString(), Graphics.PDFColor.Black, fontNormale, 10);
+                    canvas.DrawString(50 + fattoreScala * 160, MYp + fattoreScala * 490, datareader.GetValue(11).ToString(), Graphics.PDFColor.Black, fontNormale, 10);
+                    canvas.DrawString(50 + fattoreScala * 160, MYp + fattoreScala * 515, datareader.GetValue(12).ToString(), Graphics.PDFColor.Black, fontNormale, 10);
+                    canvas.DrawString(50 + fattoreScala * 160, MYp + fattoreScala * 540, datareader.GetValue(13).ToString(), Graphics.PDFColor.Black, fontNormale, 10);
+                    canvas.DrawString(50 + fattoreScala * 160, MYp + fattoreScala * 565, datareader.GetValue(14).ToString(), Graphics.PDFColor.Black, fontNormale, 10);
+                    canvas.DrawString(50 + fattoreScala * 160, MYp + fattoreScala * 590, datareader.GetValue(15).ToString(), Graphics.PDFColor.Black, fontNormale, 10);
+                    canvas.DrawString(50 + fattoreScala * 160, MYp + fattoreScala * 615, datareader.GetValue(16).ToString(), Graphics.PDFColor.Black, fontNormale, 10);
+                    canvas.DrawString(50 + fattoreScala * 160, MYp + fattoreScala * 640, datareader.GetValue(17).ToString(), Graphics.PDFColor.Black, fontNormale, 10);
+                    canvas.DrawString(50 + fattoreScala * 160, MYp + fattoreScala * 665, datareader.GetValue(18).ToString(), Graphics.PDFColor.Black, fontNormale, 10);
+                    canvas.DrawTextBox(50 + fattoreScala * 160, MYp + fattoreScala * 675, fattoreScala * 500, fattoreScala * 50, datareader.GetValue(19).ToString(), text);
+                    canvas.DrawString(50 + fattoreScala * 160, MYp + fattoreScala * 740, datareader.GetValue(20).ToString(), Graphics.PDFColor.Black, fontNormale, 10);
+                    canvas.DrawString(50 + fattoreScala * 160, MYp + fattoreScala * 765, datareader.GetValue(21).ToString(), Graphics.PDFColor.Black, fontNormale, 10);
 
-                    canvas.DrawTextBox(50 + DeltaY * 160, MYp + DeltaY * 775, DeltaY * 500, DeltaY * 62, datareader.GetValue(MAX_RIGHE).ToString(), text);
+                    canvas.DrawTextBox(50 + fattoreScala * 160, MYp + fattoreScala * 775, fattoreScala * 500, fattoreScala * 62, datareader.GetValue(MAX_RIGHE).ToString(), text);
                     EN1125 = datareader.GetValue(11).ToString().Contains("1125");
                 }
                 datareader.Close();
             }
             if (EN1125)
-                canvas.DrawString(50 - DeltaY * 20, MYp + DeltaY * 1015, frasi[282], Graphics.PDFColor.Gray, head, 8);
+                canvas.DrawString(50 - fattoreScala * 20, MYp + fattoreScala * 1015, frasi[282], Graphics.PDFColor.Gray, head, 8);
 
             conn.Close();
 
@@ -427,47 +427,44 @@ namespace Pinch_1_windows
             // -------------------------------------------
             page = new Page(PageSize.A4);
             canvas = page.Graphics;
-            PDFFont Italic1 = new PDFFont(StandardFonts.Helvetica, FontStyle.Regular);
-            PDFFont Italic2 = new PDFFont(StandardFonts.Helvetica, FontStyle.Italic | FontStyle.Bold);
-            PDFFont Normal = new PDFFont(StandardFonts.Helvetica, FontStyle.Bold);
 
-            width = (int)italic.GetTextWidth(frasi[193], 10);        // INTESTAZIONE
-            canvas.DrawString(50, MYp - DeltaY * 20, frasi[193], Graphics.PDFColor.Gray, head, 8);
-            canvas.DrawString(50 + width + 2, MYp - DeltaY * 20, txtLaboratorio.Text, Graphics.PDFColor.Gray, head, 8);
+            width = (int)fontNormale.GetTextWidth(frasi[193], 10);        // INTESTAZIONE
+            canvas.DrawString(50, MYp - fattoreScala * 20, frasi[193], Graphics.PDFColor.Gray, head, 8);
+            canvas.DrawString(50 + width + 2, MYp - fattoreScala * 20, txtLaboratorio.Text, Graphics.PDFColor.Gray, head, 8);
 
-            width = (int)italic.GetTextWidth(frasi[195], 10);
-            canvas.DrawString(50 + DeltaY * 460 - width, MYp - DeltaY * 20, frasi[195], Graphics.PDFColor.Gray, head, 8);
-            canvas.DrawString(50 + DeltaY * 462, MYp - DeltaY * 20, txtRapporto.Text, Graphics.PDFColor.Gray, head, 8);
+            width = (int)fontNormale.GetTextWidth(frasi[195], 10);
+            canvas.DrawString(50 + fattoreScala * 460 - width, MYp - fattoreScala * 20, frasi[195], Graphics.PDFColor.Gray, head, 8);
+            canvas.DrawString(50 + fattoreScala * 462, MYp - fattoreScala * 20, txtRapporto.Text, Graphics.PDFColor.Gray, head, 8);
 
-            width = (int)italic.GetTextWidth(frasi[238], 10);
+            width = (int)fontNormale.GetTextWidth(frasi[238], 10);
             if (NEW_STAMPA)
             {
-                canvas.DrawLine(50 - DeltaY * 20, MYp + DeltaY * 1015, 50 + DeltaY * 700, MYp + DeltaY * 1015, Graphics.PDFColor.LightGray);
-                canvas.DrawString((50 + DeltaY * 710 - width), MYp + DeltaY * 1030, frasi[238], Graphics.PDFColor.Gray, head, 8);
+                canvas.DrawLine(50 - fattoreScala * 20, MYp + fattoreScala * 1015, 50 + fattoreScala * 700, MYp + fattoreScala * 1015, Graphics.PDFColor.LightGray);
+                canvas.DrawString((50 + fattoreScala * 710 - width), MYp + fattoreScala * 1030, frasi[238], Graphics.PDFColor.Gray, head, 8);
             }
             else
-                canvas.DrawString((50 + DeltaY * 710 - width), MYp - DeltaY * 20, frasi[238], Graphics.PDFColor.Gray, head, 8);
+                canvas.DrawString((50 + fattoreScala * 710 - width), MYp - fattoreScala * 20, frasi[238], Graphics.PDFColor.Gray, head, 8);
 
-            canvas.DrawLine((50 - DeltaY * 20), (MYp - 10), (50 + DeltaY * 700), (MYp - 10), Graphics.PDFColor.LightGray);
+            canvas.DrawLine((50 - fattoreScala * 20), (MYp - 10), (50 + fattoreScala * 700), (MYp - 10), Graphics.PDFColor.LightGray);
 
             width = (int)hita.GetTextWidth(frasi[217], 10);
-            canvas.DrawString((50 + DeltaY * 120 - width), (MYp + DeltaY * 10), frasi[217], Graphics.PDFColor.Black, hita, 10);
-            canvas.DrawLine((50 + DeltaY * 122), MYp - 10 + DeltaY * 25, (50 + DeltaY * 372), MYp - 10 + DeltaY * 25, Spessore, Stile, Graphics.PDFColor.LightGray);
+            canvas.DrawString((50 + fattoreScala * 120 - width), (MYp + fattoreScala * 10), frasi[217], Graphics.PDFColor.Black, hita, 10);
+            canvas.DrawLine((50 + fattoreScala * 122), MYp - 10 + fattoreScala * 25, (50 + fattoreScala * 372), MYp - 10 + fattoreScala * 25, Spessore, Stile, Graphics.PDFColor.LightGray);
 
             width = (int)hita.GetTextWidth(frasi[218], 10);
-            canvas.DrawString((50 + DeltaY * 120 - width), (MYp + DeltaY * 35), frasi[218], Graphics.PDFColor.Black, hita, 10);
-            canvas.DrawLine((50 + DeltaY * 122), MYp - 10 + DeltaY * 50, (50 + DeltaY * 372), MYp - 10 + DeltaY * 50, Spessore, Stile, Graphics.PDFColor.LightGray);
+            canvas.DrawString((50 + fattoreScala * 120 - width), (MYp + fattoreScala * 35), frasi[218], Graphics.PDFColor.Black, hita, 10);
+            canvas.DrawLine((50 + fattoreScala * 122), MYp - 10 + fattoreScala * 50, (50 + fattoreScala * 372), MYp - 10 + fattoreScala * 50, Spessore, Stile, Graphics.PDFColor.LightGray);
 
             width = (int)hita.GetTextWidth(frasi[194], 10);
-            canvas.DrawString((50 + DeltaY * 120 - width), (MYp + DeltaY * 60), frasi[194], Graphics.PDFColor.Black, hita, 10);
-            canvas.DrawLine((50 + DeltaY * 122), MYp - 10 + DeltaY * 75, (50 + DeltaY * 372), MYp - 10 + DeltaY * 75, Spessore, Stile, Graphics.PDFColor.LightGray);
+            canvas.DrawString((50 + fattoreScala * 120 - width), (MYp + fattoreScala * 60), frasi[194], Graphics.PDFColor.Black, hita, 10);
+            canvas.DrawLine((50 + fattoreScala * 122), MYp - 10 + fattoreScala * 75, (50 + fattoreScala * 372), MYp - 10 + fattoreScala * 75, Spessore, Stile, Graphics.PDFColor.LightGray);
 
             width = (int)hita.GetTextWidth(frasi[241], 10);
-            canvas.DrawString((50 + DeltaY * 120 - width), (MYp + DeltaY * 85), frasi[241], Graphics.PDFColor.Black, hita, 10);
-            canvas.DrawLine((50 + DeltaY * 122), MYp - 10 + DeltaY * 100, (50 + DeltaY * 372), MYp - 10 + DeltaY * 100, Spessore, Stile, Graphics.PDFColor.LightGray);
+            canvas.DrawString((50 + fattoreScala * 120 - width), (MYp + fattoreScala * 85), frasi[241], Graphics.PDFColor.Black, hita, 10);
+            canvas.DrawLine((50 + fattoreScala * 122), MYp - 10 + fattoreScala * 100, (50 + fattoreScala * 372), MYp - 10 + fattoreScala * 100, Spessore, Stile, Graphics.PDFColor.LightGray);
 
-            canvas.DrawString(50 + DeltaY * 122, MYp + DeltaY * 60, frasi[242], Graphics.PDFColor.Black, italic, 10);
-            canvas.DrawTextBox(50 + DeltaY * 120, MYp + DeltaY * 70, DeltaY * 250, DeltaY * 84, txtAnnotazioni.Text, text0);
+            canvas.DrawString(50 + fattoreScala * 122, MYp + fattoreScala * 60, frasi[242], Graphics.PDFColor.Black, fontNormale, 10);
+            canvas.DrawTextBox(50 + fattoreScala * 120, MYp + fattoreScala * 70, fattoreScala * 250, fattoreScala * 84, txtAnnotazioni.Text, text0);
 
             // ----     dopo imposto la tabella
             int hDeso = 30;                                 // sposto di poco in altro....
@@ -475,39 +472,39 @@ namespace Pinch_1_windows
             // The result table is raised 30 points relative to the header area above it.
             int MYQ = MYp - hDeso;         // sposto di poco in altro....
 
-            canvas.DrawString(50, MYQ + DeltaY * 190, frasi[243], Graphics.PDFColor.Black, hita, 10);
+            canvas.DrawString(50, MYQ + fattoreScala * 190, frasi[243], Graphics.PDFColor.Black, hita, 10);
 
-            canvas.DrawLine(50 - DeltaY * 10, MYQ - 10 + DeltaY * 210, 50 + DeltaY * 690, MYQ - 10 + DeltaY * 210, Spessore, Stile, Graphics.PDFColor.LightGray);
+            canvas.DrawLine(50 - fattoreScala * 10, MYQ - 10 + fattoreScala * 210, 50 + fattoreScala * 690, MYQ - 10 + fattoreScala * 210, Spessore, Stile, Graphics.PDFColor.LightGray);
 
             // There are 23 horizontal lines spaced 38 units apart, starting at 260. The last one
             // is at 260 + 22 × 38 = 1096, where the vertical lines end.
             for (i = 0; i < 23; i++)
-                canvas.DrawLine(50 - DeltaY * 10, MYQ - 10 + DeltaY * 260 + i * DeltaY * 38, 50 + DeltaY * 690, MYQ - 10 + DeltaY * 260 + i * DeltaY * 38, Spessore, Stile, Graphics.PDFColor.LightGray);
+                canvas.DrawLine(50 - fattoreScala * 10, MYQ - 10 + fattoreScala * 260 + i * fattoreScala * 38, 50 + fattoreScala * 690, MYQ - 10 + fattoreScala * 260 + i * fattoreScala * 38, Spessore, Stile, Graphics.PDFColor.LightGray);
 
-            canvas.DrawLine(50 - DeltaY * 10, MYQ - 10 + DeltaY * 210, 50 - DeltaY * 10, MYQ - 10 + DeltaY * 1096, Spessore, Stile, Graphics.PDFColor.LightGray);
-            canvas.DrawLine(50 + DeltaY * 60, MYQ - 10 + DeltaY * 210, 50 + DeltaY * 60, MYQ - 10 + DeltaY * 1096, Spessore, Stile, Graphics.PDFColor.LightGray);
-            canvas.DrawLine(50 + DeltaY * 420, MYQ - 10 + DeltaY * 210, 50 + DeltaY * 420, MYQ - 10 + DeltaY * 1096, Spessore, Stile, Graphics.PDFColor.LightGray);
-            canvas.DrawLine(50 + DeltaY * 470, MYQ - 10 + DeltaY * 210, 50 + DeltaY * 470, MYQ - 10 + DeltaY * 1096, Spessore, Stile, Graphics.PDFColor.LightGray);
-            canvas.DrawLine(50 + DeltaY * 520, MYQ - 10 + DeltaY * 210, 50 + DeltaY * 520, MYQ - 10 + DeltaY * 1096, Spessore, Stile, Graphics.PDFColor.LightGray);
-            canvas.DrawLine(50 + DeltaY * 570, MYQ - 10 + DeltaY * 210, 50 + DeltaY * 570, MYQ - 10 + DeltaY * 1096, Spessore, Stile, Graphics.PDFColor.LightGray);
-            canvas.DrawLine(50 + DeltaY * 620, MYQ - 10 + DeltaY * 210, 50 + DeltaY * 620, MYQ - 10 + DeltaY * 1096, Spessore, Stile, Graphics.PDFColor.LightGray);
-            canvas.DrawLine(50 + DeltaY * 690, MYQ - 10 + DeltaY * 210, 50 + DeltaY * 690, MYQ - 10 + DeltaY * 1096, Spessore, Stile, Graphics.PDFColor.LightGray);
-            canvas.DrawString(50 - DeltaY * 2, ((MYQ) + DeltaY * 222), frasi[245], Graphics.PDFColor.Black, hita, 10);    // INTESTAZIONE
-            canvas.DrawString(50, ((MYQ) + DeltaY * 234), frasi[181], Graphics.PDFColor.Black, hita, 10);    // INTESTAZIONE
-            canvas.DrawString(50 + DeltaY * 80, ((MYQ) + DeltaY * 225), frasi[244], Graphics.PDFColor.Black, hita, 10);    // INTESTAZIONE
-            canvas.DrawString(50 + DeltaY * 420, ((MYQ) + DeltaY * 210), "Fd [N]", Graphics.PDFColor.Black, hita, 10);    // INTESTAZIONE
-            canvas.DrawString(50 + DeltaY * 420, ((MYQ) + DeltaY * 230), frasi[247], Graphics.PDFColor.Black, head, 8);    // valori medi
-            canvas.DrawString(50 + DeltaY * 420, ((MYQ) + DeltaY * 240), frasi[246], Graphics.PDFColor.Black, head, 8);    // verifica
-            canvas.DrawString(50 + DeltaY * 470, ((MYQ) + DeltaY * 210), "Td [s]", Graphics.PDFColor.Black, hita, 10);    // INTESTAZIONE
-            canvas.DrawString(50 + DeltaY * 470, ((MYQ) + DeltaY * 230), frasi[247], Graphics.PDFColor.Black, head, 8);    // valori medi
-            canvas.DrawString(50 + DeltaY * 470, ((MYQ) + DeltaY * 240), frasi[246], Graphics.PDFColor.Black, head, 8);    // verifica
-            canvas.DrawString(50 + DeltaY * 520, ((MYQ) + DeltaY * 210), "Fs [N]", Graphics.PDFColor.Black, hita, 10);    // INTESTAZIONE
-            canvas.DrawString(50 + DeltaY * 520, ((MYQ) + DeltaY * 230), frasi[247], Graphics.PDFColor.Black, head, 8);    // valori medi
-            canvas.DrawString(50 + DeltaY * 520, ((MYQ) + DeltaY * 240), frasi[246], Graphics.PDFColor.Black, head, 8);    // verifica
-            canvas.DrawString(50 + DeltaY * 570, ((MYQ) + DeltaY * 210), "Fe [N]", Graphics.PDFColor.Black, hita, 10);    // INTESTAZIONE
-            canvas.DrawString(50 + DeltaY * 570, ((MYQ) + DeltaY * 230), frasi[247], Graphics.PDFColor.Black, head, 8);    // valori medi
-            canvas.DrawString(50 + DeltaY * 570, ((MYQ) + DeltaY * 240), frasi[246], Graphics.PDFColor.Black, head, 8);    // verifica
-            canvas.DrawString((50 + DeltaY * 620), ((MYQ) + DeltaY * 225), frasi[188], Graphics.PDFColor.Black, hita, 10);    // INTESTAZIONE
+            canvas.DrawLine(50 - fattoreScala * 10, MYQ - 10 + fattoreScala * 210, 50 - fattoreScala * 10, MYQ - 10 + fattoreScala * 1096, Spessore, Stile, Graphics.PDFColor.LightGray);
+            canvas.DrawLine(50 + fattoreScala * 60, MYQ - 10 + fattoreScala * 210, 50 + fattoreScala * 60, MYQ - 10 + fattoreScala * 1096, Spessore, Stile, Graphics.PDFColor.LightGray);
+            canvas.DrawLine(50 + fattoreScala * 420, MYQ - 10 + fattoreScala * 210, 50 + fattoreScala * 420, MYQ - 10 + fattoreScala * 1096, Spessore, Stile, Graphics.PDFColor.LightGray);
+            canvas.DrawLine(50 + fattoreScala * 470, MYQ - 10 + fattoreScala * 210, 50 + fattoreScala * 470, MYQ - 10 + fattoreScala * 1096, Spessore, Stile, Graphics.PDFColor.LightGray);
+            canvas.DrawLine(50 + fattoreScala * 520, MYQ - 10 + fattoreScala * 210, 50 + fattoreScala * 520, MYQ - 10 + fattoreScala * 1096, Spessore, Stile, Graphics.PDFColor.LightGray);
+            canvas.DrawLine(50 + fattoreScala * 570, MYQ - 10 + fattoreScala * 210, 50 + fattoreScala * 570, MYQ - 10 + fattoreScala * 1096, Spessore, Stile, Graphics.PDFColor.LightGray);
+            canvas.DrawLine(50 + fattoreScala * 620, MYQ - 10 + fattoreScala * 210, 50 + fattoreScala * 620, MYQ - 10 + fattoreScala * 1096, Spessore, Stile, Graphics.PDFColor.LightGray);
+            canvas.DrawLine(50 + fattoreScala * 690, MYQ - 10 + fattoreScala * 210, 50 + fattoreScala * 690, MYQ - 10 + fattoreScala * 1096, Spessore, Stile, Graphics.PDFColor.LightGray);
+            canvas.DrawString(50 - fattoreScala * 2, ((MYQ) + fattoreScala * 222), frasi[245], Graphics.PDFColor.Black, hita, 10);    // INTESTAZIONE
+            canvas.DrawString(50, ((MYQ) + fattoreScala * 234), frasi[181], Graphics.PDFColor.Black, hita, 10);    // INTESTAZIONE
+            canvas.DrawString(50 + fattoreScala * 80, ((MYQ) + fattoreScala * 225), frasi[244], Graphics.PDFColor.Black, hita, 10);    // INTESTAZIONE
+            canvas.DrawString(50 + fattoreScala * 420, ((MYQ) + fattoreScala * 210), "Fd [N]", Graphics.PDFColor.Black, hita, 10);    // INTESTAZIONE
+            canvas.DrawString(50 + fattoreScala * 420, ((MYQ) + fattoreScala * 230), frasi[247], Graphics.PDFColor.Black, head, 8);    // valori medi
+            canvas.DrawString(50 + fattoreScala * 420, ((MYQ) + fattoreScala * 240), frasi[246], Graphics.PDFColor.Black, head, 8);    // verifica
+            canvas.DrawString(50 + fattoreScala * 470, ((MYQ) + fattoreScala * 210), "Td [s]", Graphics.PDFColor.Black, hita, 10);    // INTESTAZIONE
+            canvas.DrawString(50 + fattoreScala * 470, ((MYQ) + fattoreScala * 230), frasi[247], Graphics.PDFColor.Black, head, 8);    // valori medi
+            canvas.DrawString(50 + fattoreScala * 470, ((MYQ) + fattoreScala * 240), frasi[246], Graphics.PDFColor.Black, head, 8);    // verifica
+            canvas.DrawString(50 + fattoreScala * 520, ((MYQ) + fattoreScala * 210), "Fs [N]", Graphics.PDFColor.Black, hita, 10);    // INTESTAZIONE
+            canvas.DrawString(50 + fattoreScala * 520, ((MYQ) + fattoreScala * 230), frasi[247], Graphics.PDFColor.Black, head, 8);    // valori medi
+            canvas.DrawString(50 + fattoreScala * 520, ((MYQ) + fattoreScala * 240), frasi[246], Graphics.PDFColor.Black, head, 8);    // verifica
+            canvas.DrawString(50 + fattoreScala * 570, ((MYQ) + fattoreScala * 210), "Fe [N]", Graphics.PDFColor.Black, hita, 10);    // INTESTAZIONE
+            canvas.DrawString(50 + fattoreScala * 570, ((MYQ) + fattoreScala * 230), frasi[247], Graphics.PDFColor.Black, head, 8);    // valori medi
+            canvas.DrawString(50 + fattoreScala * 570, ((MYQ) + fattoreScala * 240), frasi[246], Graphics.PDFColor.Black, head, 8);    // verifica
+            canvas.DrawString((50 + fattoreScala * 620), ((MYQ) + fattoreScala * 225), frasi[188], Graphics.PDFColor.Black, hita, 10);    // INTESTAZIONE
 
 
             // -------------------------------------------
@@ -539,13 +536,13 @@ namespace Pinch_1_windows
                 if (datareader.Read())
                 {
 
-                    canvas.DrawString((50 + DeltaY * 122), (MYp + DeltaY * 10), datareader.GetValue(1).ToString(), Graphics.PDFColor.Black, italic, 10);
-                    canvas.DrawString((50 + DeltaY * 122), (MYp + DeltaY * 35), datareader.GetValue(2).ToString(), Graphics.PDFColor.Black, italic, 10);
+                    canvas.DrawString((50 + fattoreScala * 122), (MYp + fattoreScala * 10), datareader.GetValue(1).ToString(), Graphics.PDFColor.Black, fontNormale, 10);
+                    canvas.DrawString((50 + fattoreScala * 122), (MYp + fattoreScala * 35), datareader.GetValue(2).ToString(), Graphics.PDFColor.Black, fontNormale, 10);
 
                     // Gate images are loaded from the Img folder next to the executable, using the
                     // file name stored in the table.
                     immagine = new Bitmap(Path.Combine(Application.StartupPath, "Img", datareader.GetValue(0).ToString()));
-                    canvas.DrawImage(immagine, (50 + DeltaY * 400), MYp - 5, DeltaY * 300, DeltaY * 150, PictureAlignment.Center, SizeMode.Normal);
+                    canvas.DrawImage(immagine, (50 + fattoreScala * 400), MYp - 5, fattoreScala * 300, fattoreScala * 150, PictureAlignment.Center, SizeMode.Normal);
                 }
                 datareader.Close();
 
@@ -607,14 +604,14 @@ namespace Pinch_1_windows
                         // then "_20" plus year, month and day, then "_" plus hour and minute.
                         NomeFileProva[0] = tempo.Substring(0, 4) + "_20" + tempo.Substring(11, 2) + tempo.Substring(8, 2) + tempo.Substring(5, 2) + "_" + tempo.Substring(14, 2) + tempo.Substring(17, 2) + ".dat";
 
-                        canvas.DrawString((50 + DeltaY * 65), MYQ + DeltaY * 270 + i * DeltaY * 38, tempo, Graphics.PDFColor.Black, italic, 10);  // NUM
+                        canvas.DrawString((50 + fattoreScala * 65), MYQ + fattoreScala * 270 + i * fattoreScala * 38, tempo, Graphics.PDFColor.Black, fontNormale, 10);  // NUM
                         // TipoFile is set before the four calculations on the same file, which
                         // read that file.
                         PDF.TipoFile = PDF.IndividuaTipoFile(percorsoProve + PDF.dove + @"\" + NomeFileProva[0]);
-                        canvas.DrawString((50 + DeltaY * 420), MYQ + DeltaY * 260 + i * DeltaY * 38, string.Format("{0:0}", PDF.ForzaDinamicaMax(NomeFileProva[0].ToString(), datareader.GetInt32(2), datareader.GetInt32(3), datareader.GetInt32(4), datareader.GetInt32(5), datareader.GetFloat(6), datareader.GetFloat(7))), Graphics.PDFColor.Black, italic, 10);  // FORZA DINAMICA
-                        canvas.DrawString((50 + DeltaY * 520), MYQ + DeltaY * 260 + i * DeltaY * 38, string.Format("{0:0}", PDF.ForzaStaticaMed(NomeFileProva[0].ToString(), datareader.GetInt32(2), datareader.GetInt32(3), datareader.GetInt32(4), datareader.GetInt32(5), datareader.GetFloat(6), datareader.GetFloat(7))), Graphics.PDFColor.Black, italic, 10);  // FORZA STATICA
-                        canvas.DrawString((50 + DeltaY * 570), MYQ + DeltaY * 260 + i * DeltaY * 38, string.Format("{0:0}", PDF.ForzaFinale(NomeFileProva[0].ToString(), datareader.GetInt32(2), datareader.GetInt32(3), datareader.GetInt32(4), datareader.GetInt32(5), datareader.GetFloat(6), datareader.GetFloat(7))), Graphics.PDFColor.Black, italic, 10);  //FORZA FINALE
-                        canvas.DrawString((50 + DeltaY * 470), MYQ + DeltaY * 260 + i * DeltaY * 38, string.Format("{0:0.00}", PDF.TempoDinamico(NomeFileProva[0].ToString(), datareader.GetInt32(2), datareader.GetInt32(3), datareader.GetInt32(4), datareader.GetInt32(5), datareader.GetFloat(6), datareader.GetFloat(7))), Graphics.PDFColor.Black, italic, 10);  // TEMPO DINAMICO
+                        canvas.DrawString((50 + fattoreScala * 420), MYQ + fattoreScala * 260 + i * fattoreScala * 38, string.Format("{0:0}", PDF.ForzaDinamicaMax(NomeFileProva[0].ToString(), datareader.GetInt32(2), datareader.GetInt32(3), datareader.GetInt32(4), datareader.GetInt32(5), datareader.GetFloat(6), datareader.GetFloat(7))), Graphics.PDFColor.Black, fontNormale, 10);  // FORZA DINAMICA
+                        canvas.DrawString((50 + fattoreScala * 520), MYQ + fattoreScala * 260 + i * fattoreScala * 38, string.Format("{0:0}", PDF.ForzaStaticaMed(NomeFileProva[0].ToString(), datareader.GetInt32(2), datareader.GetInt32(3), datareader.GetInt32(4), datareader.GetInt32(5), datareader.GetFloat(6), datareader.GetFloat(7))), Graphics.PDFColor.Black, fontNormale, 10);  // FORZA STATICA
+                        canvas.DrawString((50 + fattoreScala * 570), MYQ + fattoreScala * 260 + i * fattoreScala * 38, string.Format("{0:0}", PDF.ForzaFinale(NomeFileProva[0].ToString(), datareader.GetInt32(2), datareader.GetInt32(3), datareader.GetInt32(4), datareader.GetInt32(5), datareader.GetFloat(6), datareader.GetFloat(7))), Graphics.PDFColor.Black, fontNormale, 10);  //FORZA FINALE
+                        canvas.DrawString((50 + fattoreScala * 470), MYQ + fattoreScala * 260 + i * fattoreScala * 38, string.Format("{0:0.00}", PDF.TempoDinamico(NomeFileProva[0].ToString(), datareader.GetInt32(2), datareader.GetInt32(3), datareader.GetInt32(4), datareader.GetInt32(5), datareader.GetFloat(6), datareader.GetFloat(7))), Graphics.PDFColor.Black, fontNormale, 10);  // TEMPO DINAMICO
                         i++;
                     }
                 }
@@ -702,10 +699,10 @@ namespace Pinch_1_windows
                 if (datareader.Read())
                 {
                     immagine = new Bitmap(Path.Combine(Application.StartupPath, "Img", datareader.GetValue(0).ToString()));
-                    canvas.DrawImage(immagine, (50 + DeltaY * 400), MYp - 5, DeltaY * 300, DeltaY * 150, PictureAlignment.Center, SizeMode.Normal);
+                    canvas.DrawImage(immagine, (50 + fattoreScala * 400), MYp - 5, fattoreScala * 300, fattoreScala * 150, PictureAlignment.Center, SizeMode.Normal);
 
-                    canvas.DrawString((50 + DeltaY * 122), (MYp + DeltaY * 10), datareader.GetValue(10).ToString(), Graphics.PDFColor.Black, italic, 10);
-                    canvas.DrawString((50 + DeltaY * 122), (MYp + DeltaY * 35), datareader.GetValue(11).ToString(), Graphics.PDFColor.Black, italic, 10);
+                    canvas.DrawString((50 + fattoreScala * 122), (MYp + fattoreScala * 10), datareader.GetValue(10).ToString(), Graphics.PDFColor.Black, fontNormale, 10);
+                    canvas.DrawString((50 + fattoreScala * 122), (MYp + fattoreScala * 35), datareader.GetValue(11).ToString(), Graphics.PDFColor.Black, fontNormale, 10);
                     // EN1125 is decided again here from the norm text, for the grid and the chart pages.
                     if (datareader.GetValue(11).ToString().Contains("1125"))
                     {
@@ -846,13 +843,13 @@ namespace Pinch_1_windows
 
                         // The position label and description use row offsets counted from i2,
                         // which starts at 1.
-                        canvas.DrawString(50 + DeltaY * 015, MYQ + DeltaY * 270 + (i2 - 1) * 38, PosizioneApp, Graphics.PDFColor.Black, italic, 10);  // NUM
+                        canvas.DrawString(50 + fattoreScala * 015, MYQ + fattoreScala * 270 + (i2 - 1) * 38, PosizioneApp, Graphics.PDFColor.Black, fontNormale, 10);  // NUM
 
-                        canvas.DrawTextBox((50 + DeltaY * 060), (MYQ - 11) + DeltaY * 260 + DeltaY * 38 * (i2 - 1), DeltaY * 360, DeltaY * 38, datareader.GetValue(25).ToString(), text0);  // NUM
-                        canvas.DrawString((50 + DeltaY * 420), MYQ + DeltaY * 275 + DeltaY * (i2 - 1) * 38, datareader.GetValue(2).ToString(), Graphics.PDFColor.Black, italic, 10);  // NUM
-                        canvas.DrawString((50 + DeltaY * 470), MYQ + DeltaY * 275 + DeltaY * (i2 - 1) * 38, datareader.GetValue(6).ToString(), Graphics.PDFColor.Black, italic, 10);  // NUM
-                        canvas.DrawString((50 + DeltaY * 520), MYQ + DeltaY * 275 + DeltaY * (i2 - 1) * 38, datareader.GetValue(4).ToString(), Graphics.PDFColor.Black, italic, 10);  // NUM
-                        canvas.DrawString((50 + DeltaY * 570), MYQ + DeltaY * 275 + DeltaY * (i2 - 1) * 38, datareader.GetValue(5).ToString(), Graphics.PDFColor.Black, italic, 10);  // NUM
+                        canvas.DrawTextBox((50 + fattoreScala * 060), (MYQ - 11) + fattoreScala * 260 + fattoreScala * 38 * (i2 - 1), fattoreScala * 360, fattoreScala * 38, datareader.GetValue(25).ToString(), text0);  // NUM
+                        canvas.DrawString((50 + fattoreScala * 420), MYQ + fattoreScala * 275 + fattoreScala * (i2 - 1) * 38, datareader.GetValue(2).ToString(), Graphics.PDFColor.Black, fontNormale, 10);  // NUM
+                        canvas.DrawString((50 + fattoreScala * 470), MYQ + fattoreScala * 275 + fattoreScala * (i2 - 1) * 38, datareader.GetValue(6).ToString(), Graphics.PDFColor.Black, fontNormale, 10);  // NUM
+                        canvas.DrawString((50 + fattoreScala * 520), MYQ + fattoreScala * 275 + fattoreScala * (i2 - 1) * 38, datareader.GetValue(4).ToString(), Graphics.PDFColor.Black, fontNormale, 10);  // NUM
+                        canvas.DrawString((50 + fattoreScala * 570), MYQ + fattoreScala * 275 + fattoreScala * (i2 - 1) * 38, datareader.GetValue(5).ToString(), Graphics.PDFColor.Black, fontNormale, 10);  // NUM
                     }
 
                     // A change in the position text closes the previous group. Its averages are
@@ -865,38 +862,38 @@ namespace Pinch_1_windows
                             // The sums are integers, so the average is truncated. For example, 250
                             // + 251 + 252 over 3 prints 251. conta is at least 1 here, because
                             // every group's first row increments it.
-                            canvas.DrawString(50 + DeltaY * 420, MYQ + DeltaY * 260 + DeltaY * (i2 - 1) * 38, string.Format("{0:0}", Fd / conta), Graphics.PDFColor.Black, italic, 10);  // FORZA DINAMICA
+                            canvas.DrawString(50 + fattoreScala * 420, MYQ + fattoreScala * 260 + fattoreScala * (i2 - 1) * 38, string.Format("{0:0}", Fd / conta), Graphics.PDFColor.Black, fontNormale, 10);  // FORZA DINAMICA
                         }
                         else
                         {
-                            canvas.DrawString(50 + DeltaY * 420, MYQ + DeltaY * 260 + DeltaY * (i2 - 1) * 38, string.Format("{0:0}", Fd / conta), Graphics.PDFColor.Red, italic, 10);  // FORZA DINAMICA
+                            canvas.DrawString(50 + fattoreScala * 420, MYQ + fattoreScala * 260 + fattoreScala * (i2 - 1) * 38, string.Format("{0:0}", Fd / conta), Graphics.PDFColor.Red, fontNormale, 10);  // FORZA DINAMICA
                         }
 
                         if (PDF.esitoTd)
                         {
-                            canvas.DrawString(50 + DeltaY * 470, MYQ + DeltaY * 260 + DeltaY * (i2 - 1) * 38, string.Format("{0:0.00}", Td / conta), Graphics.PDFColor.Black, italic, 10);  // TEMPO DINAMICO
+                            canvas.DrawString(50 + fattoreScala * 470, MYQ + fattoreScala * 260 + fattoreScala * (i2 - 1) * 38, string.Format("{0:0.00}", Td / conta), Graphics.PDFColor.Black, fontNormale, 10);  // TEMPO DINAMICO
                         }
                         else
                         {
-                            canvas.DrawString(50 + DeltaY * 470, MYQ + DeltaY * 260 + DeltaY * (i2 - 1) * 38, string.Format("{0:0.00}", Td / conta), Graphics.PDFColor.Red, italic, 10);  // TEMPO DINAMICO
+                            canvas.DrawString(50 + fattoreScala * 470, MYQ + fattoreScala * 260 + fattoreScala * (i2 - 1) * 38, string.Format("{0:0.00}", Td / conta), Graphics.PDFColor.Red, fontNormale, 10);  // TEMPO DINAMICO
                         }
 
                         if (PDF.esitoFs)
                         {
-                            canvas.DrawString(50 + DeltaY * 520, MYQ + DeltaY * 260 + DeltaY * (i2 - 1) * 38, string.Format("{0:0}", Fs / conta), Graphics.PDFColor.Black, italic, 10);  // FORZA STATICA
+                            canvas.DrawString(50 + fattoreScala * 520, MYQ + fattoreScala * 260 + fattoreScala * (i2 - 1) * 38, string.Format("{0:0}", Fs / conta), Graphics.PDFColor.Black, fontNormale, 10);  // FORZA STATICA
                         }
                         else
                         {
-                            canvas.DrawString(50 + DeltaY * 520, MYQ + DeltaY * 260 + DeltaY * (i2 - 1) * 38, string.Format("{0:0}", Fs / conta), Graphics.PDFColor.Red, italic, 10);  //FORZA STATICA
+                            canvas.DrawString(50 + fattoreScala * 520, MYQ + fattoreScala * 260 + fattoreScala * (i2 - 1) * 38, string.Format("{0:0}", Fs / conta), Graphics.PDFColor.Red, fontNormale, 10);  //FORZA STATICA
                         }
 
                         if (PDF.esitoFe)
                         {
-                            canvas.DrawString(50 + DeltaY * 570, MYQ + DeltaY * 260 + DeltaY * (i2 - 1) * 38, string.Format("{0:0}", Fe / conta), Graphics.PDFColor.Black, italic, 10);  // FORZA FINALE
+                            canvas.DrawString(50 + fattoreScala * 570, MYQ + fattoreScala * 260 + fattoreScala * (i2 - 1) * 38, string.Format("{0:0}", Fe / conta), Graphics.PDFColor.Black, fontNormale, 10);  // FORZA FINALE
                         }
                         else
                         {
-                            canvas.DrawString(50 + DeltaY * 570, MYQ + DeltaY * 260 + DeltaY * (i2 - 1) * 38, string.Format("{0:0}", Fe / conta), Graphics.PDFColor.Red, italic, 10);  // FORZA FINALE
+                            canvas.DrawString(50 + fattoreScala * 570, MYQ + fattoreScala * 260 + fattoreScala * (i2 - 1) * 38, string.Format("{0:0}", Fe / conta), Graphics.PDFColor.Red, fontNormale, 10);  // FORZA FINALE
                         }
 
                         // The repeatability column is filled only when the norm text does not
@@ -904,9 +901,9 @@ namespace Pinch_1_windows
                         if (!EN1125)
                         {
                             if (ripetibile)
-                                canvas.DrawString(50 + DeltaY * 620, MYQ + DeltaY * 270 + DeltaY * (i2 - 1) * 38, "PASS", Graphics.PDFColor.Black, italic, 10);  // "RIP."
+                                canvas.DrawString(50 + fattoreScala * 620, MYQ + fattoreScala * 270 + fattoreScala * (i2 - 1) * 38, "PASS", Graphics.PDFColor.Black, fontNormale, 10);  // "RIP."
                             else
-                                canvas.DrawString(50 + DeltaY * 620, MYQ + DeltaY * 270 + DeltaY * (i2 - 1) * 38, "FAIL", Graphics.PDFColor.Red, italic, 10);  // "RIP."
+                                canvas.DrawString(50 + fattoreScala * 620, MYQ + fattoreScala * 270 + fattoreScala * (i2 - 1) * 38, "FAIL", Graphics.PDFColor.Red, fontNormale, 10);  // "RIP."
                         }
 
                         // The counters are reset before the new position's header so that the new
@@ -924,13 +921,13 @@ namespace Pinch_1_windows
 
                         i2++;
 
-                        canvas.DrawString(50 + DeltaY * 015, MYQ + DeltaY * 270 + DeltaY * (i2 - 1) * 38, PosizioneApp, Graphics.PDFColor.Black, italic, 10);  // NUM
-                        canvas.DrawTextBox((50 + DeltaY * 060), (MYQ - 11) + DeltaY * 260 + DeltaY * 38 * (i2 - 1), DeltaY * 360, DeltaY * 38, datareader.GetValue(25).ToString(), text0);  // NUM
+                        canvas.DrawString(50 + fattoreScala * 015, MYQ + fattoreScala * 270 + fattoreScala * (i2 - 1) * 38, PosizioneApp, Graphics.PDFColor.Black, fontNormale, 10);  // NUM
+                        canvas.DrawTextBox((50 + fattoreScala * 060), (MYQ - 11) + fattoreScala * 260 + fattoreScala * 38 * (i2 - 1), fattoreScala * 360, fattoreScala * 38, datareader.GetValue(25).ToString(), text0);  // NUM
 
-                        canvas.DrawString((50 + DeltaY * 420), MYQ + DeltaY * 275 + DeltaY * (i2 - 1) * 38, datareader.GetValue(2).ToString(), Graphics.PDFColor.Black, italic, 10);  // NUM
-                        canvas.DrawString((50 + DeltaY * 470), MYQ + DeltaY * 275 + DeltaY * (i2 - 1) * 38, datareader.GetValue(6).ToString(), Graphics.PDFColor.Black, italic, 10);  // NUM
-                        canvas.DrawString((50 + DeltaY * 520), MYQ + DeltaY * 275 + DeltaY * (i2 - 1) * 38, datareader.GetValue(4).ToString(), Graphics.PDFColor.Black, italic, 10);  // NUM
-                        canvas.DrawString((50 + DeltaY * 570), MYQ + DeltaY * 275 + DeltaY * (i2 - 1) * 38, datareader.GetValue(5).ToString(), Graphics.PDFColor.Black, italic, 10);  // NUM
+                        canvas.DrawString((50 + fattoreScala * 420), MYQ + fattoreScala * 275 + fattoreScala * (i2 - 1) * 38, datareader.GetValue(2).ToString(), Graphics.PDFColor.Black, fontNormale, 10);  // NUM
+                        canvas.DrawString((50 + fattoreScala * 470), MYQ + fattoreScala * 275 + fattoreScala * (i2 - 1) * 38, datareader.GetValue(6).ToString(), Graphics.PDFColor.Black, fontNormale, 10);  // NUM
+                        canvas.DrawString((50 + fattoreScala * 520), MYQ + fattoreScala * 275 + fattoreScala * (i2 - 1) * 38, datareader.GetValue(4).ToString(), Graphics.PDFColor.Black, fontNormale, 10);  // NUM
+                        canvas.DrawString((50 + fattoreScala * 570), MYQ + fattoreScala * 275 + fattoreScala * (i2 - 1) * 38, datareader.GetValue(5).ToString(), Graphics.PDFColor.Black, fontNormale, 10);  // NUM
                     }
 
                     // CONTA LE PROVE CALCOLA LE MEDIE E VERIFICA RIPETIBILITA'
@@ -962,46 +959,46 @@ namespace Pinch_1_windows
                 {
                     if (PDF.esitoFd)
                     {
-                        canvas.DrawString(50 + DeltaY * 420, MYQ + DeltaY * 260 + DeltaY * (i2 - 1) * 38, string.Format("{0:0}", Fd / conta), Graphics.PDFColor.Black, italic, 10);  // FORZA DINAMICA
+                        canvas.DrawString(50 + fattoreScala * 420, MYQ + fattoreScala * 260 + fattoreScala * (i2 - 1) * 38, string.Format("{0:0}", Fd / conta), Graphics.PDFColor.Black, fontNormale, 10);  // FORZA DINAMICA
                     }
                     else
                     {
-                        canvas.DrawString(50 + DeltaY * 420, MYQ + DeltaY * 260 + DeltaY * (i2 - 1) * 38, string.Format("{0:0}", Fd / conta), Graphics.PDFColor.Red, italic, 10);  // FORZA DINAMICA
+                        canvas.DrawString(50 + fattoreScala * 420, MYQ + fattoreScala * 260 + fattoreScala * (i2 - 1) * 38, string.Format("{0:0}", Fd / conta), Graphics.PDFColor.Red, fontNormale, 10);  // FORZA DINAMICA
                     }
 
                     if (PDF.esitoTd)
                     {
-                        canvas.DrawString(50 + DeltaY * 470, MYQ + DeltaY * 260 + DeltaY * (i2 - 1) * 38, string.Format("{0:0.00}", Td / conta), Graphics.PDFColor.Black, italic, 10);  // TEMPO DINAMICO
+                        canvas.DrawString(50 + fattoreScala * 470, MYQ + fattoreScala * 260 + fattoreScala * (i2 - 1) * 38, string.Format("{0:0.00}", Td / conta), Graphics.PDFColor.Black, fontNormale, 10);  // TEMPO DINAMICO
                     }
                     else
                     {
-                        canvas.DrawString(50 + DeltaY * 470, MYQ + DeltaY * 260 + DeltaY * (i2 - 1) * 38, string.Format("{0:0.00}", Td / conta), Graphics.PDFColor.Red, italic, 10);  // TEMPO DINAMICO
+                        canvas.DrawString(50 + fattoreScala * 470, MYQ + fattoreScala * 260 + fattoreScala * (i2 - 1) * 38, string.Format("{0:0.00}", Td / conta), Graphics.PDFColor.Red, fontNormale, 10);  // TEMPO DINAMICO
                     }
 
                     if (PDF.esitoFs)
                     {
-                        canvas.DrawString(50 + DeltaY * 520, MYQ + DeltaY * 260 + DeltaY * (i2 - 1) * 38, string.Format("{0:0}", Fs / conta), Graphics.PDFColor.Black, italic, 10);  // FORZA STATICA
+                        canvas.DrawString(50 + fattoreScala * 520, MYQ + fattoreScala * 260 + fattoreScala * (i2 - 1) * 38, string.Format("{0:0}", Fs / conta), Graphics.PDFColor.Black, fontNormale, 10);  // FORZA STATICA
                     }
                     else
                     {
-                        canvas.DrawString(50 + DeltaY * 520, MYQ + DeltaY * 260 + DeltaY * (i2 - 1) * 38, string.Format("{0:0}", Fs / conta), Graphics.PDFColor.Red, italic, 10);  //FORZA STATICA
+                        canvas.DrawString(50 + fattoreScala * 520, MYQ + fattoreScala * 260 + fattoreScala * (i2 - 1) * 38, string.Format("{0:0}", Fs / conta), Graphics.PDFColor.Red, fontNormale, 10);  //FORZA STATICA
                     }
 
                     if (PDF.esitoFe)
                     {
-                        canvas.DrawString(50 + DeltaY * 570, MYQ + DeltaY * 260 + DeltaY * (i2 - 1) * 38, string.Format("{0:0}", Fe / conta), Graphics.PDFColor.Black, italic, 10);  // FORZA FINALE
+                        canvas.DrawString(50 + fattoreScala * 570, MYQ + fattoreScala * 260 + fattoreScala * (i2 - 1) * 38, string.Format("{0:0}", Fe / conta), Graphics.PDFColor.Black, fontNormale, 10);  // FORZA FINALE
                     }
                     else
                     {
-                        canvas.DrawString(50 + DeltaY * 570, MYQ + DeltaY * 260 + DeltaY * (i2 - 1) * 38, string.Format("{0:0}", Fe / conta), Graphics.PDFColor.Red, italic, 10);  // FORZA FINALE
+                        canvas.DrawString(50 + fattoreScala * 570, MYQ + fattoreScala * 260 + fattoreScala * (i2 - 1) * 38, string.Format("{0:0}", Fe / conta), Graphics.PDFColor.Red, fontNormale, 10);  // FORZA FINALE
                     }
 
                     if (!EN1125)
                     {
                         if (ripetibile)
-                            canvas.DrawString(50 + DeltaY * 620, MYQ + DeltaY * 270 + DeltaY * (i2 - 1) * 38, "PASS", Graphics.PDFColor.Black, italic, 10);  // "RIP."
+                            canvas.DrawString(50 + fattoreScala * 620, MYQ + fattoreScala * 270 + fattoreScala * (i2 - 1) * 38, "PASS", Graphics.PDFColor.Black, fontNormale, 10);  // "RIP."
                         else
-                            canvas.DrawString(50 + DeltaY * 620, MYQ + DeltaY * 270 + DeltaY * (i2 - 1) * 38, "FAIL", Graphics.PDFColor.Red, italic, 10);  // "RIP."
+                            canvas.DrawString(50 + fattoreScala * 620, MYQ + fattoreScala * 270 + fattoreScala * (i2 - 1) * 38, "FAIL", Graphics.PDFColor.Red, fontNormale, 10);  // "RIP."
                     }
                 }// fine se le prove NON sono 0
                 PDF.Close();
