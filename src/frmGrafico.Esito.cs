@@ -162,7 +162,7 @@ namespace Pinch_1_windows
                 fs.Read(b, 0, 12000);
                 for (j = 0; j < 6000; j++)
                 {
-                    x = (int)(int)(b[j * 2] * 128 + b[j * 2 + 1]);
+                    x = (int)(b[j * 2] * 128 + b[j * 2 + 1]);
                     m[j] = m[j] + (UInt64)x;
                 }
 
@@ -381,12 +381,12 @@ namespace Pinch_1_windows
 
                 // When ELIMINA_PICCO is set and the first stored point is above 2100, that point's
                 // two bytes are replaced with half of the next point's bytes.
-                if ((ELIMINA_PICCO) && ((int)(int)b[10] * 128 + (int)b[11] > 2100))
+                if ((ELIMINA_PICCO) && ((int)b[10] * 128 + (int)b[11] > 2100))
                 {
                     b[10] = (byte)(b[12] / 2);
                     b[11] = (byte)(b[13] / 2);
                 }
-                if ((AGGIUSTA_PICCO) && (((int)(int)b[4] * 128 + (int)b[5]) < 200))
+                if ((AGGIUSTA_PICCO) && (((int)b[4] * 128 + (int)b[5]) < 200))
                 {
                     //se la forza media nel tubo liberatorio è minore di 20 N 
                     b[10] = (byte)(b[2] / 2);
@@ -405,7 +405,7 @@ namespace Pinch_1_windows
                 // Type 1 files hold sparse points from byte 10. Each gap between points is
                 // expanded into 10 linear steps and written to a temporary file, then read back as
                 // a full curve.
-                calcolo = (int)(int)b[10] * 128 + (int)b[11];
+                calcolo = (int)b[10] * 128 + (int)b[11];
                 FileStream fsTemp = File.Open(nomeFileCompleto + "_tmp", FileMode.Append);
                 fsTemp.Seek(0, SeekOrigin.Begin);
                 for (j = 0; j < NUMERO_PUNTI; j++)
@@ -420,8 +420,8 @@ namespace Pinch_1_windows
                         fsTemp.WriteByte(Convert.ToByte(max1 >> 7));
                         fsTemp.WriteByte(Convert.ToByte(max1 & 127));
                     }
-                    min = (int)(int)b[j * 2 + 10] * 128 + (int)b[j * 2 + 11];
-                    calcolo = (int)(int)b[(j + 1) * 2 + 10] * 128 + (int)b[(j + 1) * 2 + 11];
+                    min = (int)b[j * 2 + 10] * 128 + (int)b[j * 2 + 11];
+                    calcolo = (int)b[(j + 1) * 2 + 10] * 128 + (int)b[(j + 1) * 2 + 11];
                 }
                 fsTemp.Close();
                 fsTemp = File.Open(nomeFileCompleto + "_tmp", FileMode.Open);
@@ -441,7 +441,7 @@ namespace Pinch_1_windows
                         valoreMax = 0;
                         for (i = 0; i < SCALE; i++)
                         {
-                            valoreTemporaneo = (int)(int)b[j * SCALE * 2 + i * 2] * 128 + (int)(int)b[j * SCALE * 2 + i * 2 + 1];
+                            valoreTemporaneo = (int)b[j * SCALE * 2 + i * 2] * 128 + (int)b[j * SCALE * 2 + i * 2 + 1];
                             if (valoreTemporaneo > valoreMax) valoreMax = valoreTemporaneo;
                         }
 
@@ -495,7 +495,7 @@ namespace Pinch_1_windows
                         valoreMax = 0;
                         for (i = 0; i < SCALE; i++)
                         {
-                            valoreTemporaneo = (int)(int)b[j * SCALE * 2 + i * 2] * 128 + (int)(int)b[j * SCALE * 2 + i * 2 + 1];
+                            valoreTemporaneo = (int)b[j * SCALE * 2 + i * 2] * 128 + (int)b[j * SCALE * 2 + i * 2 + 1];
                             if (valoreTemporaneo > valoreMax) valoreMax = valoreTemporaneo;
                         }
 
@@ -550,7 +550,7 @@ namespace Pinch_1_windows
                         valoreMax = 0;
                         for (i = 0; i < SCALE; i++)
                         {
-                            valoreTemporaneo = (int)(int)b[j * SCALE * 2 + i * 2] * 128 + (int)(int)b[j * SCALE * 2 + i * 2 + 1];
+                            valoreTemporaneo = (int)b[j * SCALE * 2 + i * 2] * 128 + (int)b[j * SCALE * 2 + i * 2 + 1];
                             if (valoreTemporaneo > valoreMax) valoreMax = valoreTemporaneo;
                         }
 
@@ -595,7 +595,7 @@ namespace Pinch_1_windows
                         valoreMax = 0;
                         for (i = 0; i < SCALE; i++)
                         {
-                            valoreTemporaneo = (int)(int)b[j * SCALE * 2 + i * 2] * 128 + (int)(int)b[j * SCALE * 2 + i * 2 + 1];
+                            valoreTemporaneo = (int)b[j * SCALE * 2 + i * 2] * 128 + (int)b[j * SCALE * 2 + i * 2 + 1];
                             if (valoreTemporaneo > valoreMax) valoreMax = valoreTemporaneo;
                         }
 
