@@ -137,10 +137,10 @@ namespace Pinch_1_windows
         /// </summary>
         public bool proveValideNEW(string[] nomeFile, int FdMax1, int FdMax2, int FsMax, int FEnd, double Td, double Tt)
         {
-            int i, j, x; UInt64 k;
+            int i, j, x; UInt64 media;
             // Each slot accumulates the sum of one sample position over all files. UInt64 keeps
             // 6000 sums of values up to 16383 from overflowing.
-            UInt64[] m = new ulong[6000];
+            UInt64[] somme = new ulong[6000];
             byte[] b = new byte[12000];
 
 
@@ -163,7 +163,7 @@ namespace Pinch_1_windows
                 for (j = 0; j < 6000; j++)
                 {
                     x = (int)(b[j * 2] * 128 + b[j * 2 + 1]);
-                    m[j] = m[j] + (UInt64)x;
+                    somme[j] = somme[j] + (UInt64)x;
                 }
 
                 fs.Close();
@@ -174,9 +174,9 @@ namespace Pinch_1_windows
             {
                 // This is integer division, so the mean is truncated. For example, sums of 1001
                 // over 2 files give 500.
-                k = m[j] / (UInt64)((frmPrincipale)Owner).lstPrincipale.SelectedItems.Count;
-                b[j * 2] = (byte)(k >> 7);
-                b[j * 2 + 1] = (byte)(k & 127);
+                media = somme[j] / (UInt64)((frmPrincipale)Owner).lstPrincipale.SelectedItems.Count;
+                b[j * 2] = (byte)(media >> 7);
+                b[j * 2 + 1] = (byte)(media & 127);
             }
             // FileMode.Open requires media.tdm to exist already. Its first 12000 bytes are
             // overwritten, and any longer tail is kept.
@@ -399,13 +399,13 @@ namespace Pinch_1_windows
                     b[15] = (byte)(b[3] / 2);
                 }
                 fs.Close();
-                int a, max1, min, calcolo; int k;
+                int a, puntoInterpolato, campionePrecedente, campioneSuccessivo; int k;
 
-                a = 0; max1 = 0; min = 0;
+                a = 0; puntoInterpolato = 0; campionePrecedente = 0;
                 // Type 1 files hold sparse points from byte 10. Each gap between points is
                 // expanded into 10 linear steps and written to a temporary file, then read back as
                 // a full curve.
-                calcolo = (int)b[10] * 128 + (int)b[11];
+                campioneSuccessivo = (int)b[10] * 128 + (int)b[11];
                 FileStream fsTemp = File.Open(nomeFileCompleto + "_tmp", FileMode.Append);
                 fsTemp.Seek(0, SeekOrigin.Begin);
                 for (j = 0; j < NUMERO_PUNTI; j++)
@@ -413,15 +413,16 @@ namespace Pinch_1_windows
                     a = j * 10;
                     for (k = 0; k < 10; k++)
                     {
-                        // Each gap holds 10 values from min toward calcolo, excluding calcolo
-                        // itself. For example, min 0 and calcolo 100 give 0, 10, 20, ..., 90.
-                        max1 = min + k * (calcolo - min) / 10;
+                        // Each gap holds 10 values from campionePrecedente toward
+                        // campioneSuccessivo, excluding campioneSuccessivo itself. For example, 0
+                        // and 100 give 0, 10, 20, ..., 90.
+                        puntoInterpolato = campionePrecedente + k * (campioneSuccessivo - campionePrecedente) / 10;
                         a++;
-                        fsTemp.WriteByte(Convert.ToByte(max1 >> 7));
-                        fsTemp.WriteByte(Convert.ToByte(max1 & 127));
+                        fsTemp.WriteByte(Convert.ToByte(puntoInterpolato >> 7));
+                        fsTemp.WriteByte(Convert.ToByte(puntoInterpolato & 127));
                     }
-                    min = (int)b[j * 2 + 10] * 128 + (int)b[j * 2 + 11];
-                    calcolo = (int)b[(j + 1) * 2 + 10] * 128 + (int)b[(j + 1) * 2 + 11];
+                    campionePrecedente = (int)b[j * 2 + 10] * 128 + (int)b[j * 2 + 11];
+                    campioneSuccessivo = (int)b[(j + 1) * 2 + 10] * 128 + (int)b[(j + 1) * 2 + 11];
                 }
                 fsTemp.Close();
                 fsTemp = File.Open(nomeFileCompleto + "_tmp", FileMode.Open);

@@ -71,10 +71,10 @@ namespace Pinch_1_windows
             int i;
             int j;
             int temp;
-            ulong TOTALI;
+            ulong media;
             // Each file holds 6000 samples in 12000 bytes. Every sample is two bytes of 7 bits
             // each, high byte first.
-            ulong[] app = new ulong[6000];
+            ulong[] somme = new ulong[6000];
 
             byte[] content = new byte[12000];
 
@@ -100,7 +100,7 @@ namespace Pinch_1_windows
                         // A sample is rebuilt as high * 128 + low. For example, bytes 2 and 45
                         // give 301.
                         temp = (int)((content[j * 2] * ((ulong)128)) + content[j * 2 + 1]);
-                        app[j] = app[j] + (ulong)temp;
+                        somme[j] = somme[j] + (ulong)temp;
                     }
                 }
 
@@ -109,11 +109,11 @@ namespace Pinch_1_windows
             {
                 // This is integer division, so fractions are dropped. For example, 300 and 303
                 // average to 301.
-                TOTALI = app[j] / (ulong)formP.lstPrincipale.SelectedItems.Count;
+                media = somme[j] / (ulong)formP.lstPrincipale.SelectedItems.Count;
                 // The average is split back into the same 7-bit pair format. Because it is an
                 // average of 14-bit samples, it never exceeds 0x3FFF, so the masks lose nothing.
-                content[j * 2] = (byte)((TOTALI & 0x3F80) >> 7);
-                content[j * 2 + 1] = (byte)(TOTALI & 0x007F);
+                content[j * 2] = (byte)((media & 0x3F80) >> 7);
+                content[j * 2 + 1] = (byte)(media & 0x007F);
             }
             // FileMode.Open requires media.tdm to exist already. The first 12000 bytes are
             // overwritten in place.
@@ -327,9 +327,9 @@ namespace Pinch_1_windows
             using (FileStream fs = File.Open(percorsoProve + dove + "\\" + nomeFile, FileMode.Open))
             {
                 int rsl = 0;
-                int ptmp = 0;
-                int rdif = 0;
-                int rv = 0;
+                int puntoInterpolato = 0;
+                int campionePrecedente = 0;
+                int campioneSuccessivo = 0;
                 FileStream tempFile;
                 int valoreLunghezza;
                 double valore;
@@ -364,9 +364,9 @@ namespace Pinch_1_windows
                     fs.Close();
 
                     rsl = 0;
-                    ptmp = 0;
-                    rdif = 0;
-                    rv = contenuto[10] * 128 + contenuto[11];
+                    puntoInterpolato = 0;
+                    campionePrecedente = 0;
+                    campioneSuccessivo = contenuto[10] * 128 + contenuto[11];
                     tempFile = File.Open(percorso + "_tmp", FileMode.Append);
                     tempFile.Seek(0, SeekOrigin.Begin);
                     // Each stored sample becomes 10 points by linear interpolation from the
@@ -377,14 +377,14 @@ namespace Pinch_1_windows
                         rsl = t * 10;
                         for (int tr = 0; tr < 10; tr++)
                         {
-                            ptmp = rdif + (tr * (rv - rdif)) / 10;
+                            puntoInterpolato = campionePrecedente + (tr * (campioneSuccessivo - campionePrecedente)) / 10;
                             rsl = rsl + 1;
-                            tempFile.WriteByte(Convert.ToByte(ptmp >> 7));
-                            tempFile.WriteByte(Convert.ToByte(ptmp & 0x7f));
+                            tempFile.WriteByte(Convert.ToByte(puntoInterpolato >> 7));
+                            tempFile.WriteByte(Convert.ToByte(puntoInterpolato & 0x7f));
 
                         }
-                        rdif = contenuto[2 * t + 10] * 128 + contenuto[2 * t + 11];
-                        rv = contenuto[2 * (t + 1) + 10] * 128 + contenuto[2 * (t + 1) + 11];
+                        campionePrecedente = contenuto[2 * t + 10] * 128 + contenuto[2 * t + 11];
+                        campioneSuccessivo = contenuto[2 * (t + 1) + 10] * 128 + contenuto[2 * (t + 1) + 11];
                     }
                     tempFile.Close();
                     // The interpolated points go through a temporary file that is read back and

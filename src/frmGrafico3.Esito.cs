@@ -249,11 +249,11 @@ namespace Pinch_1_windows {
             if(this.TipoFile == 1) {
                 file.Read(lettura, 0, 1210);
                 file.Close();
-                int j2 = 0, i2 = 0, ip = 0, v2 = 128 * lettura[10] + lettura[11];
+                int j2 = 0, puntoInterpolato = 0, campionePrecedente = 0, campioneSuccessivo = 128 * lettura[10] + lettura[11];
                 // Type 1 files hold coarse points. Each gap is expanded into 10 linearly
                 // interpolated samples and written to a .tmp file in the same two-byte, 7-bit-low
-                // layout. For example, going from ip = 0 to v2 = 100 gives 0, 10, 20, and so on up
-                // to 90. The cached .tmp file is deleted after it is read, so it is rebuilt on
+                // layout. For example, going from campionePrecedente = 0 to campioneSuccessivo =
+                // 100 gives 0, 10, 20, and so on up to 90. The cached .tmp file is deleted after it is read, so it is rebuilt on
                 // every draw.
                 if(!System.IO.File.Exists(NOME + ".tmp")) {
                     var file2 = System.IO.File.Open(NOME + ".tmp", System.IO.FileMode.OpenOrCreate);
@@ -262,13 +262,13 @@ namespace Pinch_1_windows {
                     for(j = 0; j < this.NUMERO_PUNTI; j++) {
                         j2 = j * 10;
                         for(int k = 0; k < 10; k++) {
-                            i2 = ip + k * (v2 - ip) / 10;
+                            puntoInterpolato = campionePrecedente + k * (campioneSuccessivo - campionePrecedente) / 10;
                             j2++;
-                            file2.WriteByte(Convert.ToByte((i2 >> 7)));
-                            file2.WriteByte(Convert.ToByte((i2 & 127)));
+                            file2.WriteByte(Convert.ToByte((puntoInterpolato >> 7)));
+                            file2.WriteByte(Convert.ToByte((puntoInterpolato & 127)));
                         }
-                        ip = 128 * lettura[2 * j + 10] + lettura[2 * j + 11];
-                        v2 = 128 * lettura[2 * (j + 1) + 10] + lettura[2 * (j + 1) + 11];
+                        campionePrecedente = 128 * lettura[2 * j + 10] + lettura[2 * j + 11];
+                        campioneSuccessivo = 128 * lettura[2 * (j + 1) + 10] + lettura[2 * (j + 1) + 11];
                     }
                     file2.Close();
                 }
