@@ -29,7 +29,7 @@ namespace Pinch_1_windows
 			int maxV;
 			double 	maxScale;
 			int count;
-			string[] pathProveZoom = new string[5];
+			string[] nomiFile = new string[5];
 
 			Graphics myGraphics = e.Graphics;
 			Font fontGrassetto = new Font(((frmPrincipale)Owner).Font.FontFamily,((frmPrincipale)Owner).Font.Size,FontStyle.Bold);
@@ -43,7 +43,7 @@ namespace Pinch_1_windows
             {
                 // Temp mode always charts the single file grafico.dat against the position limits
                 // currently chosen in the main form's combo box.
-                pathProveZoom = new string[1];
+                nomiFile = new string[1];
                 /* Settaggio dei parametri di connessione a db access */
 					myConnection.ConnectionString	= "Provider=Microsoft.Jet.OLEDB.4.0;Data source= "+percorsoArchivio;
 			
@@ -65,7 +65,7 @@ namespace Pinch_1_windows
 						"        TBL_Posizioni.Tt "+
 						"   FROM TBL_Posizioni "+
 						"  WHERE ID = ?";
-					pathProveZoom[0]="grafico.dat";
+					nomiFile[0]="grafico.dat";
                     // Takes the window title from the item selected in formPocket's test list,
                     // which must have at least one selected item.
                     this.Text=formPocket.listProve.SelectedItems[0].Text;
@@ -91,7 +91,7 @@ namespace Pinch_1_windows
                     myGraphics.DrawLine(System.Drawing.Pens.Black, 64,21,64-5,26);
 
 				
-					if(!File.Exists(percorsoProve+dove+"\\"+pathProveZoom[0]))
+					if(!File.Exists(percorsoProve+dove+"\\"+nomiFile[0]))
 					{
                         myGraphics.DrawString("Dati prova non presenti.",((frmPrincipale)Owner).Font,Brushes.Red, new Point (200,180));
 						myDataReader.Close();
@@ -103,7 +103,7 @@ namespace Pinch_1_windows
 					else 
 					{
 						maxV = 0;
-						maxV = valMaxFile(pathProveZoom[0],myDataReader.GetInt32(2));
+						maxV = valMaxFile(nomiFile[0],myDataReader.GetInt32(2));
 						graficoCorrente = 0;
 						double max = 0;
 						// Same Y-scale rule as the main path: the top is the larger of the peak
@@ -128,20 +128,20 @@ namespace Pinch_1_windows
 						// cleared. The multi-test path does the reverse.
 						lblEsito.Text = frasi[188];
 						lblEsitoM.Text = "";
-						disegnaGrafico(pathProveZoom[0],max,300,System.Drawing.Pens.Blue,e.Graphics);
-                        scriviForzaStaticaMed(pathProveZoom[0], myDataReader.GetInt32(0), myDataReader.GetInt32(1),
+						disegnaGrafico(nomiFile[0],max,300,System.Drawing.Pens.Blue,e.Graphics);
+                        scriviForzaStaticaMed(nomiFile[0], myDataReader.GetInt32(0), myDataReader.GetInt32(1),
                             myDataReader.GetInt32(2), myDataReader.GetInt32(3),
                             myDataReader.GetFloat(4), myDataReader.GetFloat(5));
-                        scriviForzaDinamicaMax(pathProveZoom[0], myDataReader.GetInt32(0), myDataReader.GetInt32(1),
+                        scriviForzaDinamicaMax(nomiFile[0], myDataReader.GetInt32(0), myDataReader.GetInt32(1),
                             myDataReader.GetInt32(2), myDataReader.GetInt32(3),
                             myDataReader.GetFloat(4), myDataReader.GetFloat(5));
-                        scriviForzaFinale(pathProveZoom[0], myDataReader.GetInt32(0), myDataReader.GetInt32(1),
+                        scriviForzaFinale(nomiFile[0], myDataReader.GetInt32(0), myDataReader.GetInt32(1),
                             myDataReader.GetInt32(2), myDataReader.GetInt32(3),
                             myDataReader.GetFloat(4), myDataReader.GetFloat(5));
-                        scriviTempoDinamico(pathProveZoom[0], myDataReader.GetInt32(0), myDataReader.GetInt32(1),
+                        scriviTempoDinamico(nomiFile[0], myDataReader.GetInt32(0), myDataReader.GetInt32(1),
                             myDataReader.GetInt32(2), myDataReader.GetInt32(3),
                             myDataReader.GetFloat(4), myDataReader.GetFloat(5));
-						if(provaValida(pathProveZoom[0],myDataReader.GetInt32(0),myDataReader.GetInt32(1),myDataReader.GetInt32(2),myDataReader.GetInt32(3),
+						if(provaValida(nomiFile[0],myDataReader.GetInt32(0),myDataReader.GetInt32(1),myDataReader.GetInt32(2),myDataReader.GetInt32(3),
 							myDataReader.GetFloat(4),myDataReader.GetFloat(5)))
 						{
 							e.Graphics.DrawString("PASS",fontGrassetto,pennelloNero, 535,420);
@@ -171,7 +171,7 @@ namespace Pinch_1_windows
 			lblRiga5.Text = "";
 			if(((frmPrincipale)Owner).lstPrincipale.SelectedItems.Count>0)
 			{
-				pathProveZoom = new string[((frmPrincipale)Owner).lstPrincipale.SelectedItems.Count];
+				nomiFile = new string[((frmPrincipale)Owner).lstPrincipale.SelectedItems.Count];
 
 				if(((frmPrincipale)Owner).lstPrincipale.SelectedItems.Count>0)
 				{
@@ -215,7 +215,7 @@ namespace Pinch_1_windows
 			}
 			else
 			{
-				pathProveZoom = new string[1];
+				nomiFile = new string[1];
 
 				if(((frmPrincipale)Owner).lstFile.SelectedItems.Count > 0)
 				{
@@ -378,7 +378,7 @@ namespace Pinch_1_windows
 			foreach(object valore in parametri)
 				myCommand.Parameters.AddWithValue("?", valore);
 			myDataReader	= myCommand.ExecuteReader();
-			// count is reused here as the row index into pathProveZoom. The array was sized from
+			// count is reused here as the row index into nomiFile. The array was sized from
 			// the selection count, or to 1, so a query that returns more rows than that goes past
 			// its end.
 			count=0;
@@ -392,7 +392,7 @@ namespace Pinch_1_windows
 					// month and year are reordered into year, month, day, and "20" is placed
 					// before the two-digit year. The text must be at least 19 characters long, or
 					// Substring throws.
-					pathProveZoom[count]=string.Format("{0:000#}_20{1:0#}{2:0#}{3:0#}_{4:0#}{5:0#}.dat",
+					nomiFile[count]=string.Format("{0:000#}_20{1:0#}{2:0#}{3:0#}_{4:0#}{5:0#}.dat",
 						stringa.Substring(0,4),
 						stringa.Substring(11,2),
 						stringa.Substring(8,2),
@@ -410,7 +410,7 @@ namespace Pinch_1_windows
 						for(int i=0;i<((frmPrincipale)Owner).lstPrincipale.SelectedItems.Count;i++)
 							if(string.Compare(((frmPrincipale)Owner).lstPrincipale.SelectedItems[i].Text, myDataReader.GetValue(8).ToString().TrimEnd(), true) == 0)
 								indice = i;
-					pathProveZoom[indice]=myDataReader.GetValue(6).ToString();
+					nomiFile[indice]=myDataReader.GetValue(6).ToString();
 					this.ID_TIPOCANCELLO = myDataReader.GetInt32(7);
 				}
 				count++;
@@ -442,7 +442,7 @@ namespace Pinch_1_windows
 		
 			// Only the first file is checked for existence. If it is missing, the reader and the
 			// connection are closed and the method returns.
-			if(!File.Exists(percorsoProve+dove+"\\"+pathProveZoom[0]))
+			if(!File.Exists(percorsoProve+dove+"\\"+nomiFile[0]))
 			{
                 myGraphics.DrawString("Dati prova non presenti.",((frmPrincipale)Owner).Font,Brushes.Red, new Point (200,180));
 				myDataReader.Close();
@@ -462,12 +462,12 @@ namespace Pinch_1_windows
 					for(count=0;count < ((frmPrincipale)Owner).lstPrincipale.SelectedItems.Count;count++)
 					{
 						graficoCorrente = count;
-						if(maxV < valMaxFile(pathProveZoom[count],myDataReader.GetInt32(2)))
-							maxV = valMaxFile(pathProveZoom[count],myDataReader.GetInt32(2));
+						if(maxV < valMaxFile(nomiFile[count],myDataReader.GetInt32(2)))
+							maxV = valMaxFile(nomiFile[count],myDataReader.GetInt32(2));
 					}
 				}
 				else
-					maxV = valMaxFile(pathProveZoom[0],myDataReader.GetInt32(2));
+					maxV = valMaxFile(nomiFile[0],myDataReader.GetInt32(2));
 				graficoCorrente = 0;
 				double max = 0;
 				// The Y axis top is the larger of the measured peak, converted to newtons, and the
@@ -525,13 +525,13 @@ namespace Pinch_1_windows
 					for(count=0;count < ((frmPrincipale)Owner).lstPrincipale.SelectedItems.Count;count++)
 					{
 						graficoCorrente = count;
-						disegnaGrafico(pathProveZoom[count],max,300,colori[count],e.Graphics);
+						disegnaGrafico(nomiFile[count],max,300,colori[count],e.Graphics);
 					}
 					// Reset so that later per-curve lookups use the first test again. On exit from
 					// the loop, count equals the number of selected tests, and that value is
 					// passed on as the curve count.
 					graficoCorrente = 0;
-					if(proveValideReport(pathProveZoom,count,myDataReader.GetInt32(0),myDataReader.GetInt32(1),
+					if(proveValideReport(nomiFile,count,myDataReader.GetInt32(0),myDataReader.GetInt32(1),
 						myDataReader.GetInt32(2),myDataReader.GetInt32(3),
 						myDataReader.GetFloat(4),myDataReader.GetFloat(5)))
 					{
@@ -543,21 +543,21 @@ namespace Pinch_1_windows
 						e.Graphics.DrawString("FAIL",fontGrassetto,pennelloRosso,535,560);
 						imm = new Bitmap(Path.Combine(Application.StartupPath, "Img", ((frmPrincipale)Owner).semaforo_noOK));
 					}
-					scriviForzaDinamicaMaxMedia(pathProveZoom,myDataReader.GetInt32(0),myDataReader.GetInt32(1),myDataReader.GetInt32(2),
+					scriviForzaDinamicaMaxMedia(nomiFile,myDataReader.GetInt32(0),myDataReader.GetInt32(1),myDataReader.GetInt32(2),
 						myDataReader.GetInt32(3),myDataReader.GetFloat(4),myDataReader.GetFloat(5));
-                    scriviForzaStaticaMedMedia(pathProveZoom, myDataReader.GetInt32(0), myDataReader.GetInt32(1), myDataReader.GetInt32(2),
+                    scriviForzaStaticaMedMedia(nomiFile, myDataReader.GetInt32(0), myDataReader.GetInt32(1), myDataReader.GetInt32(2),
                         myDataReader.GetInt32(3), myDataReader.GetFloat(4), myDataReader.GetFloat(5));
-                    scriviForzaFinaleMedia(pathProveZoom, myDataReader.GetInt32(0), myDataReader.GetInt32(1), myDataReader.GetInt32(2),
+                    scriviForzaFinaleMedia(nomiFile, myDataReader.GetInt32(0), myDataReader.GetInt32(1), myDataReader.GetInt32(2),
                         myDataReader.GetInt32(3), myDataReader.GetFloat(4), myDataReader.GetFloat(5));
-                    scriviTempoDinamicoMedia(pathProveZoom, myDataReader.GetInt32(0), myDataReader.GetInt32(1), myDataReader.GetInt32(2),
+                    scriviTempoDinamicoMedia(nomiFile, myDataReader.GetInt32(0), myDataReader.GetInt32(1), myDataReader.GetInt32(2),
                         myDataReader.GetInt32(3), myDataReader.GetFloat(4), myDataReader.GetFloat(5));
 				}
 				else
 				{
 					lblEsito.Text = frasi[188];
 					lblEsitoM.Text = "";
-					disegnaGrafico(pathProveZoom[0],max,300,System.Drawing.Pens.Blue,e.Graphics);
-					if(proveValideReport(pathProveZoom,1,myDataReader.GetInt32(0),myDataReader.GetInt32(1),
+					disegnaGrafico(nomiFile[0],max,300,System.Drawing.Pens.Blue,e.Graphics);
+					if(proveValideReport(nomiFile,1,myDataReader.GetInt32(0),myDataReader.GetInt32(1),
 						myDataReader.GetInt32(2),myDataReader.GetInt32(3),
 						myDataReader.GetFloat(4),myDataReader.GetFloat(5)))
 					{
@@ -570,16 +570,16 @@ namespace Pinch_1_windows
 						imm = new Bitmap(Path.Combine(Application.StartupPath, "Img", ((frmPrincipale)Owner).semaforo_noOK));
 					}
 
-                    scriviForzaStaticaMed(pathProveZoom[0], myDataReader.GetInt32(0), myDataReader.GetInt32(1),
+                    scriviForzaStaticaMed(nomiFile[0], myDataReader.GetInt32(0), myDataReader.GetInt32(1),
                         myDataReader.GetInt32(2), myDataReader.GetInt32(3),
                         myDataReader.GetFloat(4), myDataReader.GetFloat(5));
-                    scriviForzaDinamicaMax(pathProveZoom[0], myDataReader.GetInt32(0), myDataReader.GetInt32(1),
+                    scriviForzaDinamicaMax(nomiFile[0], myDataReader.GetInt32(0), myDataReader.GetInt32(1),
                         myDataReader.GetInt32(2), myDataReader.GetInt32(3),
                         myDataReader.GetFloat(4), myDataReader.GetFloat(5));
-                    scriviForzaFinale(pathProveZoom[0], myDataReader.GetInt32(0), myDataReader.GetInt32(1),
+                    scriviForzaFinale(nomiFile[0], myDataReader.GetInt32(0), myDataReader.GetInt32(1),
                         myDataReader.GetInt32(2), myDataReader.GetInt32(3),
                         myDataReader.GetFloat(4), myDataReader.GetFloat(5));
-                    scriviTempoDinamico(pathProveZoom[0], myDataReader.GetInt32(0), myDataReader.GetInt32(1),
+                    scriviTempoDinamico(nomiFile[0], myDataReader.GetInt32(0), myDataReader.GetInt32(1),
                         myDataReader.GetInt32(2), myDataReader.GetInt32(3),
                         myDataReader.GetFloat(4), myDataReader.GetFloat(5));
 				}

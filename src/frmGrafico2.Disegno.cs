@@ -73,13 +73,13 @@ namespace Pinch_1_windows
 
             Graphics g = e.Graphics;
 
-            Font Ricercato = new Font(formP.Font.FontFamily, formP.Font.Size);
+            Font fontValoriLimite = new Font(formP.Font.FontFamily, formP.Font.Size);
             SolidBrush Brush_01 = new SolidBrush(Color.Black);
 
             SolidBrush Brush_02 = new SolidBrush(Color.Red);
 
 
-            System.Drawing.Image man;
+            System.Drawing.Image immagineSemaforo;
 
 
             this.lblRiga1.Text = "";
@@ -470,15 +470,15 @@ namespace Pinch_1_windows
 
 
             // Disegno i valori corrispondenti ai limiti
-            g.DrawString(thisReader.GetInt32(0).ToString() + " N", Ricercato, Brush_01, 15, (float)convertToPixelY(thisReader.GetInt32(0), (double)h, Ysn) - formP.Font.Size / 2 - 1);
+            g.DrawString(thisReader.GetInt32(0).ToString() + " N", fontValoriLimite, Brush_01, 15, (float)convertToPixelY(thisReader.GetInt32(0), (double)h, Ysn) - formP.Font.Size / 2 - 1);
             // The text label sits 14 px above its value so the two do not overlap at the same
             // height.
             g.DrawString(" Fd max ", fontAssi, Brush_01, 10, (float)convertToPixelY(thisReader.GetInt32(0), (double)h, Ysn) - formP.Font.Size / 2 - 15);
-            g.DrawString(thisReader.GetInt32(1).ToString() + " N", Ricercato, Brush_01, 15, (float)convertToPixelY(thisReader.GetInt32(1), (double)h, Ysn) - formP.Font.Size / 2 - 1);
+            g.DrawString(thisReader.GetInt32(1).ToString() + " N", fontValoriLimite, Brush_01, 15, (float)convertToPixelY(thisReader.GetInt32(1), (double)h, Ysn) - formP.Font.Size / 2 - 1);
             g.DrawString(" Fd max ", fontAssi, Brush_01, 10, (float)convertToPixelY(thisReader.GetInt32(1), (double)h, Ysn) - formP.Font.Size / 2 - 15);
-            g.DrawString(thisReader.GetInt32(2).ToString() + " N", Ricercato, Brush_01, 15, (float)convertToPixelY(thisReader.GetInt32(2), (double)h, Ysn) - formP.Font.Size / 2 - 1);
+            g.DrawString(thisReader.GetInt32(2).ToString() + " N", fontValoriLimite, Brush_01, 15, (float)convertToPixelY(thisReader.GetInt32(2), (double)h, Ysn) - formP.Font.Size / 2 - 1);
             g.DrawString(" Fs max ", fontAssi, Brush_01, 10, (float)convertToPixelY(thisReader.GetInt32(2), (double)h, Ysn) - formP.Font.Size / 2 - 15);
-            g.DrawString(thisReader.GetInt32(3).ToString() + " N", Ricercato, Brush_01, 15, (float)convertToPixelY(thisReader.GetInt32(3), (double)h, Ysn) - formP.Font.Size / 2 - 1);
+            g.DrawString(thisReader.GetInt32(3).ToString() + " N", fontValoriLimite, Brush_01, 15, (float)convertToPixelY(thisReader.GetInt32(3), (double)h, Ysn) - formP.Font.Size / 2 - 1);
             // The Fe label goes below its value, unlike the others, which go above.
             g.DrawString(" Fe max ", fontAssi, Brush_01, 5, (float)convertToPixelY(thisReader.GetInt32(3), (double)h, Ysn) - formP.Font.Size / 2 + 10);
 
@@ -537,15 +537,15 @@ namespace Pinch_1_windows
                 {
                     g.DrawString("PASS",
                      fontCoordinate, Brush_01, lblEsitoM.Left, (lblEsitoM.Top + lblEsitoM.Height));
-                    // man is assigned in every branch that reaches DrawImage. The image file name
-                    // comes from formP.
-                    man = new Bitmap(Path.Combine(System.Windows.Forms.Application.StartupPath, "Img", formP.semaforo_OK));
+                    // immagineSemaforo is assigned in every branch that reaches DrawImage. The image
+                    // file name comes from formP.
+                    immagineSemaforo = new Bitmap(Path.Combine(System.Windows.Forms.Application.StartupPath, "Img", formP.semaforo_OK));
                 }
                 else
                 {
                     g.DrawString("FAIL",
                      fontCoordinate, Brush_02, lblEsitoM.Left, (lblEsitoM.Top + lblEsitoM.Height));
-                    man = new Bitmap(Path.Combine(System.Windows.Forms.Application.StartupPath, "Img", formP.semaforo_noOK));
+                    immagineSemaforo = new Bitmap(Path.Combine(System.Windows.Forms.Application.StartupPath, "Img", formP.semaforo_noOK));
                 }
 
                 scriviForzaDinamicaMaxMedia(nomeFile, thisReader.GetInt32(0), thisReader.GetInt32(1), thisReader.GetInt32(2),
@@ -570,14 +570,14 @@ namespace Pinch_1_windows
                 {
                     g.DrawString("PASS",
                      fontCoordinate, Brush_01, lblEsito.Left, (lblEsito.Top + lblEsito.Height));
-                    man = new Bitmap(Path.Combine(System.Windows.Forms.Application.StartupPath, "Img", formP.semaforo_OK));
+                    immagineSemaforo = new Bitmap(Path.Combine(System.Windows.Forms.Application.StartupPath, "Img", formP.semaforo_OK));
                 }
                 else
                 {
                     g.DrawString("FAIL",
                      fontCoordinate, Brush_02, lblEsito.Left, (lblEsito.Top + lblEsito.Height));
                   
-                    man = new Bitmap(Path.Combine(System.Windows.Forms.Application.StartupPath, "Img", formP.semaforo_noOK));
+                    immagineSemaforo = new Bitmap(Path.Combine(System.Windows.Forms.Application.StartupPath, "Img", formP.semaforo_noOK));
                 }
 
                 scriviForzaStaticaMed(nomeFile[0], thisReader.GetInt32(0), thisReader.GetInt32(1), thisReader.GetInt32(2),
@@ -594,7 +594,7 @@ namespace Pinch_1_windows
 
             // The bitmap is drawn below lblEsito even in multi-select mode, where the text result
             // is written under lblEsitoM.
-            g.DrawImage(man, lblEsito.Left - 20, lblEsito.Top + 50);
+            g.DrawImage(immagineSemaforo, lblEsito.Left - 20, lblEsito.Top + 50);
 
 
             // Chiudo il DB

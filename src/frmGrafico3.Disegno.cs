@@ -47,7 +47,7 @@ namespace Pinch_1_windows
 			Graphics g = e.Graphics;
 
 			Font normalFont = new Font(formP.Font.FontFamily,formP.Font.Size);
-			SolidBrush Brush = new SolidBrush(Color.Black);
+			SolidBrush pennelloNero = new SolidBrush(Color.Black);
 			SolidBrush redBrush = new SolidBrush(Color.Red);
 			Image image;
 			double maxy = 1;
@@ -277,43 +277,43 @@ namespace Pinch_1_windows
 					}
 					//scritte degli assi
 					e.Graphics.DrawString("F (N)",fontPiccolo1,
-						Brush,20,10);
+						pennelloNero,20,10);
 					e.Graphics.DrawString("t (s)",fontPiccolo1,
-						Brush,pcbGrafico.Width-30,asseX+11);
+						pennelloNero,pcbGrafico.Width-30,asseX+11);
 					//asse Y
 					e.Graphics.DrawString(
 						reader.GetInt32(0).ToString()+" N",
-						normalFont,Brush,15,convertToPixelY(reader.GetInt32(0),maxy,asseY) - ((formP.Font.Size)/2 + 1));
+						normalFont,pennelloNero,15,convertToPixelY(reader.GetInt32(0),maxy,asseY) - ((formP.Font.Size)/2 + 1));
 					e.Graphics.DrawString(
-						" Fd max ",fontPiccolo2,Brush,10,convertToPixelY(reader.GetInt32(0),maxy,asseY) - ((formP.Font.Size)/2)-15);
+						" Fd max ",fontPiccolo2,pennelloNero,10,convertToPixelY(reader.GetInt32(0),maxy,asseY) - ((formP.Font.Size)/2)-15);
 
 					e.Graphics.DrawString(
 						reader.GetInt32(1).ToString()+" N",
-						normalFont,Brush,15,convertToPixelY(reader.GetInt32(1),maxy,asseY) - (formP.Font.Size/2 + 1));
+						normalFont,pennelloNero,15,convertToPixelY(reader.GetInt32(1),maxy,asseY) - (formP.Font.Size/2 + 1));
 					e.Graphics.DrawString(" Fd max ",fontPiccolo2,
-						Brush,10,convertToPixelY(reader.GetInt32(1),maxy,asseY) - ((formP.Font.Size)/2)-15);
+						pennelloNero,10,convertToPixelY(reader.GetInt32(1),maxy,asseY) - ((formP.Font.Size)/2)-15);
 					e.Graphics.DrawString(
 						reader.GetInt32(2).ToString()+" N",
-						normalFont,Brush,15,convertToPixelY(reader.GetInt32(2),maxy,asseY) - (formP.Font.Size/2 + 1));
+						normalFont,pennelloNero,15,convertToPixelY(reader.GetInt32(2),maxy,asseY) - (formP.Font.Size/2 + 1));
 					e.Graphics.DrawString(" Fs max ",
-						fontPiccolo2,Brush,10,
+						fontPiccolo2,pennelloNero,10,
 						convertToPixelY(reader.GetInt32(2),maxy,asseY) - ((formP.Font.Size)/2)-15);
 					e.Graphics.DrawString(
 						reader.GetInt32(3).ToString()+" N",
-						normalFont,Brush,15,convertToPixelY(reader.GetInt32(3),maxy,asseY) - (formP.Font.Size/2 + 1));
+						normalFont,pennelloNero,15,convertToPixelY(reader.GetInt32(3),maxy,asseY) - (formP.Font.Size/2 + 1));
 					e.Graphics.DrawString(" Fe max ",
-						fontPiccolo2,Brush,5,convertToPixelY(reader.GetInt32(3),maxy,asseY) - (formP.Font.Size/2) + 10);
+						fontPiccolo2,pennelloNero,5,convertToPixelY(reader.GetInt32(3),maxy,asseY) - (formP.Font.Size/2) + 10);
 
 					//asse X
 					if (!GRIGLIA && !ZOOM)
 					{
 						// The Td label is placed at the limit-crossing time of the current test
 						// plus one third of Td. The divisor 6 matches the 6-second full span.
-						e.Graphics.DrawString(reader.GetFloat(4).ToString(),fontPiccolo2,Brush
+						e.Graphics.DrawString(reader.GetFloat(4).ToString(),fontPiccolo2,pennelloNero
 							,convertToPixelX(superoLim[graficoCorrente]+(reader.GetFloat(4)/3),6,maxTD)-4,asseX+15);
-						e.Graphics.DrawString(" Td max ",fontPiccolo2,Brush
+						e.Graphics.DrawString(" Td max ",fontPiccolo2,pennelloNero
 							,convertToPixelX(superoLim[graficoCorrente]+(reader.GetFloat(4)/3),6,maxTD)-15,asseX+29);
-						e.Graphics.DrawString(reader.GetFloat(5).ToString(),fontPiccolo2,Brush
+						e.Graphics.DrawString(reader.GetFloat(5).ToString(),fontPiccolo2,pennelloNero
 							,convertToPixelX(reader.GetFloat(5),6,maxTD)-4,asseX+15);
 					}
 					else if (ZOOM)
@@ -324,7 +324,7 @@ namespace Pinch_1_windows
 						{
 							if ((i!=0) && ((i % 10) == 0))
 							{
-								e.Graphics.DrawString(Convert.ToString(i*0.050),fontPiccolo2,Brush
+								e.Graphics.DrawString(Convert.ToString(i*0.050),fontPiccolo2,pennelloNero
 									,convertToPixelX(0.05*i,2,maxTD)-5
 									,asseX+11);
 							}
@@ -336,7 +336,7 @@ namespace Pinch_1_windows
 						{
 							if ((i!=0) && ((i % 10) == 0))
 							{
-								e.Graphics.DrawString(Convert.ToString(i*0.100),fontPiccolo2,Brush
+								e.Graphics.DrawString(Convert.ToString(i*0.100),fontPiccolo2,pennelloNero
 									,convertToPixelX(0.1*i,6,maxTD)-5
 									,asseX+11);
 							}
@@ -371,7 +371,7 @@ namespace Pinch_1_windows
 							reader.GetFloat(4),reader.GetFloat(5)))
 						{
 							e.Graphics.DrawString("PASS",fontPiccolo1
-								,Brush
+								,pennelloNero
 								,lblEsitoM.Left,
 								lblEsitoM.Top+lblEsitoM.Height);
 							image = new Bitmap(Path.Combine(Application.StartupPath, "Img", formP.semaforo_OK));
@@ -411,7 +411,7 @@ namespace Pinch_1_windows
 							reader.GetFloat(4),reader.GetFloat(5)))
 						{
 							e.Graphics.DrawString("PASS",fontPiccolo1
-								,Brush,xEsito
+								,pennelloNero,xEsito
 								,yEsito+lblEsito.Height);
 							image = new Bitmap(Path.Combine(Application.StartupPath, "Img", formP.semaforo_OK));
 						}
@@ -501,9 +501,9 @@ namespace Pinch_1_windows
 						65-1, 21, 65-1-5, 20+6);
 				//scritte degli assi
 					e.Graphics.DrawString("F (N)",fontPiccolo1,
-						Brush,20,10);
+						pennelloNero,20,10);
 					e.Graphics.DrawString("t (s)",fontPiccolo1,
-						Brush,pcbGrafico.Width-30,asseX+11);
+						pennelloNero,pcbGrafico.Width-30,asseX+11);
 			}
 		}
 

@@ -643,11 +643,11 @@ namespace Pinch_1_windows
                 // If no sample in the window is above FsMax, the fall point found by the loops
                 // above is kept as the end of the dynamic phase.
                 obEnd = start;
-                int Tt_to_sample = (int)(1000 * Td);
+                int campioniTd = (int)(1000 * Td);
                 bool trovatodipiu = false;
                 // Past the Td window the loop continues while the force stays at or above FsMax,
                 // so a run that straddles the window edge is followed to its end.
-                for (; (start - end <= Tt_to_sample || trovatodipiu) && start < 6000; start++)// dal termine della forza statica si conta il tempo dinamico
+                for (; (start - end <= campioniTd || trovatodipiu) && start < 6000; start++)// dal termine della forza statica si conta il tempo dinamico
                 {
 
                     if (convertToNewton((lettura[start * 2] * 128) +

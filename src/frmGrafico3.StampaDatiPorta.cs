@@ -350,15 +350,15 @@ namespace Pinch_1_windows
 					int larghezza = immagine.Width;
 
 					// Scale to fit a 240x70 box without distortion by taking the smaller ratio.
-					// Example: a 480x70 logo gives sx = 0.5 and dx = 1, so it is drawn at 240x35.
-					double sx = ((double)240) / larghezza;
-					double dx = ((double)70) / altezza;
+					// Example: a 480x70 logo gives ratios 0.5 and 1, so it is drawn at 240x35.
+					double fattoreLarghezza = ((double)240) / larghezza;
+					double fattoreAltezza = ((double)70) / altezza;
 					double resize = 1; // il default
 
-					if (sx > dx)
-						resize = dx;
+					if (fattoreLarghezza > fattoreAltezza)
+						resize = fattoreAltezza;
 					else
-						resize = sx;
+						resize = fattoreLarghezza;
 
 					float nuovaA = (float)(resize * altezza);
 					float nuovaL = (float)(resize * larghezza);
