@@ -27,7 +27,6 @@ namespace Pinch_1_windows
 			string 	mySelectQuery;
 			ArrayList parametri = new ArrayList();
 			int maxV;
-			double 	maxScale;
 			int count;
 			string[] nomiFile = new string[5];
 

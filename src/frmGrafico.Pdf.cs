@@ -77,9 +77,6 @@ namespace Pinch_1_windows
 			String[] nomiFileCorrenti;
 			Boolean stamparedati = false;
 			object idPosizione = null;
-			Font fTitolo = new Font(((frmPrincipale)Owner).Font.FontFamily, ((frmPrincipale)Owner).Font.Size, FontStyle.Bold);
-			Font f = new Font(((frmPrincipale)Owner).Font.FontFamily, ((frmPrincipale)Owner).Font.Size);
-			dbAutoTrack.PDFWriter.PDFFont ftitolo = new PDFFont(dbAutoTrack.PDFWriter.StandardFonts.Helvetica, FontStyle.Bold);
 			dbAutoTrack.PDFWriter.PDFFont fsubtitle = new PDFFont(dbAutoTrack.PDFWriter.StandardFonts.Helvetica, FontStyle.Regular);
 			dbAutoTrack.PDFWriter.Graphics.PDFColor[] colori = new dbAutoTrack.PDFWriter.Graphics.PDFColor[5] {
 																			dbAutoTrack.PDFWriter.Graphics.PDFColor.Blue, 

@@ -82,9 +82,6 @@ namespace Pinch_1_windows
                 document.Creator = "Blue Force software";
                 Page page = new Page(PageSize.A4);
                 PDFGraphics graphics = page.Graphics;
-                Font fontContenuto = new Font(formP.Font.FontFamily, formP.Font.Size);
-                Font fontBoldContenuto = new Font(formP.Font.FontFamily, formP.Font.Size, FontStyle.Bold);
-                PDFFont titlePDFFont = new PDFFont(StandardFonts.Helvetica, FontStyle.Bold);
                 PDFFont PDFfontContenuto = new PDFFont(StandardFonts.Helvetica, FontStyle.Regular);
                 PDFColor[] pColor = { PDFColor.Blue, PDFColor.Maroon, PDFColor.Green, PDFColor.Coral, PDFColor.Cyan };
                 int movY = 350;
@@ -429,7 +426,6 @@ namespace Pinch_1_windows
             int movY = (int)(resGrafico * 350);
             PDFColor pColorNero = PDFColor.Black;
             PDFColor pColorRosso = PDFColor.Red;
-            Font fontContenuto = new Font(formP.Font.FontFamily, formP.Font.Size);
             PDFFont PDFfontContenuto = new PDFFont(StandardFonts.Helvetica, FontStyle.Regular);
             e.DrawString(mX + resGrafico * 250, movY + mX + resGrafico * 385, frasi[180], pColorNero, PDFfontContenuto, 8f);
             e.DrawString(mX + resGrafico * 250, movY + mX + resGrafico * 400, "Td [s]", pColorNero, PDFfontContenuto, 8f);

@@ -15,22 +15,13 @@ namespace Pinch_1_windows
     {
         private void PDFStampaDatiPorta(PDFGraphics myGraphics)
         {    
-            Font font_arialB12 = new Font("Arial", 12, FontStyle.Bold);
-            Font font_arialB8 = new Font("Arial", 8, FontStyle.Bold);
-            Font font_arial10 = new Font("Arial", 10);
-            Font font_arial8 = new Font("Arial", 8);
-            Font font_arialI10 = new Font("Arial", 10, FontStyle.Italic);
-            Font font_arialI8 = new Font("Arial", 8, FontStyle.Italic);
 
             PDFFont fontTitolo = new PDFFont(StandardFonts.Helvetica, FontStyle.Bold);
             PDFFont fontBold = new PDFFont(StandardFonts.Helvetica, FontStyle.Bold);
             PDFFont fontTesto = new PDFFont(StandardFonts.Helvetica, FontStyle.Regular);
             PDFFont fontRegular = new PDFFont(StandardFonts.Helvetica, FontStyle.Regular);	
-            PDFFont fontCorsivo = new PDFFont(StandardFonts.Helvetica, FontStyle.Italic);
             PDFFont fontItalic = new PDFFont(StandardFonts.Helvetica, FontStyle.Italic);	
 
-            StringFormat ajustifica = new StringFormat();
-	        ajustifica.Alignment = StringAlignment.Far;
 
             // All layout coordinates are written for a 720 × 1045 grid and multiplied by this
             // factor. For example, 720 × 0.725 = 522 points of frame width.

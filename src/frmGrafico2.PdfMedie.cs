@@ -40,7 +40,6 @@ namespace Pinch_1_windows
             PDFColor red = PDFColor.Red;
 
 
-            Font font = new Font(formP.Font.FontFamily, formP.Font.Size);
             PDFFont pfont = new PDFFont(StandardFonts.Helvetica, FontStyle.Regular);
 
             // Once the loop ends, i equals the number of selected tests, and the branches below
@@ -181,7 +180,6 @@ namespace Pinch_1_windows
             PDFColor red = PDFColor.Red;
 
 
-            Font font = new Font(formP.Font.FontFamily, formP.Font.Size);
             PDFFont pfont = new PDFFont(StandardFonts.Helvetica, FontStyle.Regular);
 
             for (i = 0; i < formP.lstPrincipale.SelectedItems.Count; i++)

@@ -340,8 +340,7 @@ namespace Pinch_1_windows
 
             PDFColor pdfColorBlack = PDFColor.Black;
             PDFColor pdfColorRosso = PDFColor.Red;
-            // fontE is built and never used. All text is drawn in Courier size 8.
-            Font fontE = new Font(formP.Font.FontFamily, formP.Font.Size);
+            // All text is drawn in Courier size 8.
             PDFFont pfonteNormale = new PDFFont(StandardFonts.Courier, System.Drawing.FontStyle.Regular);
             e.DrawString(pdfFattoreInt + (pdfFattore * 350), ordinataIntPDF + pdfFattoreInt + (pdfFattore * 385), frasi[178], pdfColorBlack, pfonteNormale, 8);	//fs
             e.DrawString(pdfFattoreInt + (pdfFattore * 350), ordinataIntPDF + pdfFattoreInt + (pdfFattore * 400), "Fs [N]", pdfColorBlack, pfonteNormale, 8);	//stringa
@@ -369,7 +368,6 @@ namespace Pinch_1_windows
 
             PDFColor pdfColorBlack = PDFColor.Black;
             PDFColor pdfColorRosso = PDFColor.Red;
-            Font fontE = new Font(formP.Font.FontFamily, formP.Font.Size);
             PDFFont pfonteNormale = new PDFFont(StandardFonts.Courier, System.Drawing.FontStyle.Regular);
             e.DrawString(pdfFattoreInt + (pdfFattore * 450), ordinataIntPDF + pdfFattoreInt + (pdfFattore * 385), frasi[179], pdfColorBlack, pfonteNormale, 8);	//fe
             e.DrawString(pdfFattoreInt + (pdfFattore * 450), ordinataIntPDF + pdfFattoreInt + (pdfFattore * 400), "Fe [N]", pdfColorBlack, pfonteNormale, 8);	//stringa
@@ -394,7 +392,6 @@ namespace Pinch_1_windows
 
             PDFColor pdfColorBlack = PDFColor.Black;
             PDFColor pdfColorRosso = PDFColor.Red;
-            Font fontE = new Font(formP.Font.FontFamily, formP.Font.Size);
             PDFFont pfonteNormale = new PDFFont(StandardFonts.Courier, System.Drawing.FontStyle.Regular);
             e.DrawString(pdfFattoreInt + (pdfFattore * 150), ordinataIntPDF + pdfFattoreInt + (pdfFattore * 385), frasi[177], pdfColorBlack, pfonteNormale, 8);	//fd
             e.DrawString(pdfFattoreInt + (pdfFattore * 150), ordinataIntPDF + pdfFattoreInt + (pdfFattore * 400), "Fd [N]", pdfColorBlack, pfonteNormale, 8);	//stringa
@@ -426,7 +423,6 @@ namespace Pinch_1_windows
 
             PDFColor pdfColorBlack = PDFColor.Black;
             PDFColor pdfColorRosso = PDFColor.Red;
-            Font fontE = new Font(formP.Font.FontFamily, formP.Font.Size);
             PDFFont pfonteNormale = new PDFFont(StandardFonts.Courier, System.Drawing.FontStyle.Regular);
             // nomeFile must hold at least as many names as there are selected items. Each file is
             // processed twice per pass, once for the list and once for the sum.
@@ -530,7 +526,6 @@ namespace Pinch_1_windows
 
             PDFColor pdfColorBlack = PDFColor.Black;
             PDFColor pdfColorRosso = PDFColor.Red;
-            Font fontE = new Font(formP.Font.FontFamily, formP.Font.Size);
             PDFFont pfonteNormale = new PDFFont(StandardFonts.Courier, System.Drawing.FontStyle.Regular);
             for (i = 0; i < (int)(formP.lstPrincipale.SelectedItems.Count); i++)
             {

@@ -29,11 +29,9 @@ namespace Pinch_1_windows
 
 			Graphics g = e.Graphics;
 
-			Font fontBold=new Font(formP.Font.FontFamily,formP.Font.Size, FontStyle.Bold);
 			Font fontNormal=new Font(formP.Font.FontFamily,formP.Font.Size);
 
 			SolidBrush sb=new SolidBrush(Color.Black);
-			SolidBrush sbg=new SolidBrush(Color.Gray);
 			SolidBrush sbr=new SolidBrush(Color.Red);
 
 			// Tests still in the "Temp" location cannot be printed. The method returns before

@@ -24,10 +24,8 @@ namespace Pinch_1_windows {
             Graphics g = e.Graphics;
             rectangle = new RectangleF(50, y1+635, 680, 48);
 
-            System.Drawing.Font fontGrassetto = new System.Drawing.Font(formP.Font.FontFamily, formP.Font.Size, FontStyle.Bold);
             System.Drawing.Font fontNormale = new System.Drawing.Font(formP.Font.FontFamily, formP.Font.Size);
             SolidBrush stlNero = new SolidBrush(Color.Black);
-            SolidBrush stlGrigio = new SolidBrush(Color.Gray);
             SolidBrush stlRosso = new SolidBrush(Color.Red);
 
             if (dove == "Temp")

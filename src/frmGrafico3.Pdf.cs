@@ -81,10 +81,7 @@ namespace Pinch_1_windows
 
             int x;
 
-            Font mxFont = new Font(formP.Font.FontFamily, (float)formP.Font.Size, FontStyle.Bold);
-            Font fnt = new Font(formP.Font.FontFamily, (float)formP.Font.Size);
 
-            PDFFont mxFont1 = new PDFFont(StandardFonts.Helvetica, FontStyle.Bold);
             PDFFont fnt1 = new PDFFont(StandardFonts.Helvetica, FontStyle.Regular);
             
             dbAutoTrack.PDFWriter.Graphics.PDFColor[] grafColore = { PDFColor.Blue, PDFColor.Maroon, PDFColor.Green, PDFColor.Coral, PDFColor.Cyan };
@@ -115,7 +112,6 @@ namespace Pinch_1_windows
                 z =  new string[formP.lstPrincipale.SelectedItems.Count];
                 if (formP.lstPrincipale.SelectedItems.Count > 0)
                 {
-                    string title = frasi[191] + formP.treePrincipale.SelectedNode.Parent.Text + "   -   " + frasi[194] + " " + formP.treePrincipale.SelectedNode.Text;
 
                     // grafColore has five colours and the switch has five cases, so colours repeat
                     // from the sixth test and only the first five get legend text.
@@ -166,14 +162,12 @@ namespace Pinch_1_windows
                 {
                     oGraphics.DrawString(scala * 580, size + bord + scala * 25, formP.lstFile.SelectedItems[0].Text, PDFColor.Black, fnt1, 8);
                     oGraphics.DrawString(bord, size + bord + scala * 425, formP.lstFile.SelectedItems[0].Text, PDFColor.Black, fnt1, 8);
-                    string title = frasi[191] + formP.cmbTipoChiusura.Text + "   -   " + frasi[194] + " " + formP.cmbPosizione.Text;
 
                     gestione = false;
                     PDFStampaDatiPorta(oPage.Graphics);
                 }
                 else
                 {
-                    string title = "Porta: " + formP.treePrincipale.SelectedNode.Parent.Parent.Text + "   -   " + frasi[194] + " " + formP.treePrincipale.SelectedNode.Parent.Text;
 
                     oGraphics.DrawString(bord, size + bord + scala * 425, formP.treePrincipale.SelectedNode.Text, PDFColor.Black, fnt1, 8);
 

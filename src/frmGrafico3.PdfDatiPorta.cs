@@ -13,22 +13,13 @@ namespace Pinch_1_windows
         //Stampa dati porta
         private void PDFStampaDatiPorta(dbAutoTrack.PDFWriter.Graphics.PDFGraphics myGraphics)
         {
-            Font font_bold_medium = new Font("Arial", 12, System.Drawing.FontStyle.Bold);
-            Font font_bold_small = new Font("Arial", 8, System.Drawing.FontStyle.Bold);
-            Font font_regular_medium = new Font("Arial", 10, System.Drawing.FontStyle.Regular);
-            Font font_regular_small = new Font("Arial", 8, System.Drawing.FontStyle.Regular);
-            Font font_italic_medium = new Font("Arial", 10, System.Drawing.FontStyle.Italic);
-            Font font_italic_small = new Font("Arial", 8, System.Drawing.FontStyle.Italic);
 
             PDFFont pdf_font_bold_medium = new PDFFont(StandardFonts.Helvetica, System.Drawing.FontStyle.Bold);
             PDFFont pdf_font_bold_small = new PDFFont(StandardFonts.Helvetica, System.Drawing.FontStyle.Bold);
             PDFFont pdf_font_regular_medium = new PDFFont(StandardFonts.Helvetica, System.Drawing.FontStyle.Regular);
             PDFFont pdf_font_regular_small = new PDFFont(StandardFonts.Helvetica, System.Drawing.FontStyle.Regular);
-            PDFFont pdf_font_italic_medium = new PDFFont(StandardFonts.Helvetica, System.Drawing.FontStyle.Italic);
             PDFFont pdf_font_italic_small = new PDFFont(StandardFonts.Helvetica, System.Drawing.FontStyle.Italic);
 
-            StringFormat drawFormat_right_aligment = new StringFormat();
-            drawFormat_right_aligment.Alignment = StringAlignment.Far;
 
             // All layout units below are scaled by this factor. For example, start_x = round(0.725
             // * 50) = 36.

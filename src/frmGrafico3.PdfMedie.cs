@@ -33,7 +33,6 @@ namespace Pinch_1_windows
 
 			dbAutoTrack.PDFWriter.Graphics.PDFColor nero = dbAutoTrack.PDFWriter.Graphics.PDFColor.Black;
 			dbAutoTrack.PDFWriter.Graphics.PDFColor rosso = dbAutoTrack.PDFWriter.Graphics.PDFColor.Red;
-			System.Drawing.Font stampaFont = new System.Drawing.Font(formP.Font.FontFamily, formP.Font.Size);
 			dbAutoTrack.PDFWriter.PDFFont lineFont = new dbAutoTrack.PDFWriter.PDFFont( dbAutoTrack.PDFWriter.StandardFonts.Helvetica, System.Drawing.FontStyle.Regular );
 
 			// nomeFile must hold one file per selected list item, in selection order, because it
@@ -131,7 +130,6 @@ namespace Pinch_1_windows
 
 			dbAutoTrack.PDFWriter.Graphics.PDFColor nero = dbAutoTrack.PDFWriter.Graphics.PDFColor.Black;
 			dbAutoTrack.PDFWriter.Graphics.PDFColor rosso = dbAutoTrack.PDFWriter.Graphics.PDFColor.Red;
-			System.Drawing.Font stampaFont = new System.Drawing.Font(formP.Font.FontFamily, formP.Font.Size);
 			dbAutoTrack.PDFWriter.PDFFont lineFont = new dbAutoTrack.PDFWriter.PDFFont( dbAutoTrack.PDFWriter.StandardFonts.Helvetica, System.Drawing.FontStyle.Regular );
 
 			for (i = 0; i < formP.lstPrincipale.SelectedItems.Count; i++)
@@ -211,7 +209,6 @@ namespace Pinch_1_windows
 
 			dbAutoTrack.PDFWriter.Graphics.PDFColor nero = dbAutoTrack.PDFWriter.Graphics.PDFColor.Black;
 			dbAutoTrack.PDFWriter.Graphics.PDFColor rosso = dbAutoTrack.PDFWriter.Graphics.PDFColor.Red;
-			System.Drawing.Font stampaFont = new System.Drawing.Font(formP.Font.FontFamily, formP.Font.Size);
 			dbAutoTrack.PDFWriter.PDFFont lineFont = new dbAutoTrack.PDFWriter.PDFFont( dbAutoTrack.PDFWriter.StandardFonts.Helvetica, System.Drawing.FontStyle.Regular );
 
 			for (i = 0; i < formP.lstPrincipale.SelectedItems.Count; i++)

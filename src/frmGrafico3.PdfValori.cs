@@ -24,7 +24,6 @@ namespace Pinch_1_windows
 
             PDFColor nero = PDFColor.Black;
             PDFColor rosso = PDFColor.Red;
-            Font fCaption = new Font(formP.Font.FontFamily, formP.Font.Size);
             PDFFont font = new PDFFont(StandardFonts.TIMES_ROMAN, FontStyle.Regular);
 
 
@@ -445,7 +444,6 @@ namespace Pinch_1_windows
 
             PDFColor nero = PDFColor.Black;
             PDFColor rosso = PDFColor.Red;
-            Font fCaption = new Font(formP.Font.FontFamily, formP.Font.Size);
             PDFFont font = new PDFFont(StandardFonts.TIMES_ROMAN, FontStyle.Regular);
 
             e.DrawString(traslaRispettoBordoPaginaSinistro + proporzioni * 350, traslaRispettoBordoPaginaAlto + traslaRispettoBordoPaginaSinistro + proporzioni * 385, frasi[178], nero,
@@ -474,7 +472,6 @@ namespace Pinch_1_windows
 
             PDFColor nero = PDFColor.Black;
             PDFColor rosso = PDFColor.Red;
-            Font fCaption = new Font(formP.Font.FontFamily, formP.Font.Size);
             PDFFont font = new PDFFont(StandardFonts.TIMES_ROMAN, FontStyle.Regular);
 
             e.DrawString(traslaRispettoBordoPaginaSinistro + proporzioni * 450, traslaRispettoBordoPaginaAlto + traslaRispettoBordoPaginaSinistro + proporzioni * 385, frasi[179], nero,
@@ -503,7 +500,6 @@ namespace Pinch_1_windows
 
             PDFColor nero = PDFColor.Black;
             PDFColor rosso = PDFColor.Red;
-            Font fCaption = new Font(formP.Font.FontFamily, formP.Font.Size);
             PDFFont font = new PDFFont(StandardFonts.TIMES_ROMAN, FontStyle.Regular);
 
             e.DrawString(traslaRispettoBordoPaginaSinistro + proporzioni * 150, traslaRispettoBordoPaginaAlto + traslaRispettoBordoPaginaSinistro + proporzioni * 385, frasi[177], nero,
@@ -536,7 +532,6 @@ namespace Pinch_1_windows
 
             PDFColor nero = PDFColor.Black;
             PDFColor rosso = PDFColor.Red;
-            Font fCaption = new Font(formP.Font.FontFamily, formP.Font.Size);
             PDFFont font = new PDFFont(StandardFonts.TIMES_ROMAN, FontStyle.Regular);
 
             int i;

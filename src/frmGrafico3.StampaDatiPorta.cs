@@ -35,17 +35,12 @@ namespace Pinch_1_windows
 			Graphics g = e.Graphics;
 			System.Drawing.Font FontIntestazione = new System.Drawing.Font("Arial", 12, FontStyle.Bold);
 			System.Drawing.Font FontBold = new System.Drawing.Font("Arial", 8, FontStyle.Bold);
-			System.Drawing.Font CampoC = new System.Drawing.Font("Arial", 10);
 			System.Drawing.Font Campo = new System.Drawing.Font("Arial", 8);
-			System.Drawing.Font DescC = new System.Drawing.Font("Arial", 10, FontStyle.Italic);
 			System.Drawing.Font Desc = new System.Drawing.Font("Arial", 8, FontStyle.Italic);
 
 			SolidBrush blackBrush = new SolidBrush(Color.Black);
 			SolidBrush greyBrush = new SolidBrush(Color.Gray);
-			SolidBrush redBrush = new SolidBrush(Color.Red);
 
-			StringFormat drawFormatCentrato = new StringFormat();
-			drawFormatCentrato.Alignment = System.Drawing.StringAlignment.Far;
 
 			int Xpos = 50;
 			int Ypos = 40;

@@ -88,10 +88,7 @@ namespace Pinch_1_windows
             string[] files;
             bool check = false;
 
-            Font fontInt = new Font(((frmPrincipale)(Owner)).Font.FontFamily, ((frmPrincipale)(Owner)).Font.Size, FontStyle.Bold);
-            Font fontNorm = new Font(((frmPrincipale)(Owner)).Font.FontFamily, ((frmPrincipale)(Owner)).Font.Size);
 
-            PDFFont fontInterno = new PDFFont(StandardFonts.Courier, FontStyle.Bold);
             PDFFont fontNormale = new PDFFont(StandardFonts.Courier, FontStyle.Regular);
             
             // Colori dei grafici delle prove

@@ -559,7 +559,6 @@ namespace Pinch_1_windows
             // setta con il tipo di font, disponibili: Courier, Helvetica, TimesRoman, Symbol, 
             // ZapfDingbats
 
-            System.Drawing.Font f1 = new System.Drawing.Font(Owner.Font.FontFamily, Owner.Font.Size);
             // The report uses the fixed-width Courier font at size 8, so the numbers line up in
             // columns.
             PDFFont fontValori = new PDFFont(StandardFonts.Courier, FontStyle.Regular);
@@ -611,7 +610,6 @@ namespace Pinch_1_windows
 
             // setta con il tipo di font, disponibili: Courier, Helvetica, TimesRoman, Symbol, 
             // ZapfDingbats
-            System.Drawing.Font f1 = new System.Drawing.Font(Owner.Font.FontFamily, Owner.Font.Size);
             PDFFont fontValori = new PDFFont(StandardFonts.Courier, FontStyle.Regular);
 
             int i;
@@ -766,7 +764,6 @@ namespace Pinch_1_windows
             // setta con il tipo di font, disponibili: Courier, Helvetica, TimesRoman, Symbol, 
             // ZapfDingbats
 
-            System.Drawing.Font f1 = new System.Drawing.Font(Owner.Font.FontFamily, Owner.Font.Size);
             PDFFont fontValori = new PDFFont(StandardFonts.Courier, FontStyle.Regular);
 
             // disegna i nomi dei campi
@@ -816,7 +813,6 @@ namespace Pinch_1_windows
             // setta con il tipo di font, disponibili: Courier, Helvetica, TimesRoman, Symbol, 
             // ZapfDingbats
 
-            System.Drawing.Font f1 = new System.Drawing.Font(Owner.Font.FontFamily, Owner.Font.Size);
             PDFFont fontValori = new PDFFont(StandardFonts.Courier, FontStyle.Regular);
 
             int i;

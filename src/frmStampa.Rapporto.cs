@@ -62,10 +62,6 @@ namespace Pinch_1_windows
             // OleDb
             // -------------------------------------------
             OleDbConnection conn = new OleDbConnection();
-            Font baseFontBold = new Font("Arial", 12, FontStyle.Bold);
-            Font baseFont = new Font("Arial", 10);
-            Font baseFontSmall = new Font("Arial", 8);
-            Font baseFontItalic = new Font("Arial", 10, FontStyle.Italic);
 
             OleDbDataReader datareader;
             string sql;
@@ -119,10 +115,8 @@ namespace Pinch_1_windows
 
             Graphics.TextStyle text0 = new Graphics.TextStyle(head, 8, Graphics.PDFColor.Black);
             Graphics.TextStyle text = new Graphics.TextStyle(fontNormale, 10, Graphics.PDFColor.Black);
-            Graphics.TextStyle textGray = new Graphics.TextStyle(fontNormale, 10, Graphics.PDFColor.Gray);
 
             int width = (int)fontNormale.GetTextWidth(frasi[193], 10);  // INTESTAZIONE
-            int height = (int)fontNormale.Height(10);
 
             // MYp is a field, so each call moves the whole layout 20 points further down. This
             // adds the offset only once because the form closes itself at the end of the method.
