@@ -404,12 +404,7 @@ namespace Pinch_1_windows
 				}
 				else
 				{
-					int indice = count;
-					if(((frmPrincipale)Owner).lstPrincipale.SelectedItems.Count > 1)
-						for(int i=0;i<((frmPrincipale)Owner).lstPrincipale.SelectedItems.Count;i++)
-							if(string.Compare(((frmPrincipale)Owner).lstPrincipale.SelectedItems[i].Text, myDataReader.GetValue(8).ToString().TrimEnd(), true) == 0)
-								indice = i;
-					nomiFile[indice]=myDataReader.GetValue(6).ToString();
+					nomiFile[((frmPrincipale)Owner).RigaDellaProva(myDataReader, 8, count)]=myDataReader.GetValue(6).ToString();
 					this.ID_TIPOCANCELLO = myDataReader.GetInt32(7);
 				}
 				count++;

@@ -347,12 +347,7 @@ namespace Pinch_1_windows
 				}
 				else
 				{
-					int indice = i;
-					if (((frmPrincipale)Owner).lstPrincipale.SelectedItems.Count > 1)
-						for (int riga = 0; riga < ((frmPrincipale)Owner).lstPrincipale.SelectedItems.Count; riga++)
-							if (string.Compare(((frmPrincipale)Owner).lstPrincipale.SelectedItems[riga].Text, dr.GetValue(11).ToString().TrimEnd(), true) == 0)
-								indice = riga;
-					nomiFileCorrenti[indice] = dr.GetValue(6).ToString();
+					nomiFileCorrenti[((frmPrincipale)Owner).RigaDellaProva(dr, 11, i)] = dr.GetValue(6).ToString();
 
 					ID_TIPOCANCELLO = dr.GetInt32(13);
 				}

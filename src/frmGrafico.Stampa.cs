@@ -269,12 +269,7 @@ namespace Pinch_1_windows
 				}
 				else
 				{
-					int indice = iFile;
-					if (((frmPrincipale)Owner).lstPrincipale.SelectedItems.Count > 1)
-						for (int riga = 0; riga < ((frmPrincipale)Owner).lstPrincipale.SelectedItems.Count; riga++)
-							if (string.Compare(((frmPrincipale)Owner).lstPrincipale.SelectedItems[riga].Text, objDataReader.GetValue(11).ToString().TrimEnd(), true) == 0)
-								indice = riga;
-					nomeFile[indice] = (objDataReader.GetValue(6)).ToString();
+					nomeFile[((frmPrincipale)Owner).RigaDellaProva(objDataReader, 11, iFile)] = (objDataReader.GetValue(6)).ToString();
 					ID_TIPOCANCELLO = objDataReader.GetInt32(13);
 				}
 

@@ -364,12 +364,7 @@ namespace Pinch_1_windows
                 {
                     // With several tests, each row is stored at the index of its selection, so
                     // nomeFile, colori and the legend all follow selection order.
-                    int idx = s;
-                    if (formP.lstPrincipale.SelectedItems.Count > 1)
-                        for (int k = 0; k < formP.lstPrincipale.SelectedItems.Count; k++)
-                            if (String.Compare(formP.lstPrincipale.SelectedItems[k].Text, thisReader.GetValue(8).ToString().TrimEnd(), true) == 0)
-                                idx = k;
-                    nomeFile[idx] = (thisReader.GetValue(6)).ToString();
+                    nomeFile[formP.RigaDellaProva(thisReader, 8, s)] = (thisReader.GetValue(6)).ToString();
 
                     ID_TIPOCANCELLO = thisReader.GetInt32(7);
                    

@@ -242,12 +242,7 @@ namespace Pinch_1_windows
                         array[k] = string.Format("{0:000#}_20{1:0#}{2:0#}{3:0#}_{4:0#}{5:0#}.dat", individuaTesto.Substring(0, 4), individuaTesto.Substring(11, 2), individuaTesto.Substring(8, 2), individuaTesto.Substring(5, 2), individuaTesto.Substring(14, 2), individuaTesto.Substring(17, 2));
                         this.ID_TIPOCANCELLO = reader.GetInt32(6);
                     } else {
-                        int indice = k;
-                        if (formP.lstPrincipale.SelectedItems.Count > 1)
-                            for (int riga = 0; riga < formP.lstPrincipale.SelectedItems.Count; riga++)
-                                if (string.Compare(formP.lstPrincipale.SelectedItems[riga].Text, reader.GetValue(11).ToString().TrimEnd(), true) == 0)
-                                    indice = riga;
-                        array[indice] = reader.GetValue(6).ToString();
+                        array[formP.RigaDellaProva(reader, 11, k)] = reader.GetValue(6).ToString();
                         this.ID_TIPOCANCELLO = reader.GetInt32(13);
                     }
                     k++;

@@ -300,12 +300,7 @@ namespace Pinch_1_windows
 				}
 				else 
 				{
-					int indice = i;
-					if (formP.lstPrincipale.SelectedItems.Count > 1)
-						for (int riga = 0; riga < formP.lstPrincipale.SelectedItems.Count; riga++)
-							if (string.Compare(formP.lstPrincipale.SelectedItems[riga].Text, odrFile.GetValue(11).ToString().TrimEnd(), true) == 0)
-								indice = riga;
-					nomeFile[indice]=odrFile.GetValue(6).ToString();
+					nomeFile[formP.RigaDellaProva(odrFile, 11, i)]=odrFile.GetValue(6).ToString();
 					ID_TIPOCANCELLO=odrFile.GetInt32(13);
 				}
 				i++;

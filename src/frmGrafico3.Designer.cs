@@ -263,12 +263,7 @@ namespace Pinch_1_windows {
                 }
                 else
                 {
-                    int indice = i;
-                    if (formP.lstPrincipale.SelectedItems.Count > 1)
-                        for (int riga = 0; riga < formP.lstPrincipale.SelectedItems.Count; riga++)
-                            if (string.Compare(formP.lstPrincipale.SelectedItems[riga].Text, dr.GetValue(11).ToString().TrimEnd(), true) == 0)
-                                indice = riga;
-                    datiprova[indice] = dr.GetValue(6).ToString();
+                    datiprova[formP.RigaDellaProva(dr, 11, i)] = dr.GetValue(6).ToString();
                     ID_TIPOCANCELLO = dr.GetInt32(13);
                 }
                 i++;

@@ -371,12 +371,7 @@ namespace Pinch_1_windows
                 }
                 else
                 {
-                    int indice = x;
-                    if (formP.lstPrincipale.SelectedItems.Count > 1)
-                        for (int riga = 0; riga < formP.lstPrincipale.SelectedItems.Count; riga++)
-                            if (string.Compare(formP.lstPrincipale.SelectedItems[riga].Text, myReader.GetValue(11).ToString().TrimEnd(), true) == 0)
-                                indice = riga;
-                    z[indice] = myReader.GetValue(6).ToString();
+                    z[formP.RigaDellaProva(myReader, 11, x)] = myReader.GetValue(6).ToString();
                     ID_TIPOCANCELLO = myReader.GetInt32(13);
                 }
                 

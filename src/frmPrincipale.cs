@@ -243,6 +243,21 @@ namespace Pinch_1_windows
 				lstFile.SelectedItems.Clear();
 		}
 
+		/// <summary>
+		/// Where the test whose reference is in this column of the row (trailing blanks and case aside)
+		/// stands among several selected tests, so that a chart's rows, which the archive returns in
+		/// its own order, follow the selection, its colours and legend; riga otherwise. The column is
+		/// read only with several tests selected, as only their query holds it.
+		/// </summary>
+		public int RigaDellaProva(OleDbDataReader reader, int colonna, int riga)
+		{
+			if (lstPrincipale.SelectedItems.Count > 1)
+				for (int i = 0; i < lstPrincipale.SelectedItems.Count; i++)
+					if (string.Compare(lstPrincipale.SelectedItems[i].Text, reader.GetValue(colonna).ToString().TrimEnd(), true) == 0)
+						riga = i;
+			return riga;
+		}
+
 		private void lstFile_ItemSelectionChanged(object sender, System.Windows.Forms.ListViewItemSelectionChangedEventArgs e)
 		{
 			if (e.IsSelected)
