@@ -14,8 +14,14 @@ namespace Pinch_1_windows.Tests
     /// The chart panel that the main window shows at start: the lstFile test against cmbPosizione's limits
     /// (position 1: FdMax1 400, FdMax2 260, FsMax 150, FEnd 25, Td 0.75 s, Tt 5 s).
     /// </summary>
-    public class Grafico3Tests
+    public class Grafico3Tests : IDisposable
     {
+        // Mono's Form.Dispose leaves the owned chart panel open, its timer ticking into the next test's dialogs.
+        public void Dispose()
+        {
+            foreach (Form x in Application.OpenForms.Cast<Form>().ToArray()) x.Dispose();
+        }
+
         const BindingFlags Privato = BindingFlags.NonPublic | BindingFlags.Instance;
 
         static void Pinch1(string nome, byte[] contenuto) => File.WriteAllBytes(Path.Combine(Archivio.Prove("Pinch-1"), nome), contenuto);

@@ -1,11 +1,19 @@
+using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
 namespace Pinch_1_windows.Tests
 {
-    public class PrincipaleTests
+    public class PrincipaleTests : IDisposable
     {
+        // Mono's Form.Dispose leaves the owned chart panel open, its timer ticking into the next test's dialogs.
+        public void Dispose()
+        {
+            foreach (Form x in Application.OpenForms.Cast<Form>().ToArray()) x.Dispose();
+        }
+
         [Fact]
         public void AllaPartenzaRiempieAlberoListeECombo()
         {
